@@ -1,0 +1,44 @@
+using System;
+using JalraZo.Buffer;
+
+namespace CalveVan
+{
+	public class PG_SC_BUY_ITEM_REG_V4 : JalraZo.Buffer.IPacket, JalraZo.Buffer.IReceivePacket
+	{
+	    public byte		    ack;
+
+        /**
+         * 충전1 포인트 현재가
+         */
+        public int		    curCash1;
+
+        /**
+         * 충전2 포인트 현재가
+         */
+        public int		    curCash2;
+
+        /**
+         * 충전3 포인트 현재가
+         */
+        public int		    curCash3;
+
+	    public PG_SC_BUY_ITEM_REG_V4() {}
+	    public PG_SC_BUY_ITEM_REG_V4(JalraZo.Buffer.Packet packet)
+	    {
+	        ReadFrom(packet);
+	    }
+
+        public void ReadFrom(JalraZo.Buffer.Packet packet)
+	    {
+	        ack = packet.ReadByte();
+	        curCash1 = packet.ReadInt();
+	        curCash2 = packet.ReadInt();
+	        curCash3 = packet.ReadInt();
+	    }
+
+        public ushort PacketID
+        {
+            get { return CommandID.SC_BUY_ITEM_REG_V4; }
+        }
+	}
+}

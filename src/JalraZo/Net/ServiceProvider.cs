@@ -1,0 +1,10 @@
+namespace JalraZo.Net
+{
+    #region ServiceProvider
+    public enum ServiceProvider
+    {
+        Bridedex,
+        Ralratia
+    }
+    #endregion
+}

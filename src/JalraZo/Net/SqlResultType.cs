@@ -1,0 +1,9 @@
+namespace JalraZo.Net
+{
+    public enum SqlResultType
+    {
+        DataReader,
+        NonQuery,
+        XmlReader
+    }
+}

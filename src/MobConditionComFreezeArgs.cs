@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class MobConditionComFreezeArgs
+{
+	public SpecialAttackComFreeze _specialAttackComFreeze;
+	public bool _superShot;
+}

@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class MobConditionComShockArgs
+{
+	public SpecialAttackComShock _specialAttackComShock;
+	public bool _superShot;
+}

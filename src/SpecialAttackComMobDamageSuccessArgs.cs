@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SpecialAttackComMobDamageSuccessArgs
+{
+    public Mob _mob;
+    public bool _superShot;
+}
