@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.WWW: an HTTP GET (or POST when data is given) run in the background and polled.
+// Stand-in for UnityEngine.WWW and WWWForm: an HTTP GET (or POST when data or a form is given) run in the background and polled.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,9 +16,14 @@ namespace UnityEngine
         string _error;
         Dictionary<string, string> _responseHeaders = new Dictionary<string, string>();
         HttpWebRequest _request;
+        float _uploadProgress;
+        AssetBundle _assetBundle;
+        Texture2D _texture;
 
         public WWW(string url) : this(url, null, null) { }
         public WWW(string url, byte[] postData) : this(url, postData, null) { }
+
+        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
 
         public WWW(string url, byte[] postData, System.Collections.Hashtable headers)
         {
@@ -47,6 +52,7 @@ namespace UnityEngine
                     _request.ContentLength = postData.Length;
                     using (Stream s = _request.GetRequestStream()) s.Write(postData, 0, postData.Length);
                 }
+                lock (_lock) _uploadProgress = 1f;
                 HttpWebResponse response;
                 try { response = (HttpWebResponse)_request.GetResponse(); }
                 catch (WebException e)
@@ -84,10 +90,62 @@ namespace UnityEngine
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
         public string error { get { lock (_lock) return _error; } }
         public Dictionary<string, string> responseHeaders { get { lock (_lock) return _responseHeaders; } }
+        public float uploadProgress { get { lock (_lock) return _uploadProgress; } }
+
+        /// <summary>The downloaded bytes as an asset bundle (kept, not unpacked); null until done or on error.</summary>
+        public AssetBundle assetBundle
+        {
+            get
+            {
+                if (!isDone || error != null) return null;
+                return _assetBundle ?? (_assetBundle = new AssetBundle(bytes));
+            }
+        }
+
+        /// <summary>The downloaded bytes as a texture (kept, not decoded); null until done or on error.</summary>
+        public Texture2D texture
+        {
+            get
+            {
+                if (!isDone || error != null) return null;
+                return _texture ?? (_texture = new Texture2D(bytes));
+            }
+        }
 
         public void Dispose()
         {
             if (!isDone && _request != null) _request.Abort();
         }
+    }
+
+    public sealed class WWWForm
+    {
+        readonly StringBuilder _data = new StringBuilder();
+
+        public void AddField(string fieldName, string value)
+        {
+            if (_data.Length > 0) _data.Append('&');
+            _data.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value));
+        }
+
+        public byte[] data { get { return Encoding.UTF8.GetBytes(_data.ToString()); } }
+
+        public System.Collections.Hashtable headers
+        {
+            get
+            {
+                var h = new System.Collections.Hashtable();
+                h["Content-Type"] = "application/x-www-form-urlencoded";
+                return h;
+            }
+        }
+    }
+
+    public sealed class AssetBundle : Object
+    {
+        /// <summary>The bundle's bytes.</summary>
+        public byte[] bytes { get; private set; }
+
+        internal AssetBundle(byte[] bytes) { this.bytes = bytes; }
     }
 }

@@ -1,0 +1,18 @@
+// Stand-in for UnityEngine.AddComponentMenu and ExecuteInEditMode: editor attributes, kept only as marks.
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class AddComponentMenu : Attribute
+    {
+        public AddComponentMenu(string menuName) { componentMenu = menuName; }
+
+        public string componentMenu { get; private set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute
+    {
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in for the engine's small enums and constants: SendMessageOptions, SystemLanguage, KeyCode, TouchPhase, ThreadPriority, QueueMode, RuntimePlatform, SleepTimeout.
+namespace UnityEngine
+{
+    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+
+    public enum SystemLanguage
+    {
+        Afrikaans = 0, English = 10, French = 14, German = 15, Japanese = 22, Korean = 23,
+        ChineseSimplified = 40, Unknown = 42
+    }
+
+    public enum KeyCode { None = 0, Escape = 27, Menu = 319 }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+
+    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+
+    public enum RuntimePlatform { WindowsPlayer = 2, WindowsEditor = 7, Android = 11, LinuxPlayer = 13 }
+
+    public sealed class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+}

@@ -1,0 +1,86 @@
+// Stand-in for UnityEngine.Quaternion: rotations (Unity's Euler order: z, then x, then y; degrees).
+using System;
+
+namespace UnityEngine
+{
+    public struct Quaternion
+    {
+        public float x;
+        public float y;
+        public float z;
+        public float w;
+
+        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+
+        public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
+
+        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        {
+            axis = axis.normalized;
+            double h = angle * Math.PI / 360.0;
+            float s = (float)Math.Sin(h);
+            return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(h));
+        }
+
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
+        }
+
+        public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
+
+        public static Quaternion Inverse(Quaternion q)
+        {
+            float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
+            if (n == 0f) return identity;
+            return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
+        }
+
+        /// <summary>Angles in degrees (0..360) such that Euler(eulerAngles) gives this rotation back.</summary>
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                // Rotation matrix entries of q = Ry * Rx * Rz.
+                double sx = 2.0 * (w * x - y * z);
+                sx = Math.Max(-1.0, Math.Min(1.0, sx));
+                double ax = Math.Asin(sx), ay, az;
+                if (Math.Abs(sx) < 0.9999)
+                {
+                    ay = Math.Atan2(2.0 * (x * z + w * y), 1.0 - 2.0 * (x * x + y * y));
+                    az = Math.Atan2(2.0 * (x * y + w * z), 1.0 - 2.0 * (x * x + z * z));
+                }
+                else
+                {
+                    ay = Math.Atan2(-2.0 * (x * z - w * y), 1.0 - 2.0 * (y * y + z * z));
+                    az = 0.0;
+                }
+                return new Vector3(Deg(ax), Deg(ay), Deg(az));
+            }
+        }
+
+        static float Deg(double rad)
+        {
+            double d = rad * 180.0 / Math.PI % 360.0;
+            return (float)(d < 0 ? d + 360.0 : d);
+        }
+
+        public static Quaternion operator *(Quaternion a, Quaternion b)
+        {
+            return new Quaternion(
+                a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+                a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+                a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+                a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+        }
+
+        public static Vector3 operator *(Quaternion rotation, Vector3 point)
+        {
+            var u = new Vector3(rotation.x, rotation.y, rotation.z);
+            Vector3 t = Vector3.Cross(u, point) * 2f;
+            return point + t * rotation.w + Vector3.Cross(u, t);
+        }
+
+        public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
+    }
+}
