@@ -8,7 +8,7 @@ namespace JalraZo.Buffer
 			foreach(System.Collections.Generic.KeyValuePair<T_KEY, ulong> pair in table)
 			{
 				pair.Key.WriteTo(packet);
-				packet.Write((float)pair.Value);
+				packet.Write(pair.Value);
 			}
 		}
 

@@ -788,7 +788,7 @@ namespace JalraZo.Buffer
 			foreach (KeyValuePair<byte, ulong> pair in table)
 			{
 				packet.Write(pair.Key);
-				packet.Write((float)pair.Value);
+				packet.Write(pair.Value);
 			}
 		}
 
@@ -998,7 +998,7 @@ namespace JalraZo.Buffer
 			foreach (KeyValuePair<sbyte, ulong> pair in table)
 			{
 				packet.Write(pair.Key);
-				packet.Write((float)pair.Value);
+				packet.Write(pair.Value);
 			}
 		}
 

@@ -29,7 +29,7 @@ namespace JalraZo.Buffer {
 			
 			foreach (KeyValuePair<short, ulong> entry in table) {
 				packet.Write(entry.Key);
-				packet.Write((float) entry.Value);
+				packet.Write(entry.Value);
 			}
 		}
 		
@@ -155,7 +155,7 @@ namespace JalraZo.Buffer {
 			
 			foreach (KeyValuePair<ushort, ulong> entry in table) {
 				packet.Write(entry.Key);
-				packet.Write((float) entry.Value);
+				packet.Write(entry.Value);
 			}
 		}
 		
@@ -281,7 +281,7 @@ namespace JalraZo.Buffer {
 			
 			foreach (KeyValuePair<int, ulong> entry in table) {
 				packet.Write(entry.Key);
-				packet.Write((float) entry.Value);
+				packet.Write(entry.Value);
 			}
 		}
 		
@@ -407,7 +407,7 @@ namespace JalraZo.Buffer {
 			
 			foreach (KeyValuePair<uint, ulong> entry in table) {
 				packet.Write(entry.Key);
-				packet.Write((float) entry.Value);
+				packet.Write(entry.Value);
 			}
 		}
 		
@@ -533,7 +533,7 @@ namespace JalraZo.Buffer {
 			
 			foreach (KeyValuePair<long, ulong> entry in table) {
 				packet.Write(entry.Key);
-				packet.Write((float) entry.Value);
+				packet.Write(entry.Value);
 			}
 		}
 		
@@ -595,7 +595,7 @@ namespace JalraZo.Buffer {
 			packet.Write(table.Count);
 			
 			foreach (KeyValuePair<ulong, byte> entry in table) {
-				packet.Write((float) entry.Key);
+				packet.Write(entry.Key);
 				packet.Write(entry.Value);
 			}
 		}
@@ -604,7 +604,7 @@ namespace JalraZo.Buffer {
 			packet.Write(table.Count);
 			
 			foreach (KeyValuePair<ulong, sbyte> entry in table) {
-				packet.Write((float) entry.Key);
+				packet.Write(entry.Key);
 				packet.Write(entry.Value);
 			}
 		}
@@ -613,7 +613,7 @@ namespace JalraZo.Buffer {
 			packet.Write(table.Count);
 			
 			foreach (KeyValuePair<ulong, short> entry in table) {
-				packet.Write((float) entry.Key);
+				packet.Write(entry.Key);
 				packet.Write(entry.Value);
 			}
 		}
@@ -622,7 +622,7 @@ namespace JalraZo.Buffer {
 			packet.Write(table.Count);
 			
 			foreach (KeyValuePair<ulong, ushort> entry in table) {
-				packet.Write((float) entry.Key);
+				packet.Write(entry.Key);
 				packet.Write(entry.Value);
 			}
 		}
@@ -631,7 +631,7 @@ namespace JalraZo.Buffer {
 			packet.Write(table.Count);
 			
 			foreach (KeyValuePair<ulong, int> entry in table) {
-				packet.Write((float) entry.Key);
+				packet.Write(entry.Key);
 				packet.Write(entry.Value);
 			}
 		}
@@ -640,7 +640,7 @@ namespace JalraZo.Buffer {
 			packet.Write(table.Count);
 			
 			foreach (KeyValuePair<ulong, uint> entry in table) {
-				packet.Write((float) entry.Key);
+				packet.Write(entry.Key);
 				packet.Write(entry.Value);
 			}
 		}

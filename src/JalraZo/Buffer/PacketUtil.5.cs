@@ -12,7 +12,7 @@ namespace JalraZo.Buffer
 
 			foreach (KeyValuePair<ulong, long> pair in table)
 			{
-				packet.Write((float)pair.Key);
+				packet.Write(pair.Key);
 				packet.Write(pair.Value);
 			}
 		}
@@ -24,8 +24,8 @@ namespace JalraZo.Buffer
 
 			foreach (KeyValuePair<ulong, ulong> pair in table)
 			{
-				packet.Write((float)pair.Key);
-				packet.Write((float)pair.Value);
+				packet.Write(pair.Key);
+				packet.Write(pair.Value);
 			}
 		}
 
@@ -36,7 +36,7 @@ namespace JalraZo.Buffer
 
 			foreach (KeyValuePair<ulong, float> pair in table)
 			{
-				packet.Write((float)pair.Key);
+				packet.Write(pair.Key);
 				packet.Write(pair.Value);
 			}
 		}
@@ -48,7 +48,7 @@ namespace JalraZo.Buffer
 
 			foreach (KeyValuePair<ulong, double> pair in table)
 			{
-				packet.Write((float)pair.Key);
+				packet.Write(pair.Key);
 				packet.Write(pair.Value);
 			}
 		}
@@ -60,7 +60,7 @@ namespace JalraZo.Buffer
 
 			foreach (KeyValuePair<ulong, char> pair in table)
 			{
-				packet.Write((float)pair.Key);
+				packet.Write(pair.Key);
 				packet.Write(pair.Value);
 			}
 		}
@@ -72,7 +72,7 @@ namespace JalraZo.Buffer
 
 			foreach (KeyValuePair<ulong, string> pair in table)
 			{
-				packet.Write((float)pair.Key);
+				packet.Write(pair.Key);
 				packet.Write(pair.Value);
 			}
 		}
@@ -84,7 +84,7 @@ namespace JalraZo.Buffer
 
 			foreach (KeyValuePair<ulong, bool> pair in table)
 			{
-				packet.Write((float)pair.Key);
+				packet.Write(pair.Key);
 				packet.Write(pair.Value);
 			}
 		}
@@ -96,7 +96,7 @@ namespace JalraZo.Buffer
 
 			foreach (KeyValuePair<ulong, System.Guid> pair in table)
 			{
-				packet.Write((float)pair.Key);
+				packet.Write(pair.Key);
 				packet.Write(pair.Value);
 			}
 		}
@@ -193,7 +193,7 @@ namespace JalraZo.Buffer
 			foreach (KeyValuePair<float, ulong> pair in table)
 			{
 				packet.Write(pair.Key);
-				packet.Write((float)pair.Value);
+				packet.Write(pair.Value);
 			}
 		}
 
@@ -361,7 +361,7 @@ namespace JalraZo.Buffer
 			foreach (KeyValuePair<double, ulong> pair in table)
 			{
 				packet.Write(pair.Key);
-				packet.Write((float)pair.Value);
+				packet.Write(pair.Value);
 			}
 		}
 
@@ -529,7 +529,7 @@ namespace JalraZo.Buffer
 			foreach (KeyValuePair<char, ulong> pair in table)
 			{
 				packet.Write(pair.Key);
-				packet.Write((float)pair.Value);
+				packet.Write(pair.Value);
 			}
 		}
 
@@ -697,7 +697,7 @@ namespace JalraZo.Buffer
 			foreach (KeyValuePair<string, ulong> pair in table)
 			{
 				packet.Write(pair.Key);
-				packet.Write((float)pair.Value);
+				packet.Write(pair.Value);
 			}
 		}
 

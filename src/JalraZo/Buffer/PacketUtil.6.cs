@@ -11,7 +11,7 @@ namespace JalraZo.Buffer
             foreach(KeyValuePair<Guid, ulong> kvp in table)
             {
                 packet.Write(kvp.Key);
-                packet.Write((float)kvp.Value);
+                packet.Write(kvp.Value);
             }
         }
 

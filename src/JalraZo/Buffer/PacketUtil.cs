@@ -732,7 +732,7 @@ namespace JalraZo.Buffer
             packet.Write(table.Count);
             foreach(var kvp in table)
             {
-                packet.Write((float)kvp.Key);
+                packet.Write(kvp.Key);
                 kvp.Value.WriteTo(packet);
             }
         }

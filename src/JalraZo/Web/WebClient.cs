@@ -10,7 +10,7 @@ namespace JalraZo.Web
     {
         public WebClient(string url, byte[] buffer)
         {
-            Request = (HttpWebRequest)WebRequest.Create(url);
+            Request = (HttpWebRequest)System.Net.WebRequest.Create(url);
             Request.ContentType = "application/octet-stream";
             Request.Method = "POST";
             Buffer = buffer;
