@@ -343,11 +343,12 @@ namespace JalraZo.Net
 			
 			try 
 			{
-				// The byte count from EndReceive becomes WritePos; zero means the peer closed the
+				// The byte count from EndReceive is added to WritePos; zero means the peer closed the
 				// connection, which ends the loop.
-				packet.WritePos = (uint) _socket.EndReceive(async_result);
+				uint received = (uint) _socket.EndReceive(async_result);
+				packet.WritePos += received;
 				
-				if (0 == packet.WritePos)
+				if (0 == received)
 				{
 					TryClose(CloseCause.OnCloseByHandleReceive);
 					return;
@@ -461,6 +462,7 @@ namespace JalraZo.Net
 				{
 					return true;
 				}
+				packet.ReadPos -= (uint)Constant.ENC_HEADER_SIZE;
 			}
 
 			return false;
