@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using System.Threading;
 using System.Globalization;
-using MiniJSON;
 
 using P31RestKit;
 
@@ -508,7 +507,7 @@ public class GameManager : MonoBehaviour
         if (Stage._instance == null)
             return;
 
-        if (Stage._instance.curStageState == Stage.StageState.READY_TO_LOAD)
+        if (Stage._instance.curStageState == Stage.StageState.Before)
         {
             return;
         }

@@ -30,7 +30,7 @@ public class MobrewardManager : MonoBehaviour {
 	public float _mobHpSuckDuration;
 
 	public void OnEffectDestory (MobrewardType mobrewardType) {
-		if (Stage.State.End == Stage._instance.curStageState) {
+		if (Stage.StageState.Finish == Stage._instance.curStageState) {
 			return;
 		}
 

@@ -115,8 +115,8 @@ public class PopupUIGroup : MonoBehaviour
 		public Func1 funcNo = null;
         public Func1 funcGotoIapGold = null;
         public Func1 funcGotoIapCash = null;
-		public StringTable.StringId stringIdTitle = StringTable.StringId.NONE;
-		public StringTable.StringId stringIdMessage = StringTable.StringId.NONE;
+		public StringTable.StringId stringIdTitle = StringTable.StringId.Null;
+		public StringTable.StringId stringIdMessage = StringTable.StringId.Null;
 		public string stringTitle = null;
 		public string stringMessage = null;
 		public bool force = false;

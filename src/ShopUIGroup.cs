@@ -906,13 +906,13 @@ public class ShopUIGroup : MonoBehaviour
     {
         if (null == _selectedIteminfo)
         {
-            PopupUIGroup._instance.Begin(() => { }, null, null, StringTable.StringId.POPUP_TITLE_PLEASE_SELECT_A_ITEM_MOUNTED, StringTable.StringId.POPUP_MESSAGE_PLEASE_SELECT_A_ITEM_MOUNTED);
+            PopupUIGroup._instance.Begin(() => { }, null, null, StringTable.StringId.POPUP_TITLE_PLEASE_SELECT_A_ITEM_MOUNTED, StringTable.StringId.POPUP_MESSAGE_PLEASE_SELECT_A_ITEM_MOUNTED, false);
             return;
         }
 
         if (0 == SaveData.GetItemLevel(_selectedIteminfo._id))
         {
-            PopupUIGroup._instance.Begin(() => { }, null, null, StringTable.StringId.POPUP_TITLE_CAN_BE_MOUNTED_AFTER_PURCHASE, StringTable.StringId.POPUP_MESSAGE_CAN_BE_MOUNTED_AFTER_PURCHASE);
+            PopupUIGroup._instance.Begin(() => { }, null, null, StringTable.StringId.POPUP_TITLE_CAN_BE_MOUNTED_AFTER_PURCHASE, StringTable.StringId.POPUP_MESSAGE_CAN_BE_MOUNTED_AFTER_PURCHASE, false);
             return;
         }
 
@@ -973,19 +973,19 @@ public class ShopUIGroup : MonoBehaviour
     {
         if (null == _selectedIteminfo)
         {
-            PopupUIGroup._instance.Begin(() => { }, null, null, StringTable.StringId.POPUP_TITLE_PLEASE_SELECT_A_ITEM_MOUNTED, StringTable.StringId.POPUP_MESSAGE_PLEASE_SELECT_A_ITEM_MOUNTED);
+            PopupUIGroup._instance.Begin(() => { }, null, null, StringTable.StringId.POPUP_TITLE_PLEASE_SELECT_A_ITEM_MOUNTED, StringTable.StringId.POPUP_MESSAGE_PLEASE_SELECT_A_ITEM_MOUNTED, false);
             return;
         }
 
         if (Stage._instance.curStageIndex < _selectedIteminfo._requiredStageindex)
         {
-            PopupUIGroup._instance.Begin(() => { }, null, null, StringTable.StringId.POPUP_TITLE_CONSUME_EQUIPMENT_TO_STAGE_INDEX_IS_LOW, StringTable.StringId.POPUP_MESSAGE_CONSUME_EQUIPMENT_TO_STAGE_INDEX_IS_LOW);
+            PopupUIGroup._instance.Begin(() => { }, null, null, StringTable.StringId.POPUP_TITLE_CONSUME_EQUIPMENT_TO_STAGE_INDEX_IS_LOW, StringTable.StringId.POPUP_MESSAGE_CONSUME_EQUIPMENT_TO_STAGE_INDEX_IS_LOW, false);
             return;
         }
 
         if (0 == SaveData.GetItemLevel(_selectedIteminfo._id))
         {
-            PopupUIGroup._instance.Begin(() => { }, null, null, StringTable.StringId.POPUP_TITLE_CAN_BE_MOUNTED_AFTER_PURCHASE, StringTable.StringId.POPUP_MESSAGE_CAN_BE_MOUNTED_AFTER_PURCHASE);
+            PopupUIGroup._instance.Begin(() => { }, null, null, StringTable.StringId.POPUP_TITLE_CAN_BE_MOUNTED_AFTER_PURCHASE, StringTable.StringId.POPUP_MESSAGE_CAN_BE_MOUNTED_AFTER_PURCHASE, false);
             return;
         }
 
@@ -1008,7 +1008,7 @@ public class ShopUIGroup : MonoBehaviour
         }
         if (exclusiveFound)
         {
-            PopupUIGroup._instance.Begin(() => { }, null, null, StringTable.StringId.POPUP_TITLE_CONSUME_EQUIPMENT_IS_NOT_AVAILABLE, StringTable.StringId.POPUP_MESSAGE_CONSUME_EQUIPMENT_IS_NOT_AVAILABLE);
+            PopupUIGroup._instance.Begin(() => { }, null, null, StringTable.StringId.POPUP_TITLE_CONSUME_EQUIPMENT_IS_NOT_AVAILABLE, StringTable.StringId.POPUP_MESSAGE_CONSUME_EQUIPMENT_IS_NOT_AVAILABLE, false);
             return;
         }
 

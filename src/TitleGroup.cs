@@ -19,7 +19,7 @@ public class TitleGroup : MonoBehaviour
 	        _privacyPolicyButton.scriptWithMethodToInvoke = this;
 	        _privacyPolicyButton.methodToInvoke = "PrivacyPolicyButton_OnTab";
 			
-			if(StringTable._instance._defaultLangId != SystemLanguage.Afrikaans)
+			if((int)StringTable._instance._defaultLangId != (int)SystemLanguage.Afrikaans)
 			{
 				_privacyPolicyButton.transform.localScale = Vector3.zero;
 			}

@@ -407,7 +407,7 @@ public class WeekEventService : MonoBehaviour
                 if (_debugMode)
                     Debug.LogWarning(WeekEventManager.instance.weekEventResult);
 
-                if (_available == true && WeekEventManager.instance.weekEventResult == WeekEventManager.WeekEventResult.NONE)
+                if (_available == true && WeekEventManager.instance.weekEventResult == WeekEventManager.WeekEventResult.OK)
                 {
                     WeekEventManager.instance.AttendButton_OnTab();
                 }
@@ -478,7 +478,7 @@ public class WeekEventService : MonoBehaviour
 
                     PopupUIGroup._instance.Begin(arg);
                 }
-                else if (WeekEventManager.instance.weekEventResult == WeekEventManager.WeekEventResult.NONE)
+                else if (WeekEventManager.instance.weekEventResult == WeekEventManager.WeekEventResult.OK)
                 {
                     WeekEventManager.instance.WeekAtten_EventPopUP();
                 }
@@ -624,7 +624,7 @@ public class WeekEventService : MonoBehaviour
                 if (_debugMode)
                     Debug.LogWarning(WeekEventManager.instance.weekEventResult);
 
-                if (WeekEventManager.instance.weekEventResult == WeekEventManager.WeekEventResult.NONE)
+                if (WeekEventManager.instance.weekEventResult == WeekEventManager.WeekEventResult.OK)
                 {
                     //팝업처리
                     PopupUIGroup._instance.End();
@@ -687,7 +687,7 @@ public class WeekEventService : MonoBehaviour
                 if (_debugMode)
                     Debug.LogWarning(WeekEventManager.instance.weekEventResult);
 
-                if (WeekEventManager.instance.weekEventResult == WeekEventManager.WeekEventResult.NONE)
+                if (WeekEventManager.instance.weekEventResult == WeekEventManager.WeekEventResult.OK)
                 {                    
                     WeekEventManager.instance.Reward_Popup1();
                 }

@@ -1,0 +1,44 @@
+// Stand-in for Prime31's FlurryAndroid (the Flurry analytics plugin): records and logs the session and events it is told.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class FlurryAndroid
+{
+    public static string sessionApiKey;
+    public static readonly List<string> events = new List<string>();
+
+    public static void onStartSession(string apiKey)
+    {
+        sessionApiKey = apiKey;
+        Debug.Log("FlurryAndroid.onStartSession");
+    }
+
+    public static void onEndSession()
+    {
+        sessionApiKey = null;
+        Debug.Log("FlurryAndroid.onEndSession");
+    }
+
+    public static void logEvent(string eventName)
+    {
+        Record("logEvent " + eventName);
+    }
+
+    public static void logEvent(string eventName, Dictionary<string, string> parameters)
+    {
+        var pairs = new List<string>();
+        foreach (KeyValuePair<string, string> pair in parameters) pairs.Add(pair.Key + "=" + pair.Value);
+        Record("logEvent " + eventName + " " + string.Join(",", pairs.ToArray()));
+    }
+
+    public static void endTimedEvent(string eventName)
+    {
+        Record("endTimedEvent " + eventName);
+    }
+
+    static void Record(string line)
+    {
+        events.Add(line);
+        Debug.Log("FlurryAndroid." + line);
+    }
+}
