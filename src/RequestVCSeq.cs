@@ -129,6 +129,7 @@ public class RequestVCSeq : MonoBehaviour
     {
         Debug.Log("OnConnectFailed");
         _curState = State.Error;
+        OnFailed();
     }
  
     void OnDisconnect( IPEndPoint remote_addr )

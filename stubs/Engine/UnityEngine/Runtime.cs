@@ -111,7 +111,8 @@ namespace UnityEngine
             Physics.Reset();
         }
 
-        internal static IEnumerable<GameObject> objects { get { return _objects; } }
+        /// <summary>The live GameObjects in creation order (the player lists the screen from them).</summary>
+        public static IEnumerable<GameObject> objects { get { return _objects; } }
 
         internal static void Register(GameObject go)
         {

@@ -1,0 +1,29 @@
+#!/usr/bin/env bash
+# Builds and starts the game: the stand-in servers in the background, then the player, which reads typed
+# commands from standard input or from the file named as the first argument. Progress stays in PlayerPrefs.txt here.
+set -uo pipefail
+if [ $# -gt 0 ]; then set -- "$(realpath "$1")"; fi
+cd "$(dirname "$0")"
+
+log=$(mktemp)
+for project in stubs/Player/Player.csproj stubs/Servers/Servers.csproj; do
+    if ! dotnet build "$project" -nologo -v q >"$log" 2>&1; then
+        cat "$log"
+        rm -f "$log"
+        exit 1
+    fi
+done
+rm -f "$log"
+
+servers=stubs/Servers/bin/Debug/net48/Servers.exe
+if [ -f "$servers" ]; then
+    mono "$servers" --ralratia-port 19300 --web-port 19380 --until-killed &
+    pid=$!
+    trap 'kill "$pid" 2>/dev/null' EXIT
+    for i in $(seq 50); do
+        (exec 3<>/dev/tcp/127.0.0.1/19380) 2>/dev/null && break
+        sleep 0.2
+    done
+fi
+
+mono stubs/Player/bin/Debug/net48/Player.exe "$@"
