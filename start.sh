@@ -17,7 +17,8 @@ rm -f "$log"
 
 servers=stubs/Servers/bin/Debug/net48/Servers.exe
 if [ -f "$servers" ]; then
-    mono "$servers" --ralratia-port 19300 --web-port 19380 --until-killed &
+    # SERVER_OPTIONS passes more options to the servers (e.g. --gift UUID:ITEM:AMOUNT, --notice-title ID --notice-msg ID).
+    mono "$servers" --ralratia-port 19300 --web-port 19380 --until-killed ${SERVER_OPTIONS:-} &
     pid=$!
     trap 'kill "$pid" 2>/dev/null' EXIT
     for i in $(seq 50); do

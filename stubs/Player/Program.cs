@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Text;
 using UnityEngine;
 
@@ -23,6 +24,7 @@ namespace Player
 
         // The most game time given to the scenes to chain to the main scene (the one with the UIPanelManager).
         const float LoadSeconds = 10f;
+        const int FrameSleepMilliseconds = 10;
 
         static Vector2 _touch;
 
@@ -31,10 +33,11 @@ namespace Player
             TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
             bool echo = args.Length > 0 || Console.IsInputRedirected;
             Dictionary<string, string> before = Status();
+            Application.systemLanguage = SystemLanguage.English;
             Scenes.Register();
             Application.LoadLevel(Scenes.First);
             for (int i = 0; i < LoadSeconds / Runtime.StepSeconds && UIPanelManager.instance == null && !Application.hasQuit; i++)
-                Runtime.Step();
+                Step();
             Frames();
             PrintChanges(before);
             string line;
@@ -78,7 +81,7 @@ namespace Player
                     return true;
                 case "wait":
                     if (w.Length != 2 || !Number(w[1], out x)) break;
-                    Runtime.Run(x);
+                    for (int i = 0; i < Math.Ceiling(x / Runtime.StepSeconds - 1e-4) && !Application.hasQuit; i++) Step();
                     return true;
                 case "show":
                     Show();
@@ -97,7 +100,14 @@ namespace Player
 
         static void Frames()
         {
-            for (int i = 0; i < CommandFrames && !Application.hasQuit; i++) Runtime.Step();
+            for (int i = 0; i < CommandFrames && !Application.hasQuit; i++) Step();
+        }
+
+        // One frame, with a little real time after it so that answers from the network can arrive.
+        static void Step()
+        {
+            Runtime.Step();
+            Thread.Sleep(FrameSleepMilliseconds);
         }
 
         // Presses the first active control (in hierarchy order) with that name or path that takes the press, as a finger would.
