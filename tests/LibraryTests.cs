@@ -181,7 +181,9 @@ public class LibraryTests
 		{
 			var client = new Client(400, Framing.Ralratia, peer.EndPoint);
 			client.Start();
-			peer.WritePacket(new Packet(CommandID.SC_BACKUP));
+			var unbound = new Packet(CommandID.SC_BACKUP);
+			unbound.Write(0);
+			peer.WritePacket(unbound);
 			peer.WritePacket(ScConnect(1));
 			Pump(() => null != client.Connect);
 			NetworkFacade.Instance.CloseSession(client.Desc.ServerId);
