@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Builds and starts the game: the stand-in servers in the background, then the player, which reads typed
-# commands from standard input or from the file named as the first argument. Progress stays in PlayerPrefs.txt here.
+# commands from standard input or from the file named as the first argument. Progress stays in PlayerPrefs.txt here,
+# the servers' accounts and stamps in ServerState.txt.
 set -uo pipefail
 if [ $# -gt 0 ]; then set -- "$(realpath "$1")"; fi
 cd "$(dirname "$0")"
@@ -18,7 +19,7 @@ rm -f "$log"
 servers=stubs/Servers/bin/Debug/net48/Servers.exe
 if [ -f "$servers" ]; then
     # SERVER_OPTIONS passes more options to the servers (e.g. --gift UUID:ITEM:AMOUNT, --notice-title ID --notice-msg ID).
-    mono "$servers" --ralratia-port 19300 --web-port 19380 --until-killed ${SERVER_OPTIONS:-} &
+    mono "$servers" --ralratia-port 19300 --web-port 19380 --state ServerState.txt --until-killed ${SERVER_OPTIONS:-} &
     pid=$!
     trap 'kill "$pid" 2>/dev/null' EXIT
     for i in $(seq 50); do

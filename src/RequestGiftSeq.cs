@@ -103,6 +103,7 @@ public class RequestGiftSeq : MonoBehaviour
                 case "SKTPAID":
                 case "SKTPAID_QA":
                     UnityToAndroid.requestRalratiaGift();
+                    if (Application.platform != RuntimePlatform.Android) goto default; // no Android layer to answer
                     break;
                 default:
             AndroidToUnity._instance.onGetGift(string.Empty);
@@ -216,7 +217,7 @@ public class RequestGiftSeq : MonoBehaviour
             OnSuccess(true);
         }
         else
-        if ( packet.ack == ACK.ACK_NO_DATA )
+        if ( (sbyte)packet.ack == ACK.ACK_NO_DATA )
         {
             OnSuccess(false);
         }

@@ -42,12 +42,12 @@ public class UpdateVCSeq : MonoBehaviour
         _goldDesc  = goldDesc;
         _cashDelta = cashDelta;
         _cashDesc  = cashDesc;
+        if(0 != _goldDelta)
+            SaveData.SetGold( SaveData.GetGold() + _goldDelta );
         Begin();
     }
     void Begin()
     {
-        if(0 != _goldDelta)
-            SaveData.SetGold( SaveData.GetGold() + _goldDelta );
 
 
         // 네트워크 상태는 연결중인 상태로
@@ -167,6 +167,7 @@ public class UpdateVCSeq : MonoBehaviour
     {
         Debug.Log("OnConnectFailed");
         _curState = State.Error;
+        OnFailed();
      }
  
     void OnDisconnect( IPEndPoint remote_addr )

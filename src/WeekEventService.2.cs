@@ -10,7 +10,7 @@ public class WeekEventService : MonoBehaviour
 
     public bool _debugMode = false;
     
-    protected string main_url = "https://stamp-events.example/wstamp_v1";
+    protected string main_url;
     protected string _backURL = "/eventcheck?locale={0}&gameVer={1}&gameID={2}&clientVer={3}";
     protected string _startURL = "/event?locale={0}&gameVer={1}&gameID={2}&clientVer={3}";
     protected string _infoURL = "/eventHistory?locale={0}&gameVer={1}&gameID={2}&clientVer={3}&eventCode={4}";
@@ -56,6 +56,7 @@ public class WeekEventService : MonoBehaviour
     {
         instance = this;
 
+        main_url = Setting.instance.GetStringValue("/setting/weekevent_service/server_host");
         _backURL = main_url + _backURL;
         _startURL = main_url + _startURL;
         _infoURL = main_url + _infoURL;

@@ -7,8 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using CalveVan;
-using JalraZo.Buffer;
+using Servers;
 using UnityEngine;
 using Xunit;
 
@@ -31,6 +30,7 @@ public sealed class Game : IDisposable
 	// Starts the game (again, keeping the saved data) and runs frames until TITLE is entered.
 	public void Start()
 	{
+		ClearGameStatics();
 		Runtime.Reset();
 		PlayerPrefs.path = _prefs;
 		Application.systemLanguage = SystemLanguage.English;
@@ -39,6 +39,20 @@ public sealed class Game : IDisposable
 		for (int i = 0; i < 10 && null == State; i++)
 			Runtime.Step();
 		Assert.Equal(GameManager.AppStateID.TITLE, State);
+	}
+
+	// The game's statics that outlive a scene (the engine never rebuilds it in one process): slot and mob
+	// registries, the weapons' shared cooldown (game time restarts at 0) and the pause.
+	static void ClearGameStatics()
+	{
+		Weapon._instances.Clear();
+		Magic._instances.Clear();
+		foreach (var list in new[] { Mob._instances, Mob._chickenInstances, Mob._championInstances, Mob._bossInstances, Mob._liveInstances })
+			list.Clear();
+		Projectile._instances.Clear();
+		typeof(Weapon).GetField("_curCoolTime", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, 0f);
+		typeof(Weapon).GetField("_lastShotTime", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, -999999f);
+		Time2.pause = false;
 	}
 
 	public GameManager.AppStateID? State
@@ -120,71 +134,34 @@ public sealed class Game : IDisposable
 	}
 }
 
-// The least of the Ralratia server on the settings' port for the first main-menu sync: CONNECT gets
-// ack OK with 5 cash, REQUEST_GIFT ack OK with no gifts. (The stand-in server is stubs/Servers.)
-public sealed class RalratiaPeer : IDisposable
+// The stand-in servers (stubs/Servers) in-process on the settings' ports: Ralratia and the web
+// (notice, stamp events, Colog).
+public class StandIns : IDisposable
 {
-	readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 19300);
+	public readonly RalratiaServer Ralratia = new RalratiaServer();
+	public readonly WebServer Web = new WebServer();
 
-	public RalratiaPeer()
+	public StandIns()
 	{
-		_listener.Start();
-		new Thread(() =>
-		{
-			try
-			{
-				while (true)
-				{
-					Socket socket = _listener.AcceptSocket();
-					new Thread(() => Answer(socket)) { IsBackground = true }.Start();
-				}
-			}
-			catch (Exception) { }
-		}) { IsBackground = true }.Start();
-	}
-
-	static byte[] Read(Socket socket, int count)
-	{
-		byte[] bytes = new byte[count];
-		for (int got = 0; got < count; )
-		{
-			int n = socket.Receive(bytes, got, count - got, SocketFlags.None);
-			if (0 == n)
-				throw new IOException("closed");
-			got += n;
-		}
-		return bytes;
-	}
-
-	static void Answer(Socket socket)
-	{
-		using (socket)
-		{
-			try
-			{
-				while (true)
-				{
-					byte[] head = Read(socket, 4);
-					Read(socket, BitConverter.ToUInt16(head, 2) - 4);
-					bool connect = CommandID.CS_CONNECT == BitConverter.ToUInt16(head, 0);
-					var reply = new Packet(connect ? CommandID.SC_CONNECT : CommandID.SC_REQUEST_GIFT_V4);
-					reply.Write((byte)ACK.ACK_OK);
-					if (!connect)
-						reply.Write((byte)0);
-					reply.Write(5);
-					reply.Write(0);
-					reply.Write(0);
-					reply.Build();
-					socket.Send(Wire.Bytes(reply));
-				}
-			}
-			catch (Exception) { }
-		}
+		Ralratia.Start(19300);
+		Web.Start(19380);
 	}
 
 	public void Dispose()
 	{
-		_listener.Stop();
+		Web.Stop();
+		Ralratia.Stop();
+	}
+}
+
+// The least far side of the first main-menu sync: the next device to connect has 5 cash and no
+// gifts; no notice and no stamp event.
+public sealed class RalratiaPeer : StandIns
+{
+	public RalratiaPeer()
+	{
+		Ralratia.GetAccount(RalratiaServer.AnyDevice).Cash[0] = 5;
+		Web.Event = null;
 	}
 }
 

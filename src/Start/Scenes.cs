@@ -7,7 +7,7 @@
  */
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
     public const string First = "CheckARM";
 
@@ -51,10 +51,10 @@ public static class Scenes
         Add<AndroidToUnity>("AndroidToUnity", null);
         Add<Initializer>("Initializer", null);
 
-        Add<StageConstants>("StageConstants", null);
+        BuildStageConstants();
         Add<Stage>("Stage", null);
         BuildCastle();
-        Add<BuffManager>("BuffManager", null)._buffs = new BuffManager.Buff[0];
+        BuildBuffManager();
 
         Audio("BGM", AudioSourceHelper.SoundType.Bgm);
         Audio("SFX", AudioSourceHelper.SoundType.Sfx);
@@ -66,29 +66,14 @@ public static class Scenes
         gui._mainmenuPanel = BuildMainmenu(panels);
         gui._optionPanel = BuildOption(panels);
         gui._creditPanel = BuildCredit(panels);
+        gui._stampPanel = BuildStamp(panels, gui._mainmenuPanel.transform);
         BuildPopup();
+        BuildShop(panels, gui);
+        BuildStage(panels, gui);
 
         GameManager game = Add<GameManager>("GameManager", null);
-        game._dropGoldEffectDatas = new GameManager.DropGoldEffectData[0];
-        game._tutorialDatas = new GameManager.TutorialData[0];
-        game.reviewPopupStages = new int[0];
-    }
-
-    // Resources "Iteminfo/<id>": the items GameManager loads; the prefab's name is the item id.
-    static void RegisterItems()
-    {
-        Resources.Register("Iteminfo/2001", Runtime.BuildPrefab(() =>
-        {
-            GameObject go = new GameObject("2001");
-            go.AddComponent<Iteminfo>();
-            IteminfoComCastle castle = go.AddComponent<IteminfoComCastle>();
-            castle._hpMax = new CastleUpgradableValue { _baseValue = 1000f, _upgradeValueFactor1 = 100f };
-            castle._hpRecovery = new CastleUpgradableValue { _baseValue = 1f, _upgradeValueFactor1 = 0.5f };
-            castle._syncope = new CastleUpgradableValue { _baseValue = 1f, _upgradeValueFactor1 = 0.1f };
-            castle._knockback = new CastleUpgradableValue { _baseValue = 1f, _upgradeValueFactor1 = 0.1f };
-            castle._castleSteps = new IteminfoComCastle.CastleStep[] { new IteminfoComCastle.CastleStep { _beginLevel = 1, _layers = new int[0] } };
-            return go;
-        }));
+        StageGame(game);
+        ShopGame(game);
     }
 
     static void BuildCastle()
@@ -97,7 +82,7 @@ public static class Scenes
         castle._cannonRotationRoot = new GameObject("CannonRoot").transform;
         castle._cannonRotationRoot.parent = castle.transform;
         castle._damagePositionYTable = new float[0];
-        castle._castleAnimNames = new string[0];
+        StageCastle(castle);
         castle._crackEffects = new Castle.CrackEffect[0];
     }
 

@@ -118,7 +118,7 @@ namespace Player
             {
                 if (!Matches(control.gameObject, name)) continue;
                 found = true;
-                if (!control.Press()) continue;
+                if (!Visible(control.gameObject) || !control.Press()) continue;
                 Frames();
                 if (!(control is UIButton)) Console.WriteLine(Describe(control, name));
                 return;
@@ -203,10 +203,11 @@ namespace Player
             return name;
         }
 
+        // Scaled to nothing, or moved far off the screen (the shop moves its hidden lists away), is not shown.
         static bool Visible(GameObject go)
         {
             Vector3 scale = go.transform.lossyScale;
-            return scale.x != 0f && scale.y != 0f;
+            return scale.x != 0f && scale.y != 0f && Math.Abs(go.transform.position.x) < 100000f;
         }
 
         static string OneLine(string s) { return s.Replace("\r", "").Replace("\n", "\\n"); }

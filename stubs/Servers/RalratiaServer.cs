@@ -9,6 +9,7 @@ using System.Threading;
 using CalveVan;
 using JalraZo.Buffer;
 using JalraZo.Net;
+using Newtonsoft.Json;
 
 namespace Servers
 {
@@ -19,22 +20,27 @@ namespace Servers
         // gold; amount).
         public class Account
         {
-            public readonly int[] Cash = new int[3];
+            [JsonProperty] public readonly int[] Cash = new int[3];
             public int BuySeq;
             public readonly Dictionary<int, PG_CS_BUY_ITEM_ANDROID_REQUEST_V4> OpenBuys = new Dictionary<int, PG_CS_BUY_ITEM_ANDROID_REQUEST_V4>();
             public readonly List<KeyValuePair<int, int>> Gifts = new List<KeyValuePair<int, int>>();
         }
 
+        public const string AnyDevice = "*";
         // Guarded by locking Accounts itself (GetAccount and QueueGift do).
         public readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>();
+        // Called after each message handled (outside the lock), e.g. to save Accounts.
+        public Action Changed;
         TcpListener _listener;
         readonly List<TcpClient> _clients = new List<TcpClient>();
+        bool _stopped; // guarded by locking _clients: a connection accepted while stopping is closed
 
         // Port 0 takes a free one; returns the port listened on.
         public int Start(int port)
         {
             _listener = new TcpListener(IPAddress.Loopback, port);
             _listener.Start();
+            lock (_clients) _stopped = false;
             new Thread(Accept) { IsBackground = true }.Start();
             port = ((IPEndPoint)_listener.LocalEndpoint).Port;
             Log("listening on 127.0.0.1:" + port);
@@ -44,7 +50,11 @@ namespace Servers
         public void Stop()
         {
             _listener.Stop();
-            lock (_clients) foreach (TcpClient client in _clients.ToArray()) client.Close();
+            lock (_clients)
+            {
+                _stopped = true;
+                foreach (TcpClient client in _clients.ToArray()) client.Close();
+            }
         }
 
         public Account GetAccount(string uuid)
@@ -70,8 +80,13 @@ namespace Servers
                 while (true)
                 {
                     TcpClient client = _listener.AcceptTcpClient();
-                    lock (_clients) _clients.Add(client);
-                    new Thread(() => Serve(client)) { IsBackground = true }.Start();
+                    bool stopped;
+                    lock (_clients)
+                    {
+                        if (!(stopped = _stopped)) _clients.Add(client);
+                    }
+                    if (stopped) client.Close();
+                    else new Thread(() => Serve(client)) { IsBackground = true }.Start();
                 }
             }
             catch (Exception) { } // Stop closed the listener
@@ -98,6 +113,7 @@ namespace Servers
                     request.PullHeader();
                     Packet answer;
                     lock (Accounts) answer = Handle(request, header.Header.Length >= head.Length, ref uuid);
+                    if (null != Changed) Changed();
                     answer.Build();
                     stream.Write(answer.Buffer, (int)answer.ReadPos, (int)answer.Length);
                 }
@@ -133,7 +149,14 @@ namespace Servers
                     Log(string.Format("CONNECT uuid={0} model={1} appVer={2} sale={3} company={4} gid={5} lastBuySeq={6}", m.uuid, m.phoneModel, m.appVer, m.saleCode, m.companyCode, m.gid, m.lastBuySeq));
                     if (string.IsNullOrEmpty(m.uuid)) return Fail(type, ACK.ACK_INVALID_DATA, "no uuid");
                     uuid = m.uuid;
-                    return Cash(CommandID.SC_CONNECT, ACK.ACK_OK, GetAccount(uuid));
+                    Account next, account = GetAccount(uuid);
+                    // "*" is the next device to CONNECT: its cash and gifts (given before its uuid is known) go to this one.
+                    if (Accounts.TryGetValue(AnyDevice, out next) && Accounts.Remove(AnyDevice))
+                    {
+                        for (int i = 0; i < 3; i++) account.Cash[i] += next.Cash[i];
+                        account.Gifts.AddRange(next.Gifts);
+                    }
+                    return Cash(CommandID.SC_CONNECT, ACK.ACK_OK, account);
                 }
                 if (type == CommandID.CS_CASH_INCREASE_DECREASE)
                 {

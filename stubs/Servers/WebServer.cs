@@ -44,6 +44,8 @@ namespace Servers
         public StampEvent Event = new StampEvent();
         // By uuid; guarded by locking Attendances itself.
         public readonly Dictionary<string, Attendance> Attendances = new Dictionary<string, Attendance>();
+        // Called after each stamp call answered (outside the lock), e.g. to save Attendances.
+        public Action Changed;
         // Each Colog batch received, decrypted (or null when it did not decrypt); guarded by locking it.
         public readonly List<string> CologBatches = new List<string>();
         HttpListener _listener;
@@ -99,7 +101,10 @@ namespace Servers
                 if ("notice" == last) answer = Json("Title", NoticeTitle, "Msg", NoticeMsg);
                 else if ("colog" == segments[0]) answer = Colog(body, request.QueryString["legnth"]);
                 else if ("eventcheck" == last || "event" == last || "eventHistory" == last || "UserAttend" == last)
+                {
                     lock (Attendances) answer = Stamp(last, Uuid(body), request.QueryString);
+                    if (null != Changed) Changed();
+                }
             }
             catch (Exception e) { Log("failed: " + e); }
             byte[] bytes = Encoding.UTF8.GetBytes(answer ?? "not found");
