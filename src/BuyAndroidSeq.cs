@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using JalraZo.Buffer;
@@ -71,7 +72,7 @@ public class BuyAndroidSeq : MonoBehaviour
 		this._isPurchaseSucceeded = false;
 		NetworkFacade.Instance.CloseSession(this._network_desc.ServerId);
 		NetworkFacade.Instance.BeginConnect(this._network_desc);
-		PopupUIGroup.PopupArgs args = default(PopupUIGroup.PopupArgs);
+		PopupUIGroup.PopupArgs args = new PopupUIGroup.PopupArgs();
 		args.stringIdTitle = StringTable.StringId.POPUP_TITLE_VC_WAIT;
 		args.stringIdMessage = StringTable.StringId.POPUP_MESSAGE_VC_WAIT;
 		PopupUIGroup._instance.Begin(args);
@@ -95,6 +96,67 @@ public class BuyAndroidSeq : MonoBehaviour
 		this._network_desc.PacketBind(typeof(PG_SC_BUY_ITEM_ANDROID_RESULT_V4), new NetEventHandler.OnReceive_SC_BUY_ITEM_ANDROID_RESULT_V4(this.OnReceive_SC_BUY_ITEM_ANDROID_RESULT_V4));
 	}
 
+	// The billing plugin's answers to queryInventory: an owned purchase of the item is consumed, else it is bought;
+	// a bought one is consumed, and only a consumed one is paid.
+	private void OnEnable()
+	{
+		GoogleIABManager.queryInventorySucceededEvent += this.OnQueryInventorySucceeded;
+		GoogleIABManager.queryInventoryFailedEvent += this.OnBillingFailed;
+		GoogleIABManager.purchaseSucceededEvent += this.OnPurchaseSucceeded;
+		GoogleIABManager.purchaseFailedEvent += this.OnPurchaseFailed;
+		GoogleIABManager.consumePurchaseSucceededEvent += this.OnConsumePurchaseSucceeded;
+		GoogleIABManager.consumePurchaseFailedEvent += this.OnBillingFailed;
+	}
+
+	private void OnDisable()
+	{
+		GoogleIABManager.queryInventorySucceededEvent -= this.OnQueryInventorySucceeded;
+		GoogleIABManager.queryInventoryFailedEvent -= this.OnBillingFailed;
+		GoogleIABManager.purchaseSucceededEvent -= this.OnPurchaseSucceeded;
+		GoogleIABManager.purchaseFailedEvent -= this.OnPurchaseFailed;
+		GoogleIABManager.consumePurchaseSucceededEvent -= this.OnConsumePurchaseSucceeded;
+		GoogleIABManager.consumePurchaseFailedEvent -= this.OnBillingFailed;
+	}
+
+	private void OnQueryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
+	{
+		if (purchases.Exists(p => p.productId == this._itemPaycode))
+		{
+			GoogleIAB.consumeProduct(this._itemPaycode);
+		}
+		else
+		{
+			GoogleIAB.purchaseProduct(this._itemPaycode);
+		}
+	}
+
+	private void OnPurchaseSucceeded(GooglePurchase purchase)
+	{
+		GoogleIAB.consumeProduct(purchase.productId);
+	}
+
+	private void OnConsumePurchaseSucceeded(GooglePurchase purchase)
+	{
+		this.PurchaseSucceeded();
+	}
+
+	private void OnPurchaseFailed(string error, int response)
+	{
+		if (response == GoogleIAB.BILLING_RESPONSE_RESULT_USER_CANCELED)
+		{
+			this.PurchaseCancelled();
+		}
+		else
+		{
+			this.PurchaseFailed();
+		}
+	}
+
+	private void OnBillingFailed(string error)
+	{
+		this.PurchaseFailed();
+	}
+
 	private void OnSuccess()
 	{
 		if (!this._begin)
@@ -115,7 +177,7 @@ public class BuyAndroidSeq : MonoBehaviour
 			if (this._itemType == 1)
 			{
 				string stringMessage = string.Format(StringTable._instance.GetItem(StringTable.StringId.POPUP_MESSAGE_IAP_GOLD_WAS_PAID), this._itemAmount);
-				PopupUIGroup.PopupArgs args = default(PopupUIGroup.PopupArgs);
+				PopupUIGroup.PopupArgs args = new PopupUIGroup.PopupArgs();
 				args.funcClose = delegate
 				{
 				};
@@ -126,7 +188,7 @@ public class BuyAndroidSeq : MonoBehaviour
 			else
 			{
 				string stringMessage2 = string.Format(StringTable._instance.GetItem(StringTable.StringId.POPUP_MESSAGE_IAP_CASH_WAS_PAID), this._itemAmount);
-				PopupUIGroup.PopupArgs args2 = default(PopupUIGroup.PopupArgs);
+				PopupUIGroup.PopupArgs args2 = new PopupUIGroup.PopupArgs();
 				args2.funcClose = delegate
 				{
 				};
@@ -146,7 +208,7 @@ public class BuyAndroidSeq : MonoBehaviour
 		}
 		this._begin = false;
 		this._curState = BuyAndroidSeq.State.Failed;
-		PopupUIGroup.PopupArgs args = default(PopupUIGroup.PopupArgs);
+		PopupUIGroup.PopupArgs args = new PopupUIGroup.PopupArgs();
 		args.funcYes = delegate
 		{
 			this.Begin();
@@ -228,7 +290,7 @@ public class BuyAndroidSeq : MonoBehaviour
 		}
 		else
 		{
-			PopupUIGroup.PopupArgs args = default(PopupUIGroup.PopupArgs);
+			PopupUIGroup.PopupArgs args = new PopupUIGroup.PopupArgs();
 			args.stringTitle = StringTable._instance.GetItem(StringTable.StringId.POPUP_TITLE_VC_WAIT) + " 2/3";
 			args.stringIdMessage = StringTable.StringId.POPUP_MESSAGE_VC_WAIT;
 			PopupUIGroup._instance.Begin(args);
@@ -307,7 +369,7 @@ public class BuyAndroidSeq : MonoBehaviour
 
 	public void PurchaseSucceeded()
 	{
-		PopupUIGroup.PopupArgs args = default(PopupUIGroup.PopupArgs);
+		PopupUIGroup.PopupArgs args = new PopupUIGroup.PopupArgs();
 		args.stringTitle = StringTable._instance.GetItem(StringTable.StringId.POPUP_TITLE_VC_WAIT) + " 3/3";
 		args.stringIdMessage = StringTable.StringId.POPUP_MESSAGE_VC_WAIT;
 		PopupUIGroup._instance.Begin(args);

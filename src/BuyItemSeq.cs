@@ -70,7 +70,7 @@ public class BuyItemSeq : MonoBehaviour
 		this._isPurchaseSucceeded = false;
 		NetworkFacade.Instance.CloseSession(this._network_desc.ServerId);
 		NetworkFacade.Instance.BeginConnect(this._network_desc);
-		PopupUIGroup.PopupArgs args = default(PopupUIGroup.PopupArgs);
+		PopupUIGroup.PopupArgs args = new PopupUIGroup.PopupArgs();
 		args.stringIdTitle = StringTable.StringId.POPUP_TITLE_VC_WAIT;
 		args.stringIdMessage = StringTable.StringId.POPUP_MESSAGE_VC_WAIT;
 		PopupUIGroup._instance.Begin(args);
@@ -113,7 +113,7 @@ public class BuyItemSeq : MonoBehaviour
 			if (this._itemType == 1)
 			{
 				string stringMessage = string.Format(StringTable._instance.GetItem(StringTable.StringId.POPUP_MESSAGE_IAP_GOLD_WAS_PAID), this._itemAmount);
-				PopupUIGroup.PopupArgs args = default(PopupUIGroup.PopupArgs);
+				PopupUIGroup.PopupArgs args = new PopupUIGroup.PopupArgs();
 				args.funcClose = delegate
 				{
 				};
@@ -124,7 +124,7 @@ public class BuyItemSeq : MonoBehaviour
 			else
 			{
 				string stringMessage2 = string.Format(StringTable._instance.GetItem(StringTable.StringId.POPUP_MESSAGE_IAP_CASH_WAS_PAID), this._itemAmount);
-				PopupUIGroup.PopupArgs args2 = default(PopupUIGroup.PopupArgs);
+				PopupUIGroup.PopupArgs args2 = new PopupUIGroup.PopupArgs();
 				args2.funcClose = delegate
 				{
 				};
@@ -144,7 +144,7 @@ public class BuyItemSeq : MonoBehaviour
 		}
 		this._begin = false;
 		this._curState = BuyItemSeq.State.Failed;
-		PopupUIGroup.PopupArgs args = default(PopupUIGroup.PopupArgs);
+		PopupUIGroup.PopupArgs args = new PopupUIGroup.PopupArgs();
 		args.funcYes = delegate
 		{
 			this.Begin();

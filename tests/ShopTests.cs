@@ -390,8 +390,8 @@ public class ShopTests
 		}
 	}
 
-	// G23: after buying, upgrading and equipping, the game quits and starts again: the same items, levels,
-	// slots, gold and stars (the server's) in the shop.
+	// G23: after buying, equipping and upgrading, the game quits and starts again: the same items, slots,
+	// levels, gold and stars in the shop.
 	[Fact]
 	public void G23_ShopProgressKeptAfterRestart()
 	{
@@ -399,14 +399,14 @@ public class ShopTests
 		using (Servers())
 		{
 			EnterShop(game, 3, false, () => OwnWeapon(1002, 2));
-			Confirm(game, "ShopUpgrade2Button");
-			game.Until(() => 1 == SaveData.GetUpgradeLevel(1001, "WEAPON_CRITICAL_PROBABILITY") && !UIManager.instance.blockInput);
 			game.Tap("ShopItem1004");
 			Confirm(game, "ShopBuy");
 			game.Tap("ShopTabMagic");
 			game.Tap("ShopItem3002");
 			game.Tap("ShopMagicSlot3");
 			game.Wait(0.4f);
+			game.Tap("ShopTabCastle");
+			Confirm(game, "ShopUpgrade2Button");
 			Application.Quit();
 
 			game.Start();
@@ -415,13 +415,13 @@ public class ShopTests
 			game.Tap("MainStart");
 			game.Wait(0.1f);
 			Assert.Equal("Stage 3", game.Text("ShopStage"));
-			Assert.Equal("Gold 700", game.Text("ShopGold"));
-			Assert.Equal("Stars 8", game.Text("ShopCash"));
+			Assert.Equal("Gold 600", game.Text("ShopGold"));
+			Assert.Equal("Stars 10", game.Text("ShopCash"));
 			Assert.Equal(new[] { 1001, 1002, 1004 }, new[] { SaveData.GetWeaponSlot(1), SaveData.GetWeaponSlot(2), SaveData.GetWeaponSlot(3) });
-			Assert.Equal("10% critical (+2% critical)", Row(2));
 			Assert.True(Marked(1004, "Equip"));
-			game.Tap("ShopTabMagic");
 			Assert.Equal(3002, SaveData.GetConsumeSlot(3));
+			game.Tap("ShopTabCastle");
+			Assert.Equal("Castle level 2", game.Text("ShopCastleLevel"));
 		}
 	}
 

@@ -303,7 +303,7 @@ public class StageTests
 	}
 
 	// The castle: max HP of the castle and the owned armor, a mob's strike off it, recovery each second from a second
-	// after the hit up to the max; at 0 it is dead and neither recovers nor heals.
+	// after the hit up to the max; at 0 it is dead (its parts cracked) and neither recovers nor heals.
 	[Fact]
 	public void CastleHpFallsAndRecovers()
 	{
@@ -326,6 +326,7 @@ public class StageTests
 			for (int i = 0; i < 12; i++)
 				castle.SendMessage("OnDamage", mob);
 			Assert.Equal(0f, castle.curHp);
+			Assert.Equal("Cracked", GameObject.Find("CastlePart1").GetComponent<PackedSprite>().GetCurAnim().name);
 			game.Wait(2f);
 			castle.HealingHP(500f);
 			Assert.Equal(0f, castle.curHp);
@@ -361,7 +362,7 @@ public class StageTests
 	}
 
 	// A champion stage (the first is 3) spawns its champion halfway to the goal; winning it saves the next stage,
-	// the kills, and the next champion stage 3 to 5 stages on; at the final stage the stage stays.
+	// the kills, and the next champion stage 3 to 5 stages on; the final stage (10) stays, its ending plays.
 	[Fact]
 	public void VictorySavesNextStageAndChampionStage()
 	{
@@ -380,11 +381,15 @@ public class StageTests
 
 			game.Wait(6.1f);
 			game.Tap("ResultNext");
-			GameManager._instance._finalStageIndex = 4;
-			Enter(game, 4);
+			Enter(game, 10);
 			Assert.False(Stage._instance.isChampionStage);
 			Stage._instance.OnVictoryStart();
-			Assert.Equal(4, SaveData.GetCurStage());
+			Assert.Equal(10, SaveData.GetCurStage());
+			game.Wait(6.1f);
+			Assert.Equal("EndingScenePanel", game.Panel);
+			game.Tap("EndingSkip");
+			Assert.Empty(CutsceneRoot._instances);
+			Assert.NotNull(GameResultUIGroup._instance);
 		}
 	}
 }

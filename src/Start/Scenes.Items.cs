@@ -41,9 +41,9 @@ public static partial class Scenes
             castle._knockback = CastleValue(1f, 0.1f);
             castle._castleSteps = new IteminfoComCastle.CastleStep[]
             {
-                new IteminfoComCastle.CastleStep { _beginLevel = 1, _iconName = "CastleWood1", _layers = new int[0], _castleStepName = StringTable.StringId.CASTLEWOOD_1 },
-                new IteminfoComCastle.CastleStep { _beginLevel = 3, _iconName = "CastleWood2", _layers = new int[0], _castleStepName = StringTable.StringId.CASTLEWOOD_2 },
-                new IteminfoComCastle.CastleStep { _beginLevel = 6, _iconName = "CastleWood3", _layers = new int[0], _castleStepName = StringTable.StringId.CASTLEWOOD_3 },
+                new IteminfoComCastle.CastleStep { _beginLevel = 1, _iconName = "CastleWood1", _layers = new int[] { 1 }, _castleStepName = StringTable.StringId.CASTLEWOOD_1 },
+                new IteminfoComCastle.CastleStep { _beginLevel = 3, _iconName = "CastleWood2", _layers = new int[] { 1 }, _castleStepName = StringTable.StringId.CASTLEWOOD_2 },
+                new IteminfoComCastle.CastleStep { _beginLevel = 6, _iconName = "CastleWood3", _layers = new int[] { 1 }, _castleStepName = StringTable.StringId.CASTLEWOOD_3 },
             };
         });
 

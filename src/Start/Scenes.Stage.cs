@@ -72,7 +72,8 @@ public static partial class Scenes
         buffs._mobHpSuckFactor = 0.1f;
     }
 
-    // The castle's parts (layer 1 of the castle steps), its strike-back stiffening and its effects.
+    // The castle: its parts (layer 1, shown by every castle step), its strike-back (2 HP every 2 s, stiffening the
+    // mob) and its effects.
     static void StageCastle(Castle castle)
     {
         castle._castleAnimNames = new string[] { "Castle" };
@@ -224,8 +225,8 @@ public static partial class Scenes
         return group.gameObject.AddComponent<UIPanel>();
     }
 
-    // GameManager's stage fields: effects and the result, gold drops, the magic's common stiffening, the mob
-    // layer, the cannon's position, delays and the result's reward bases.
+    // GameManager's stage fields: effects, the result and the ending cutscene (after the ending stage, 10), gold
+    // drops, the magic's common stiffening, the mob layer, the cannon's position, delays and the reward bases.
     static void StageGame(GameManager game)
     {
         game._spawnPool2Prefab = Runtime.BuildPrefab(() => new GameObject("SpawnPool2"));
@@ -236,6 +237,15 @@ public static partial class Scenes
         game._victoryPrefab = Effect("Victory", "IngameEffect", 5f);
         game._failedPrefab = Effect("Failed", "IngameEffect", 5f);
         game._gameResultPrefab = ResultPrefab();
+        game._endingScenePrefab = Runtime.BuildPrefab(() =>
+        {
+            GameObject root = Add<CutsceneRoot>("EndingScene", null).gameObject;
+            DestroyGameObject end = root.AddComponent<DestroyGameObject>();
+            end._destroyTime = 6f;
+            end._destGameObject = root;
+            Add<SpriteText>("EndingShot", root.transform).Text = "The monsters flee. The castle stands!";
+            return root;
+        });
         game._dropGoldEffectDatas = new GameManager.DropGoldEffectData[] { new GameManager.DropGoldEffectData { _prefab = GoldDropPrefab() } };
         game._magicCommonGO = Add<SpecialAttackComStiffen>("MagicCommon", null).gameObject;
         game._magicCommonGO.GetComponent<SpecialAttackComStiffen>()._defaultDuration = 2f;
@@ -420,6 +430,7 @@ public static partial class Scenes
             mob._chickenBaseHp = mob._championBaseHp = baseHp;
             mob._spawnRange = Vector3.zero;
             mob._attackPositionX = attackX;
+            mob._attackTime1 = 0.2f;
             mob._attackTime2 = attack2;
             mob._deathReward = reward;
             mob._damageReward = new Mob.MobReward();
@@ -432,8 +443,9 @@ public static partial class Scenes
         });
     }
 
-    // Chicken1: 10 HP at stage 1, fast; Chicken2: 20 HP, slower; Champion1: 40 HP; Boss1: 60 HP (+20 a stage)
-    // with its intro cutscene. MobConstants turns the bases into HP and strike by stage.
+    // At stage 1 (MobConstants turns the bases into HP and strike by stage): Chicken1 10 HP (+2 a stage), speed 3;
+    // Chicken2 20 HP (+4), speed 2; Champion1 40 HP (+5); Boss1 60 HP (+20) with its intro cutscene; each strikes
+    // the castle for 100 (+10 a stage) 0.2 s after reaching it, then every 2-3 s.
     static void BuildMobs()
     {
         MobConstants c = Add<MobConstants>("MobConstants", null);

@@ -69,6 +69,7 @@ public static partial class Scenes
         gui._stampPanel = BuildStamp(panels, gui._mainmenuPanel.transform);
         BuildPopup();
         BuildShop(panels, gui);
+        BuildIap(panels);
         BuildStage(panels, gui);
 
         GameManager game = Add<GameManager>("GameManager", null);

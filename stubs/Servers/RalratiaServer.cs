@@ -16,13 +16,14 @@ namespace Servers
     public class RalratiaServer
     {
         // One device: its balances (curCash1..3 of the answers; the game reads 1 as cash, 2 as gold), the last buy
-        // sequence handed out, the buys requested and not yet resolved, and the queued gifts (item index: 0 cash, else
-        // gold; amount).
+        // sequence handed out, the buys requested and not yet resolved, the results of the resolved ones, and the
+        // queued gifts (item index: 0 cash, else gold; amount).
         public class Account
         {
             [JsonProperty] public readonly int[] Cash = new int[3];
             public int BuySeq;
             public readonly Dictionary<int, PG_CS_BUY_ITEM_ANDROID_REQUEST_V4> OpenBuys = new Dictionary<int, PG_CS_BUY_ITEM_ANDROID_REQUEST_V4>();
+            public readonly Dictionary<int, PG_CS_BUY_ITEM_ANDROID_RESULT_V4> Results = new Dictionary<int, PG_CS_BUY_ITEM_ANDROID_RESULT_V4>();
             public readonly List<KeyValuePair<int, int>> Gifts = new List<KeyValuePair<int, int>>();
         }
 
@@ -210,9 +211,13 @@ namespace Servers
                     PG_CS_BUY_ITEM_ANDROID_REQUEST_V4 buy;
                     if (!account.OpenBuys.TryGetValue(m.buySeq, out buy)) return Fail(type, ACK.ACK_INVALID_DATA, "no open buy " + m.buySeq);
                     account.OpenBuys.Remove(m.buySeq);
-                    // result 1 is paid (BuyAndroidSeq.PurchaseSucceeded); anything else is recorded and credits nothing.
+                    account.Results.Add(m.buySeq, m);
+                    // result 1 is paid (BuyAndroidSeq.PurchaseSucceeded); anything else (errCode 1 cancelled, 2 failed) is
+                    // recorded and credits nothing. The report itself is taken: ACK_OK with the balances, which the game
+                    // reads as the end of an unpaid buy (BuyAndroidSeq.OnSuccess grants only a paid one); a failing ack
+                    // would offer a network retry that starts a new buy, or quit.
                     if (1 == m.result) account.Cash[1 == buy.itemType ? 1 : 0] += buy.itemAmount;
-                    Log(string.Format("buy {0} ({1} x {2}) {3}", m.buySeq, buy.itemName, buy.itemAmount, 1 == m.result ? "paid: credited" : "not paid: nothing credited"));
+                    Log(string.Format("buy {0} ({1} x {2}) {3}", m.buySeq, buy.itemName, buy.itemAmount, 1 == m.result ? "paid: credited" : (1 == m.errCode ? "cancelled" : "failed") + ", not paid: nothing credited"));
                     return Cash(CommandID.SC_BUY_ITEM_ANDROID_RESULT_V4, ACK.ACK_OK, account);
                 }
                 return Fail(type, ACK.ACK_ERROR, "unknown message");

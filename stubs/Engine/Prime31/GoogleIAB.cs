@@ -1,18 +1,39 @@
-// Stand-in for Prime31's GoogleIAB (the Google Play in-app billing plugin): records and logs what it is told; the store owns nothing here, so every purchase stays unpaid.
+// Stand-in for Prime31's GoogleIAB (the Google Play in-app billing plugin) and GoogleIABManager (its answers as events): a store that takes no payment, so every purchase is answered unpaid.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+public class GooglePurchase
+{
+    public string productId;
+    public string orderId;
+}
+
+public class GoogleSkuInfo
+{
+    public string productId;
+}
+
 public class GoogleIAB
 {
-    public static string publicKey;
-    public static readonly List<string[]> queries = new List<string[]>();
+    // Google Play's billing response codes that this store answers with.
+    public const int BILLING_RESPONSE_RESULT_USER_CANCELED = 1;
+    public const int BILLING_RESPONSE_RESULT_ERROR = 6;
+    public const int BILLING_RESPONSE_RESULT_ITEM_ALREADY_OWNED = 7;
+    public const int BILLING_RESPONSE_RESULT_ITEM_NOT_OWNED = 8;
 
-    // The SKUs that the store reports as bought. Empty, so nothing is paid; only code in tests/ may add to it.
+    public static string publicKey;
+
+    // The SKUs that the store is paid for. Empty, so nothing is paid; only code in tests/ may add to it.
     public static readonly List<string> paidSkus = new List<string>();
 
-    // The inventory answer (the bought SKUs among those asked), as the plugin's queryInventorySucceededEvent gives it.
-    public static event Action<List<string>> queryInventorySucceededEvent;
+    // How the store answers a purchase that is not paid: the payment does not go through (ERROR); a buyer who
+    // leaves the payment sheet is USER_CANCELED. Never a success.
+    public static int unpaidResponse = BILLING_RESPONSE_RESULT_ERROR;
+
+    // The purchases bought and not yet consumed.
+    public static readonly List<GooglePurchase> owned = new List<GooglePurchase>();
+    static int _orders;
 
     public static void init(string publicKey)
     {
@@ -20,14 +41,93 @@ public class GoogleIAB
         Debug.Log("GoogleIAB.init");
     }
 
+    // Answers with the owned purchases among the SKUs (the store lists no SKU details); fails before init.
     public static void queryInventory(string[] skus)
     {
-        queries.Add(skus);
-        var bought = new List<string>();
-        foreach (string sku in skus)
-            if (paidSkus.Contains(sku)) bought.Add(sku);
-        Debug.Log("GoogleIAB.queryInventory " + string.Join(",", skus) + ": bought " + bought.Count);
-        var answer = queryInventorySucceededEvent;
-        if (answer != null) answer(bought);
+        Debug.Log("GoogleIAB.queryInventory " + string.Join(",", skus));
+        if (null == publicKey)
+        {
+            GoogleIABManager.queryInventoryFailed("billing is not set up: init was not called");
+            return;
+        }
+        GoogleIABManager.queryInventorySucceeded(owned.FindAll(p => Array.IndexOf(skus, p.productId) >= 0), new List<GoogleSkuInfo>());
+    }
+
+    public static void purchaseProduct(string sku)
+    {
+        if (null != owned.Find(p => p.productId == sku))
+        {
+            GoogleIABManager.purchaseFailed("Unable to buy item (response: 7:Item Already Owned)", BILLING_RESPONSE_RESULT_ITEM_ALREADY_OWNED);
+        }
+        else if (paidSkus.Contains(sku))
+        {
+            GooglePurchase purchase = new GooglePurchase { productId = sku, orderId = "order." + ++_orders };
+            owned.Add(purchase);
+            Debug.Log("GoogleIAB.purchaseProduct " + sku + ": paid, order " + purchase.orderId);
+            GoogleIABManager.purchaseSucceeded(purchase);
+        }
+        else
+        {
+            string error = BILLING_RESPONSE_RESULT_USER_CANCELED == unpaidResponse ? "User canceled" : "Payment not completed: this store takes no payment";
+            Debug.Log("GoogleIAB.purchaseProduct " + sku + ": not paid (response " + unpaidResponse + ": " + error + ")");
+            GoogleIABManager.purchaseFailed(error, unpaidResponse);
+        }
+    }
+
+    public static void consumeProduct(string sku)
+    {
+        GooglePurchase purchase = owned.Find(p => p.productId == sku);
+        if (null == purchase)
+        {
+            GoogleIABManager.consumePurchaseFailed("Unable to consume item (response: 8:Item not owned)");
+            return;
+        }
+        owned.Remove(purchase);
+        Debug.Log("GoogleIAB.consumeProduct " + sku);
+        GoogleIABManager.consumePurchaseSucceeded(purchase);
+    }
+}
+
+// The plugin's answers, fired on the main thread as the native side reports them.
+public static class GoogleIABManager
+{
+    public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
+    public static event Action<string> queryInventoryFailedEvent;
+    public static event Action<GooglePurchase> purchaseSucceededEvent;
+    // The error and Google Play's response code.
+    public static event Action<string, int> purchaseFailedEvent;
+    public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
+    public static event Action<string> consumePurchaseFailedEvent;
+
+    internal static void queryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
+    {
+        if (null != queryInventorySucceededEvent) queryInventorySucceededEvent(purchases, skus);
+    }
+
+    internal static void queryInventoryFailed(string error)
+    {
+        Debug.Log("GoogleIABManager.queryInventoryFailed " + error);
+        if (null != queryInventoryFailedEvent) queryInventoryFailedEvent(error);
+    }
+
+    internal static void purchaseSucceeded(GooglePurchase purchase)
+    {
+        if (null != purchaseSucceededEvent) purchaseSucceededEvent(purchase);
+    }
+
+    internal static void purchaseFailed(string error, int response)
+    {
+        if (null != purchaseFailedEvent) purchaseFailedEvent(error, response);
+    }
+
+    internal static void consumePurchaseSucceeded(GooglePurchase purchase)
+    {
+        if (null != consumePurchaseSucceededEvent) consumePurchaseSucceededEvent(purchase);
+    }
+
+    internal static void consumePurchaseFailed(string error)
+    {
+        Debug.Log("GoogleIABManager.consumePurchaseFailed " + error);
+        if (null != consumePurchaseFailedEvent) consumePurchaseFailedEvent(error);
     }
 }
