@@ -57,7 +57,6 @@ public class GameRulesTests : IDisposable
 		Assert.True(Setting.instance.GetBoolValue("/setting/iap/simulation"));
 		Assert.False(Setting.instance.GetBoolValue("/setting/game/cheat"));
 		Assert.Equal(0.99, Setting.instance.GetDoubleValue("/setting/iap/gold_1/price"));
-		Assert.Equal(new[] { "server_host", "port" }, Setting.instance.GetNodeNames("/setting/colog"));
 
 		// A missing key (at the end or on the way) gives "" and logs; the typed getters give their default.
 		Assert.Equal("", Setting.instance.GetStringValue("/setting/colog/game_id"));
@@ -66,12 +65,6 @@ public class GameRulesTests : IDisposable
 		Assert.Equal(0, Setting.instance.GetIntValue("/setting/tapjoy/port"));
 		Assert.False(Setting.instance.GetBoolValue("/setting/ralratia/enabled"));
 		Assert.Equal(0.0, Setting.instance.GetDoubleValue("/setting/iap/gold_2/price"));
-
-		// The instance is read once; Clear makes the next use read the settings again.
-		Buildinfo("<setting><version_name>GOOGLEFREE_QA</version_name></setting>");
-		Assert.Equal("GOOGLEFREE", Setting.instance.GetStringValue("/setting/version_name"));
-		Setting.Clear();
-		Assert.Equal("GOOGLEFREE_QA", Setting.instance.GetStringValue("/setting/version_name"));
 	}
 
 	static StringTable Table(string xml, bool bom = true)

@@ -143,7 +143,7 @@ public class IapTests
 				Assert.Equal(1, account.Results.Values.Single().result);
 				Assert.Equal(new[] { 20, 1000, 0 }, account.Cash);
 				Assert.Equal(20, SaveData.GetCash());
-				Assert.Empty(GoogleIAB.owned);
+				Assert.Contains("GoogleIAB.consumeProduct star_10", game.Log);
 				Assert.Equal(0, PlayerPrefsX.GetInt("RALRATIA_BUY_SEQ", -1));
 			}
 			finally

@@ -309,6 +309,13 @@ public class LibraryTests
 		safe.Notify(10);
 		Assert.Equal(15, counter.Sum);
 
+		var multi = new MultiSortedDictionary<int, string>();
+		multi.Add(2, "b"); multi.Add(1, "a"); multi.Add(2, "c");
+		multi.Remove(2, "b");
+		Assert.Equal(new[] { 1, 2 }, multi.Keys);
+		Assert.Equal(new[] { "c" }, multi[2]);
+		Assert.Empty(multi[3]);
+
 		Assert.Same(One.Instance, One.Instance);
 		Random other = null;
 		var thread = new Thread(() => other = ThreadSafeRandom.Instance);

@@ -198,8 +198,7 @@ public class StartTests
 		}
 	}
 
-	// With the Ralratia server down the first sync ends in the error popup (it used to wait
-	// forever): Yes tries again, No quits.
+	// With the Ralratia server down the first sync ends in the error popup: Yes tries again, No quits.
 	[Fact]
 	public void MainmenuSyncWithServerDownOffersRetryOrQuit()
 	{

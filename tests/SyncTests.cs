@@ -168,8 +168,8 @@ public class SyncTests
 		}
 	}
 
-	// The server gone between the first sync's CONNECT and the starting grant: the error popup (not the
-	// wait popup for ever); Yes, with the server back, grants the gold once.
+	// The server gone between the first sync's CONNECT and the starting grant: the error popup; Yes, with
+	// the server back, grants the gold once.
 	[Fact]
 	public void StartingGrantRetriedAfterServerLossGrantsGoldOnce()
 	{

@@ -32,7 +32,7 @@ public static partial class Scenes
         {
             string pack = "/setting/iap/" + packs[i] + "/";
             UIButton button = Button<UIButton>(prefix + "Pack" + (i + 1), t, Id.Null);
-            Add<SpriteText>("Art", button.transform).Text = Setting.instance.GetIntValue(pack + amount) + " " + unit + "  $" + Setting.instance.GetStringValue(pack + "price");
+            Mark("Art", button.transform, Setting.instance.GetIntValue(pack + amount) + " " + unit + "  $" + Setting.instance.GetStringValue(pack + "price"));
             group._iapButtons[i] = new IapUIGroup.IapButton { _button = button, _iapId = packs[i] };
         }
         group._adButton = Button<UIButton>(prefix + "Ad", t, Id.Null);

@@ -13,9 +13,6 @@ public static partial class Scenes
     const UpgradableValue.PriceType ByGold = UpgradableValue.PriceType.GOLD;
     const UpgradableValue.PriceType ByCash = UpgradableValue.PriceType.CASH;
 
-    // The stage's projectile for the projectile launchers (set by the stage part of the scene code).
-    static partial void ProjectilePrefab(ref GameObject prefab);
-
     static void RegisterItems()
     {
         Item(1001, 0, 0, go => WeaponItem<LauncherComGun>(go, 5f));
@@ -105,7 +102,7 @@ public static partial class Scenes
             {
                 projectile.projectileCount = 3;
                 projectile.angleError = 10f;
-                ProjectilePrefab(ref projectile._projectilePrefab);
+                projectile._projectilePrefab = ProjectilePrefab();
             }
         }
         return launchers;

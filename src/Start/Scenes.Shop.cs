@@ -13,9 +13,6 @@ public static partial class Scenes
 {
     static void BuildShop(Transform panels, GUIEventHandler gui)
     {
-        // The pages register in a static table that nothing empties: a second build in one process starts afresh.
-        HelpUIGroup._instacnes.Clear();
-
         gui._guiCamera = Add<Camera>("GUICamera", null);
         gui._guiCamera.gameObject.AddComponent<GUICamera>();
         ShopBGM bgm = Add<ShopBGM>("ShopBGM", null);
@@ -65,14 +62,14 @@ public static partial class Scenes
         shop._goldIapButton = Button<UIButton>("ShopGoldIap", t, Id.GUI_INAPP_GOLD_STIRNG);
         shop._cashIapButton = Button<UIButton>("ShopCashIap", t, Id.GUI_INAPP_CASH_STIRNG);
 
-        Transform tabs = ShopNode("ShopTabs", t);
+        Transform tabs = Node("ShopTabs", t);
         shop._weaponRadioBtn = Button<UIRadioBtn>("ShopTabWeapon", tabs, Id.GUI_WEAPON_BUTTON);
         shop._castleRadioBtn = Button<UIRadioBtn>("ShopTabCastle", tabs, Id.GUI_CASTLE_BUTTON);
         shop._consumeRadioBtn = Button<UIRadioBtn>("ShopTabMagic", tabs, Id.GUI_GOODS_BUTTON);
         shop._charRadioBtn = Button<UIRadioBtn>("ShopTabArmor", tabs, Id.GUI_CHARACTER_BUTTON);
         shop._featureRadioBtn = Button<UIRadioBtn>("ShopTabFeature", tabs, Id.Null);
         shop._featureRadioBtn.transform.localScale = Vector3.zero;
-        shop._featureCategoryNewIcon = ShopNode("ShopFeatureNew", shop._featureRadioBtn.transform).gameObject;
+        shop._featureCategoryNewIcon = Node("ShopFeatureNew", shop._featureRadioBtn.transform).gameObject;
 
         shop._featureItemList = Add<UIScrollList>("ShopListFeature", t);
         shop._weaponItemList = Add<UIScrollList>("ShopListWeapon", t);
@@ -93,7 +90,7 @@ public static partial class Scenes
                 _countSTH = count, _iconPS = Add<PackedSprite>("Icon", magic.transform), _equipEffectDuration = 0.3f };
         }
 
-        Transform info = shop._iteminfoRoot = ShopNode("ShopInfo", t);
+        Transform info = shop._iteminfoRoot = Node("ShopInfo", t);
         shop._itemIconPS = Add<PackedSprite>("ShopItemIcon", info);
         shop._itemNameSTH = Text("ShopItemName", info, Id.GUI_INPUT_STRING);
         shop._lockIcon = Mark("ShopItemLock", info, "locked");
@@ -102,25 +99,25 @@ public static partial class Scenes
         shop._featureCostOff = Mark("ShopBadgeCostOff", info, "sale");
         shop._costOffSTH = Text("ShopCostOff", info, Id.GUI_COSTOFF_INT);
 
-        shop._weaponRoot = ShopNode("ShopInfoWeapon", info);
+        shop._weaponRoot = Node("ShopInfoWeapon", info);
         shop._weaponAttributeIcons = Sprites("Attribute", shop._weaponRoot, 3);
         shop._weaponLockTooltipTM = Text("ShopWeaponLock", shop._weaponRoot, Id.SHOPTIP_WEAPONUNLOCK_STRING).transform;
 
-        shop._consumeRoot = ShopNode("ShopInfoMagic", info);
+        shop._consumeRoot = Node("ShopInfoMagic", info);
         shop._consumeAttributeIcons = Sprites("Attribute", shop._consumeRoot, 3);
-        shop._magicLockTooltipTM = ShopNode("ShopMagicLock", shop._consumeRoot);
+        shop._magicLockTooltipTM = Node("ShopMagicLock", shop._consumeRoot);
         shop._magicRequiredStageSTH = Text("ShopMagicRequiredStage", shop._magicLockTooltipTM, Id.SHOPTIP_MAGICUNLOCK_STRING);
         shop._magicUnlockTooltipTM = Text("ShopMagicUnlock", shop._consumeRoot, Id.SHOPTIP_MAGICTIP_STRING).transform;
 
-        shop._castleRoot = ShopNode("ShopInfoCastle", info);
+        shop._castleRoot = Node("ShopInfoCastle", info);
         shop._castleStepIconPS = Add<PackedSprite>("ShopCastleStep", shop._castleRoot);
         shop._castleStepNameSTH = Text("ShopCastleStepName", shop._castleRoot, Id.GUI_INPUT_STRING);
         shop._castleLevelSTH = Text("ShopCastleLevel", shop._castleRoot, Id.GUI_CASTLELEVEL_INT);
 
-        Transform armor = shop._armorRoot = ShopNode("ShopInfoArmor", info);
+        Transform armor = shop._armorRoot = Node("ShopInfoArmor", info);
         shop._armorToolTipSTH = Text("ShopArmorDesc", armor, Id.GUI_INPUT_STRING);
-        shop._armorEquipButton = ShopButton(shop, "ShopArmorEquip", armor, "OnArmorEquipButtonTab", Id.GUI_ARMOREQUIP_BUTTON);
-        shop._armorEquipedTM = ShopNode("ShopArmorEquipped", armor);
+        shop._armorEquipButton = Button("ShopArmorEquip", armor, shop, "OnArmorEquipButtonTab", Id.GUI_ARMOREQUIP_BUTTON);
+        shop._armorEquipedTM = Node("ShopArmorEquipped", armor);
         Text("ShopArmorTotal", armor, Id.GUI_ARMORSTATETOTAL);
         shop._armorCastleHpMaxSTH = Text("ShopArmorTotal1", armor, Id.GUI_INPUT_STRING);
         shop._armorCastleHpRecoverySTH = Text("ShopArmorTotal2", armor, Id.GUI_INPUT_STRING);
@@ -132,7 +129,7 @@ public static partial class Scenes
         for (int i = 0; i < shop._upgradeGroups.Length; i++)
             shop._upgradeGroups[i] = UpgradeRow(info, i + 1);
 
-        shop._buyButton = ShopButton(shop, "ShopBuy", info, "OnBuyButtonTab", Id.GUI_BUY_BUTTON);
+        shop._buyButton = Button("ShopBuy", info, shop, "OnBuyButtonTab", Id.GUI_BUY_BUTTON);
         shop._buyGoldSTH = Text("ShopBuyGold", shop._buyButton.transform, Id.GUI_GOLDCOST_INT);
         shop._buyGoldRoot = shop._buyGoldSTH.transform;
         shop._buyCashSTH = Text("ShopBuyCash", shop._buyButton.transform, Id.GUI_COCOCOST_INT);
@@ -180,7 +177,7 @@ public static partial class Scenes
             ShopListItemHelper item = button.gameObject.AddComponent<ShopListItemHelper>();
             button.gameObject.AddComponent<ShopItemName>();
             item._button = button;
-            item._itemIconParent = ShopNode("Icon", t);
+            item._itemIconParent = Node("Icon", t);
             item._equipIcon = Mark("Equip", t, "equipped").transform;
             item._lockIcon = Mark("Lock", t, "locked").transform;
             item._canBuyIcon = Mark("CanBuy", t, "for sale").transform;
@@ -232,10 +229,7 @@ public static partial class Scenes
     {
         return Runtime.BuildPrefab(() =>
         {
-            GameObject root = Add<CutsceneRoot>("OpScene", null).gameObject;
-            DestroyGameObject end = root.AddComponent<DestroyGameObject>();
-            end._destroyTime = 6f;
-            end._destGameObject = root;
+            GameObject root = EndAfter(new GameObject("OpScene"), 6f);
             Cutscene cutscene = Add<Cutscene>("OpSceneCutscene", root.transform);
             GameObject shot1 = Mark("OpSceneShot1", cutscene.transform, "Night falls. Monsters march on the castle...");
             GameObject shot2 = Mark("OpSceneShot2", cutscene.transform, "Man the cannon and hold the castle!");
@@ -265,35 +259,12 @@ public static partial class Scenes
         game._finalStageIndex = 10;
     }
 
-    static UIButton ShopButton(ShopUIGroup shop, string name, Transform parent, string method, Id label)
-    {
-        UIButton button = Button<UIButton>(name, parent, label);
-        button.scriptWithMethodToInvoke = shop;
-        button.methodToInvoke = method;
-        return button;
-    }
-
-    static Transform ShopNode(string name, Transform parent)
-    {
-        Transform node = new GameObject(name).transform;
-        node.parent = parent;
-        return node;
-    }
-
     static PackedSprite[] Sprites(string name, Transform parent, int count)
     {
         PackedSprite[] sprites = new PackedSprite[count];
         for (int i = 0; i < count; i++)
             sprites[i] = Add<PackedSprite>(name + (i + 1), parent);
         return sprites;
-    }
-
-    // A mark (art) that the game shows or hides by its scale; its word tells what it means.
-    static GameObject Mark(string name, Transform parent, string word)
-    {
-        SpriteText text = Add<SpriteText>(name, parent);
-        text.Text = word;
-        return text.gameObject;
     }
 }
 

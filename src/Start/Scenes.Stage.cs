@@ -79,7 +79,7 @@ public static partial class Scenes
         castle._castleAnimNames = new string[] { "Castle" };
         castle._castleAnimCycle = 10;
         castle._strikingPower = 2f;
-        castle._damagePointPrefab = TextEffect("CastleDamage", "CastleEffect", 0.5f, StringTable.StringId.GUI_INPUT_INT);
+        castle._damagePointPrefab = Effect("CastleDamage", "CastleEffect", 0.5f, StringTable.StringId.GUI_INPUT_INT);
         castle._strikingMobEffectPrefab = Effect("CastleStrike", "CastleEffect", 0.3f);
         castle._cannonSparkPrefab = Effect("CannonSpark", "CastleEffect", 0.3f);
         castle._cannonSmokePrefab = Effect("CannonSmoke", "CastleEffect", 0.3f);
@@ -106,11 +106,7 @@ public static partial class Scenes
             Add<SpawnPool>(pool, null).poolName = pool;
         Add<GameLog>("GameLog", null);
 
-        AudioSource source = Add<AudioSource>("StageBGM", null);
-        AudioSourceHelper helper = source.gameObject.AddComponent<AudioSourceHelper>();
-        helper._soundType = AudioSourceHelper.SoundType.Bgm;
-        helper._audioSources = new AudioSource[] { source };
-        helper._addInstanceOnAwake = true;
+        AudioSource source = Audio("StageBGM", AudioSourceHelper.SoundType.Bgm);
         StageBGM bgm = source.gameObject.AddComponent<StageBGM>();
         bgm._bgmSource = source;
         bgm._bgmClips = new AudioClip[] { new AudioClip() };
@@ -128,7 +124,7 @@ public static partial class Scenes
         rewards._mobRewards = new MobrewardManager.Mobreward[rewardTexts.Length];
         for (int i = 0; i < rewardTexts.Length; i++)
         {
-            GameObject effect = TextEffect("Reward", "MobrewardEffect", 1f, rewardTexts[i]);
+            GameObject effect = Effect("Reward", "MobrewardEffect", 1f, rewardTexts[i]);
             effect.AddComponent<EffectMobrewardHelper>();
             rewards._mobRewards[i] = new MobrewardManager.Mobreward { _mobrewardType = (MobrewardManager.MobrewardType)i, _probability = 20, _mobrewardEffectPrefab = effect };
         }
@@ -156,7 +152,6 @@ public static partial class Scenes
 
         BuildMobs();
         RegisterMagic();
-        _projectilePrefab = null;
     }
 
     // The HUD: stage, goal, castle HP, gold, coins, boss HP, weapon and magic slots, buffs, pause and the shot
@@ -230,20 +225,17 @@ public static partial class Scenes
     static void StageGame(GameManager game)
     {
         game._spawnPool2Prefab = Runtime.BuildPrefab(() => new GameObject("SpawnPool2"));
-        game._startEffectPrefab = TextEffect("StageStart", "IngameEffect", 2f, StringTable.StringId.GUI_CURRENTSTAGE_STRING);
+        game._startEffectPrefab = Effect("StageStart", "IngameEffect", 2f, StringTable.StringId.GUI_CURRENTSTAGE_STRING);
         game._startEffectPrefab.AddComponent<StageStartEffectGroup>()._stageSTH = game._startEffectPrefab.transform.Find("Text").GetComponent<SpriteTextHelper>();
-        game._rushStartEffectPrefab = TextEffect("RushStart", "IngameEffect", 2f, StringTable.StringId.GUI_RUSHSTART_STRING);
-        game._bossStartEffectPrefab = TextEffect("BossStart", "IngameEffect", 2f, StringTable.StringId.GUI_BOSSSTART_STRING);
+        game._rushStartEffectPrefab = Effect("RushStart", "IngameEffect", 2f, StringTable.StringId.GUI_RUSHSTART_STRING);
+        game._bossStartEffectPrefab = Effect("BossStart", "IngameEffect", 2f, StringTable.StringId.GUI_BOSSSTART_STRING);
         game._victoryPrefab = Effect("Victory", "IngameEffect", 5f);
         game._failedPrefab = Effect("Failed", "IngameEffect", 5f);
         game._gameResultPrefab = ResultPrefab();
         game._endingScenePrefab = Runtime.BuildPrefab(() =>
         {
-            GameObject root = Add<CutsceneRoot>("EndingScene", null).gameObject;
-            DestroyGameObject end = root.AddComponent<DestroyGameObject>();
-            end._destroyTime = 6f;
-            end._destGameObject = root;
-            Add<SpriteText>("EndingShot", root.transform).Text = "The monsters flee. The castle stands!";
+            GameObject root = EndAfter(new GameObject("EndingScene"), 6f);
+            Mark("EndingShot", root.transform, "The monsters flee. The castle stands!");
             return root;
         });
         game._dropGoldEffectDatas = new GameManager.DropGoldEffectData[] { new GameManager.DropGoldEffectData { _prefab = GoldDropPrefab() } };
@@ -264,23 +256,29 @@ public static partial class Scenes
     // despawns. One prefab for all launchers of a scene build (RegisterItems asks for it before BuildStage).
     static GameObject _projectilePrefab;
 
-    static partial void ProjectilePrefab(ref GameObject prefab)
+    static GameObject ProjectilePrefab()
     {
         if (null == _projectilePrefab)
             _projectilePrefab = Runtime.BuildPrefab(() =>
             {
                 GameObject go = new GameObject("Arrow");
-                Fsm fsm = Graph(go);
-                State(fsm, "Fly", Do(new MoveForward { _speed = 25f }));
-                State(fsm, "Dead", Do(new Despawn()));
-                fsm.GlobalTransitions["Projectile_death"] = "Dead";
+                ProjectileGraph(go, "Fly", new MoveForward { _speed = 25f });
                 go.AddComponent<Projectile>();
                 SphereCollider sphere = go.AddComponent<SphereCollider>();
                 sphere.isTrigger = true;
                 sphere.radius = 0.5f;
                 return go;
             });
-        prefab = _projectilePrefab;
+        return _projectilePrefab;
+    }
+
+    // A projectile's graph: its first state, until Projectile_death despawns it.
+    static void ProjectileGraph(GameObject go, string first, params FsmStateAction[] actions)
+    {
+        Fsm fsm = Graph(go);
+        State(fsm, first, actions);
+        State(fsm, "Dead", Do(new Despawn()));
+        fsm.GlobalTransitions["Projectile_death"] = "Dead";
     }
 
     // A PlayMaker graph on the object, entered at its first state.
@@ -315,35 +313,19 @@ public static partial class Scenes
         State(fsm, "Gone", Do(new Despawn { _pool = pool }));
     }
 
-    static Transform Node(string name, Transform parent)
-    {
-        Transform node = new GameObject(name).transform;
-        node.parent = parent;
-        return node;
-    }
-
     static GameObject Blank(string name)
     {
         return Runtime.BuildPrefab(() => new GameObject(name));
     }
 
-    static GameObject Effect(string name, string pool, float seconds)
+    // An effect, with a text "Text" (a number or a message) unless StringId.Null.
+    static GameObject Effect(string name, string pool, float seconds, StringTable.StringId text = StringTable.StringId.Null)
     {
         return Runtime.BuildPrefab(() =>
         {
             GameObject go = new GameObject(name);
-            WaitThenDespawn(go, pool, seconds);
-            return go;
-        });
-    }
-
-    // An effect with a text "Text" (a number or a message).
-    static GameObject TextEffect(string name, string pool, float seconds, StringTable.StringId text)
-    {
-        return Runtime.BuildPrefab(() =>
-        {
-            GameObject go = new GameObject(name);
-            Text("Text", go.transform, text);
+            if (StringTable.StringId.Null != text)
+                Text("Text", go.transform, text);
             WaitThenDespawn(go, pool, seconds);
             return go;
         });
@@ -425,7 +407,7 @@ public static partial class Scenes
             model.sharedMaterial = new Material();
             mob._model = mob._modelRenderer = model.gameObject;
             mob._shadow = Node("Shadow", go.transform).gameObject;
-            Add<SpriteText>("Mob", go.transform).Text = name;
+            Mark("Mob", go.transform, name);
             mob._mobClass = mobClass;
             mob._chickenBaseHp = mob._championBaseHp = baseHp;
             mob._spawnRange = Vector3.zero;
@@ -464,16 +446,8 @@ public static partial class Scenes
         c._chickenFSMPrefab = c._championFSMPrefab = MobGraph("ChickenFSM", false);
         c._bossFSMPrefab = MobGraph("BossFSM", true);
 
-        GameObject damage = TextEffect("MobDamage", "MobEffect", 0.5f, StringTable.StringId.GUI_INPUT_INT);
-        GameObject cutscene = Runtime.BuildPrefab(() =>
-        {
-            GameObject go = Text("BossIntro", null, StringTable.StringId.GUI_BOSSSTART_STRING).gameObject;
-            go.AddComponent<CutsceneRoot>();
-            DestroyGameObject destroy = go.AddComponent<DestroyGameObject>();
-            destroy._destroyTime = 5f;
-            destroy._destGameObject = go;
-            return go;
-        });
+        GameObject damage = Effect("MobDamage", "MobEffect", 0.5f, StringTable.StringId.GUI_INPUT_INT);
+        GameObject cutscene = Runtime.BuildPrefab(() => EndAfter(Text("BossIntro", null, StringTable.StringId.GUI_BOSSSTART_STRING).gameObject, 5f));
         Resources.Register("Char/Chicken1", MobPrefab("Chicken1", Mob.MobClass.Chicken, 1f, 3f, -14f, 2.5f, new Mob.MobReward { _goldMin = 1, _goldMax = 3, _dropProbability = 0.5f }, damage, null));
         Resources.Register("Char/Chicken2", MobPrefab("Chicken2", Mob.MobClass.Chicken, 2f, 2f, -14f, 2.5f, new Mob.MobReward { _goldMin = 2, _goldMax = 5, _dropProbability = 0.5f }, damage, null));
         Resources.Register("Char/Champion1", MobPrefab("Champion1", Mob.MobClass.Champion, 1f, 2.5f, -14f, 2f, new Mob.MobReward { _goldMin = 10, _goldMax = 20, _dropProbability = 1f }, damage, null));
@@ -500,10 +474,7 @@ public static partial class Scenes
                     WaitThenDespawn(go, string.Empty, 2f);
                     return go;
                 }
-                Fsm fsm = Graph(go);
-                State(fsm, "Idle", Do());
-                State(fsm, "Dead", Do(new Despawn()));
-                fsm.GlobalTransitions["Projectile_death"] = "Dead";
+                ProjectileGraph(go, "Idle");
                 Projectile bomb = go.AddComponent<Projectile>();
                 bomb._magicItemId = id;
                 bomb._bomb = true;

@@ -23,10 +23,8 @@ public static partial class Scenes
             Text("Day" + day, t, StringTable.StringId.DailyEvent_Main_SlotDate_01 + i);
             group._gui_DayReward[i] = Add<PackedSprite>("RewardArt" + day, t);
             group._gui_DayRewardText[i] = Add<SpriteText>("Reward" + day, t);
-            group._gui_TodayCheck[i] = Add<SpriteText>("Today" + day, t).gameObject;
-            group._gui_TodayCheck[i].GetComponent<SpriteText>().Text = "Today";
-            group._gui_Complete[2 * i] = Add<SpriteText>("Stamped" + day, t).gameObject;
-            group._gui_Complete[2 * i].GetComponent<SpriteText>().Text = "Stamped";
+            group._gui_TodayCheck[i] = Mark("Today" + day, t, "Today");
+            group._gui_Complete[2 * i] = Mark("Stamped" + day, t, "Stamped");
             group._gui_Complete[2 * i + 1] = Add<PackedSprite>("StampArt" + day, t).gameObject;
         }
         group._gui_MsgText[0] = Text("StampPeriod", t, StringTable.StringId.DailyEvent_Main_SpeechBubble);

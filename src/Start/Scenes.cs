@@ -80,20 +80,20 @@ public static partial class Scenes
     static void BuildCastle()
     {
         Castle castle = Add<Castle>("Castle", null);
-        castle._cannonRotationRoot = new GameObject("CannonRoot").transform;
-        castle._cannonRotationRoot.parent = castle.transform;
+        castle._cannonRotationRoot = Node("CannonRoot", castle.transform);
         castle._damagePositionYTable = new float[0];
         StageCastle(castle);
         castle._crackEffects = new Castle.CrackEffect[0];
     }
 
-    static void Audio(string name, AudioSourceHelper.SoundType type)
+    static AudioSource Audio(string name, AudioSourceHelper.SoundType type)
     {
         AudioSource source = Add<AudioSource>(name, null);
         AudioSourceHelper helper = source.gameObject.AddComponent<AudioSourceHelper>();
         helper._soundType = type;
         helper._audioSources = new AudioSource[] { source };
         helper._addInstanceOnAwake = true;
+        return source;
     }
 
     static UIPanel BuildTitle(Transform panels)
@@ -130,8 +130,7 @@ public static partial class Scenes
         group._clearDataButton = Button<UIButton>("OptionClearData", t, StringTable.StringId.Null);
         group._backButton = Button<UIButton>("OptionBack", t, StringTable.StringId.Null);
 
-        group._cheatTM = new GameObject("OptionCheat").transform;
-        group._cheatTM.parent = t;
+        group._cheatTM = Node("OptionCheat", t);
         group._goldButton = Button<UIButton>("OptionCheatGold", group._cheatTM, StringTable.StringId.Null);
         group._cashButton = Button<UIButton>("OptionCheatCash", group._cheatTM, StringTable.StringId.Null);
         group._stageUpButton = Button<UIButton>("OptionCheatStageUp", group._cheatTM, StringTable.StringId.Null);
@@ -148,11 +147,9 @@ public static partial class Scenes
         group._backButton = Button<UIButton>("CreditBack", t, StringTable.StringId.Null);
         group._versionSTH = Text("CreditVersion", t, StringTable.StringId.CREDIT_SUBTITLE_STRING);
         group._buildVersionSTH = Text("CreditBuild", t, StringTable.StringId.CREDIT_BUILD_VERSION);
-        group._GOOGLE_CSCode = new GameObject("CreditCSCode");
-        group._GOOGLE_CSCode.transform.parent = t;
+        group._GOOGLE_CSCode = Node("CreditCSCode", t).gameObject;
         group._cscodeSTH = Text("CreditUuid", group._GOOGLE_CSCode.transform, StringTable.StringId.CREDIT_CSCODE_STRING);
-        group._SKT_Notice = new GameObject("CreditSKTNotice");
-        group._SKT_Notice.transform.parent = t;
+        group._SKT_Notice = Node("CreditSKTNotice", t).gameObject;
         return group.gameObject.AddComponent<UIPanel>();
     }
 
@@ -163,20 +160,12 @@ public static partial class Scenes
         PopupUIGroup popup = Add<PopupUIGroup>("Popup", null);
         Transform t = popup.transform;
         popup._titleSTH = Text("PopupTitle", t, StringTable.StringId.GUI_INPUT_STRING);
-        popup._closeButton = PopupButton(popup, "PopupClose", "OnCloseButtonTab", StringTable.StringId.GUI_OK_STRING);
-        popup._yesButton = PopupButton(popup, "PopupYes", "OnYesButtonTab", StringTable.StringId.GUI_YES_STRING);
-        popup._noButton = PopupButton(popup, "PopupNo", "OnNoButtonTab", StringTable.StringId.GUI_NO_STRING);
-        popup._gotoIapGoldButton = PopupButton(popup, "PopupGotoIapGold", "OnGotoIapGoldButtonTab", StringTable.StringId.GUI_INAPP_GOLD_STIRNG);
-        popup._gotoIapCashButton = PopupButton(popup, "PopupGotoIapCash", "OnGotoIapCashButtonTab", StringTable.StringId.GUI_INAPP_CASH_STIRNG);
+        popup._closeButton = Button("PopupClose", t, popup, "OnCloseButtonTab", StringTable.StringId.GUI_OK_STRING);
+        popup._yesButton = Button("PopupYes", t, popup, "OnYesButtonTab", StringTable.StringId.GUI_YES_STRING);
+        popup._noButton = Button("PopupNo", t, popup, "OnNoButtonTab", StringTable.StringId.GUI_NO_STRING);
+        popup._gotoIapGoldButton = Button("PopupGotoIapGold", t, popup, "OnGotoIapGoldButtonTab", StringTable.StringId.GUI_INAPP_GOLD_STIRNG);
+        popup._gotoIapCashButton = Button("PopupGotoIapCash", t, popup, "OnGotoIapCashButtonTab", StringTable.StringId.GUI_INAPP_CASH_STIRNG);
         popup._prefabs = new GameObject[] { Runtime.BuildPrefab(() => Text("Text", null, StringTable.StringId.GUI_INPUT_STRING).gameObject) };
-    }
-
-    static UIButton PopupButton(PopupUIGroup popup, string name, string method, StringTable.StringId label)
-    {
-        UIButton button = Button<UIButton>(name, popup.transform, label);
-        button.scriptWithMethodToInvoke = popup;
-        button.methodToInvoke = method;
-        return button;
     }
 
     static T Add<T>(string name, Transform parent) where T : Component
@@ -185,6 +174,13 @@ public static partial class Scenes
         if (null != parent)
             go.transform.parent = parent;
         return go.AddComponent<T>();
+    }
+
+    static Transform Node(string name, Transform parent)
+    {
+        Transform node = new GameObject(name).transform;
+        node.parent = parent;
+        return node;
     }
 
     // A text: a SpriteText that its SpriteTextHelper fills from the string table.
@@ -202,5 +198,32 @@ public static partial class Scenes
         if (StringTable.StringId.Null != label)
             Text("Label", button.transform, label);
         return button;
+    }
+
+    // A button that calls the script's method by its methodToInvoke, as the scene sets it.
+    static UIButton Button(string name, Transform parent, MonoBehaviour script, string method, StringTable.StringId label)
+    {
+        UIButton button = Button<UIButton>(name, parent, label);
+        button.scriptWithMethodToInvoke = script;
+        button.methodToInvoke = method;
+        return button;
+    }
+
+    // A mark (art) that the game shows or hides by its scale; its word tells what it means.
+    static GameObject Mark(string name, Transform parent, string word)
+    {
+        SpriteText text = Add<SpriteText>(name, parent);
+        text.Text = word;
+        return text.gameObject;
+    }
+
+    // A cutscene's root that ends (destroys) itself after the given seconds.
+    static GameObject EndAfter(GameObject root, float seconds)
+    {
+        root.AddComponent<CutsceneRoot>();
+        DestroyGameObject end = root.AddComponent<DestroyGameObject>();
+        end._destroyTime = seconds;
+        end._destGameObject = root;
+        return root;
     }
 }

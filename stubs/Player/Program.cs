@@ -1,6 +1,7 @@
 // Stand-in for the engine's player: it loads the game's first scene, runs frames, takes typed commands and prints what the screen shows.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Threading;
@@ -24,7 +25,6 @@ namespace Player
 
         // The most game time given to the scenes to chain to the main scene (the one with the UIPanelManager).
         const float LoadSeconds = 10f;
-        const int FrameSleepMilliseconds = 10;
 
         static Vector2 _touch;
 
@@ -103,11 +103,14 @@ namespace Player
             for (int i = 0; i < CommandFrames && !Application.hasQuit; i++) Step();
         }
 
-        // One frame, with a little real time after it so that answers from the network can arrive.
+        static readonly Stopwatch _clock = Stopwatch.StartNew();
+
+        // One frame, paced to real time as a device runs it, so that answers from the network arrive in game time.
         static void Step()
         {
             Runtime.Step();
-            Thread.Sleep(FrameSleepMilliseconds);
+            int ahead = (int)(Time.realtimeSinceStartup * 1000 - _clock.ElapsedMilliseconds);
+            if (ahead > 0) Thread.Sleep(ahead);
         }
 
         // Presses the first active control (in hierarchy order) with that name or path that takes the press, as a finger would.

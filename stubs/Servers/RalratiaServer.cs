@@ -149,6 +149,7 @@ namespace Servers
                     End(p);
                     Log(string.Format("CONNECT uuid={0} model={1} appVer={2} sale={3} company={4} gid={5} lastBuySeq={6}", m.uuid, m.phoneModel, m.appVer, m.saleCode, m.companyCode, m.gid, m.lastBuySeq));
                     if (string.IsNullOrEmpty(m.uuid)) return Fail(type, ACK.ACK_INVALID_DATA, "no uuid");
+                    if (AnyDevice == m.uuid) return Fail(type, ACK.ACK_INVALID_DATA, "uuid \"*\" is the wildcard, not a device");
                     uuid = m.uuid;
                     Account next, account = GetAccount(uuid);
                     // "*" is the next device to CONNECT: its cash and gifts (given before its uuid is known) go to this one.

@@ -34,7 +34,6 @@ public abstract class AutoSpriteControlBase : AutoSpriteBase, IUIObject
 {
     public MonoBehaviour scriptWithMethodToInvoke;
     public string methodToInvoke = string.Empty;
-    public float delay;
     protected bool m_controlIsEnabled = true;
     protected EZInputDelegate inputDelegate;
 
@@ -51,7 +50,7 @@ public abstract class AutoSpriteControlBase : AutoSpriteBase, IUIObject
 
     // The engine-side input: one pointer event on this control. A disabled or inactive control, or any while
     // UIManager blocks input, takes none. The input delegates see every event; a TAP changes the control
-    // (OnTap) and then invokes methodToInvoke on scriptWithMethodToInvoke after delay, as EZ GUI does.
+    // (OnTap) and then invokes methodToInvoke on scriptWithMethodToInvoke (no delay is set), as EZ GUI does.
     public virtual void OnInput(ref POINTER_INFO ptr)
     {
         if (!TakesInput()) return;
@@ -59,7 +58,7 @@ public abstract class AutoSpriteControlBase : AutoSpriteBase, IUIObject
         if (ptr.evt != POINTER_INFO.INPUT_EVENT.TAP) return;
         OnTap();
         if (scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke))
-            scriptWithMethodToInvoke.Invoke(methodToInvoke, delay);
+            scriptWithMethodToInvoke.Invoke(methodToInvoke, 0f);
     }
 
     bool TakesInput()

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class SpriteText : MonoBehaviour
 {
-    public string text = string.Empty;
+    string text = string.Empty;
 
     public string Text
     {

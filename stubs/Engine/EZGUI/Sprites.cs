@@ -1,22 +1,13 @@
-// Stand-in for EZ GUI / SpriteManager 2's sprite classes (SpriteRoot, SpriteBase, AutoSpriteBase, PackedSprite, UVAnimation): blank art that keeps which animation it plays.
+// Stand-in for EZ GUI / SpriteManager 2's sprite classes (AutoSpriteBase, PackedSprite, UVAnimation): blank art that keeps which animation it plays.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UVAnimation
 {
     public string name;
-    public int index;
 }
 
-public class SpriteRoot : MonoBehaviour
-{
-}
-
-public abstract class SpriteBase : SpriteRoot
-{
-}
-
-public abstract class AutoSpriteBase : SpriteBase
+public abstract class AutoSpriteBase : MonoBehaviour
 {
     // The sprite's animations; the art is blank, so an animation asked for by a new name or index is added.
     public List<UVAnimation> animations = new List<UVAnimation>();
@@ -25,13 +16,13 @@ public abstract class AutoSpriteBase : SpriteBase
     public void DoAnim(string name)
     {
         UVAnimation anim = animations.Find(a => a.name == name);
-        if (anim == null) animations.Add(anim = new UVAnimation { name = name, index = animations.Count });
+        if (anim == null) animations.Add(anim = new UVAnimation { name = name });
         curAnim = anim;
     }
 
     public void DoAnim(int index)
     {
-        while (animations.Count <= index) animations.Add(new UVAnimation { name = animations.Count.ToString(), index = animations.Count });
+        while (animations.Count <= index) animations.Add(new UVAnimation { name = animations.Count.ToString() });
         curAnim = animations[index];
     }
 

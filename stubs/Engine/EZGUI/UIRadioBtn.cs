@@ -1,7 +1,6 @@
-// Stand-in for EZ GUI's UIRadioBtn: an on/off control; turning one on turns off the others of its radioGroup under the same parent; a tap turns it on.
+// Stand-in for EZ GUI's UIRadioBtn: an on/off control; turning one on turns off the others under the same parent (one radio group); a tap turns it on.
 public class UIRadioBtn : AutoSpriteControlBase
 {
-    public int radioGroup;
     protected bool btnValue;
 
     public bool Value
@@ -12,7 +11,7 @@ public class UIRadioBtn : AutoSpriteControlBase
             btnValue = value;
             if (!value || transform.parent == null) return;
             foreach (UIRadioBtn other in transform.parent.GetComponentsInChildren<UIRadioBtn>(true))
-                if (other != this && other.radioGroup == radioGroup) other.btnValue = false;
+                if (other != this) other.btnValue = false;
         }
     }
 

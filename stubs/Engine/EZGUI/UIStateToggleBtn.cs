@@ -1,7 +1,6 @@
-// Stand-in for EZ GUI's UIStateToggleBtn: a control with stateCount states; a tap moves it to the next state.
+// Stand-in for EZ GUI's UIStateToggleBtn: a control with two states; a tap moves it to the other state.
 public class UIStateToggleBtn : AutoSpriteControlBase
 {
-    public int stateCount = 2;
     protected int curStateIndex;
 
     public int StateNum
@@ -16,6 +15,6 @@ public class UIStateToggleBtn : AutoSpriteControlBase
 
     protected override void OnTap()
     {
-        curStateIndex = (curStateIndex + 1) % stateCount;
+        curStateIndex = (curStateIndex + 1) % 2;
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for PlayMaker's action attributes (ActionCategory, Tooltip, RequiredField, CheckForComponent): editor metadata that only keeps what it is given.
+// Stand-in for PlayMaker's action attributes (ActionCategory, Tooltip, RequiredField, CheckForComponent): editor metadata, kept only as marks.
 using System;
 
 namespace HutongGames.PlayMaker
@@ -11,15 +11,13 @@ namespace HutongGames.PlayMaker
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ActionCategoryAttribute : Attribute
     {
-        public readonly string Category;
-        public ActionCategoryAttribute(ActionCategory category) { Category = category.ToString(); }
-        public ActionCategoryAttribute(string category) { Category = category; }
+        public ActionCategoryAttribute(ActionCategory category) { }
+        public ActionCategoryAttribute(string category) { }
     }
 
     public sealed class TooltipAttribute : Attribute
     {
-        public readonly string Text;
-        public TooltipAttribute(string text) { Text = text; }
+        public TooltipAttribute(string text) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -30,7 +28,6 @@ namespace HutongGames.PlayMaker
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class CheckForComponentAttribute : Attribute
     {
-        public readonly Type Type0;
-        public CheckForComponentAttribute(Type type0) { Type0 = type0; }
+        public CheckForComponentAttribute(Type type0) { }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for PlayMaker's Fsm and FsmState: a plain state graph (states holding actions, transitions on named events, global transitions, delayed events) with named variables.
+// Stand-in for PlayMaker's Fsm and FsmState: a plain state graph (states holding actions, transitions on named events, global transitions) with named variables.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -30,25 +30,16 @@ namespace HutongGames.PlayMaker
         public Dictionary<string, string> GlobalTransitions = new Dictionary<string, string>();
         public List<NamedVariable> Variables = new List<NamedVariable>();
 
-        class PendingEvent
-        {
-            public string eventName;
-            public float timeLeft;
-        }
-        [NonSerialized] List<PendingEvent> _delayedEvents = new List<PendingEvent>();
         [NonSerialized] MonoBehaviour _owner;
         [NonSerialized] FsmState _activeState;
 
         public MonoBehaviour Owner { get { return _owner; } }
-        // Null while the FSM is stopped.
-        public FsmState ActiveState { get { return _activeState; } }
 
         // Takes the actions as this FSM's own (a copy of a prefab shares them with the prefab until then), binds their
         // named variable fields to this FSM's variables of that name, and enters the start state.
         public void Start(MonoBehaviour owner)
         {
             _owner = owner;
-            _delayedEvents.Clear();
             foreach (FsmState state in States)
                 for (int i = 0; i < state.Actions.Count; i++)
                     if (state.Actions[i].Fsm != this) state.Actions[i] = Adopt(state.Actions[i]);
@@ -74,7 +65,6 @@ namespace HutongGames.PlayMaker
         public void Stop()
         {
             _activeState = null;
-            _delayedEvents.Clear();
         }
 
         // Ignored while the FSM is stopped, as PlayMaker ignores events to a stopped FSM.
@@ -86,14 +76,9 @@ namespace HutongGames.PlayMaker
                 SetState(target);
         }
 
-        public void DelayedEvent(string fsmEventName, float delay)
-        {
-            _delayedEvents.Add(new PendingEvent { eventName = fsmEventName, timeLeft = delay });
-        }
-
+        // Nothing here delays an event, so there is none to clear.
         public void ClearDelayedEvents()
         {
-            _delayedEvents.Clear();
         }
 
         public void SetState(string stateName)
@@ -114,17 +99,9 @@ namespace HutongGames.PlayMaker
             CheckFinished(state);
         }
 
-        // One frame: delayed events that are due, then OnUpdate of the active state's unfinished actions.
+        // One frame: OnUpdate of the active state's unfinished actions.
         public void Update()
         {
-            if (_activeState == null) return;
-            foreach (PendingEvent delayed in _delayedEvents.ToArray())
-            {
-                delayed.timeLeft -= Time.deltaTime;
-                if (delayed.timeLeft > 0f) continue;
-                _delayedEvents.Remove(delayed);
-                Event(delayed.eventName);
-            }
             FsmState state = _activeState;
             if (state == null) return;
             foreach (FsmStateAction action in state.Actions)
@@ -160,11 +137,10 @@ namespace HutongGames.PlayMaker
         public FsmGameObject GetFsmGameObject(string varName) { return (FsmGameObject)GetVariable(typeof(FsmGameObject), varName); }
         public FsmVector3 GetFsmVector3(string varName) { return (FsmVector3)GetVariable(typeof(FsmVector3), varName); }
 
+        // The owner's GameObject (the only target an FsmOwnerDefault names here).
         public GameObject GetOwnerDefaultTarget(FsmOwnerDefault ownerDefault)
         {
-            if (ownerDefault == null) return null;
-            if (ownerDefault.OwnerOption == OwnerDefaultOption.UseOwner) return _owner == null ? null : _owner.gameObject;
-            return ownerDefault.GameObject == null ? null : ownerDefault.GameObject.Value;
+            return ownerDefault == null || _owner == null ? null : _owner.gameObject;
         }
     }
 }

@@ -46,15 +46,8 @@ namespace HutongGames.PlayMaker
         public Vector3 Value { get; set; }
     }
 
-    public enum OwnerDefaultOption
-    {
-        UseOwner,
-        SpecifyGameObject,
-    }
-
+    // An action's target: its FSM's owner.
     public class FsmOwnerDefault
     {
-        public OwnerDefaultOption OwnerOption;
-        public FsmGameObject GameObject;
     }
 }

@@ -1,11 +1,10 @@
-// Stand-in for Prime31's FlurryAndroid (the Flurry analytics plugin): records and logs the session and events it is told.
+// Stand-in for Prime31's FlurryAndroid (the Flurry analytics plugin): records the session and logs it and the events it is told.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class FlurryAndroid
 {
     public static string sessionApiKey;
-    public static readonly List<string> events = new List<string>();
 
     public static void onStartSession(string apiKey)
     {
@@ -38,7 +37,6 @@ public class FlurryAndroid
 
     static void Record(string line)
     {
-        events.Add(line);
         Debug.Log("FlurryAndroid." + line);
     }
 }

@@ -6,12 +6,10 @@ using UnityEngine;
 public class GooglePurchase
 {
     public string productId;
-    public string orderId;
 }
 
 public class GoogleSkuInfo
 {
-    public string productId;
 }
 
 public class GoogleIAB
@@ -20,7 +18,6 @@ public class GoogleIAB
     public const int BILLING_RESPONSE_RESULT_USER_CANCELED = 1;
     public const int BILLING_RESPONSE_RESULT_ERROR = 6;
     public const int BILLING_RESPONSE_RESULT_ITEM_ALREADY_OWNED = 7;
-    public const int BILLING_RESPONSE_RESULT_ITEM_NOT_OWNED = 8;
 
     public static string publicKey;
 
@@ -32,8 +29,7 @@ public class GoogleIAB
     public static int unpaidResponse = BILLING_RESPONSE_RESULT_ERROR;
 
     // The purchases bought and not yet consumed.
-    public static readonly List<GooglePurchase> owned = new List<GooglePurchase>();
-    static int _orders;
+    static readonly List<GooglePurchase> owned = new List<GooglePurchase>();
 
     public static void init(string publicKey)
     {
@@ -61,9 +57,9 @@ public class GoogleIAB
         }
         else if (paidSkus.Contains(sku))
         {
-            GooglePurchase purchase = new GooglePurchase { productId = sku, orderId = "order." + ++_orders };
+            GooglePurchase purchase = new GooglePurchase { productId = sku };
             owned.Add(purchase);
-            Debug.Log("GoogleIAB.purchaseProduct " + sku + ": paid, order " + purchase.orderId);
+            Debug.Log("GoogleIAB.purchaseProduct " + sku + ": paid");
             GoogleIABManager.purchaseSucceeded(purchase);
         }
         else

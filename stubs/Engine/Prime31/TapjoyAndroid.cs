@@ -4,12 +4,10 @@ using UnityEngine;
 public class TapjoyAndroid
 {
     public static string appId;
-    public static bool initialized;
 
     public static void init(string appId, string secretKey, bool enableLogging)
     {
         TapjoyAndroid.appId = appId;
-        initialized = true;
         Debug.Log("TapjoyAndroid.init " + appId);
     }
 }

@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         readonly string _className;
 
-        public AndroidJavaObject() : this("java.lang.Object") { }
-
         protected AndroidJavaObject(string className) { _className = className; }
 
         object Log(string kind, string member, object[] args)

@@ -47,7 +47,7 @@ namespace UnityEngine
 
         public AnimationState PlayQueued(string animation, QueueMode queue)
         {
-            if (queue == QueueMode.PlayNow || playing == null) Play(animation);
+            if (playing == null) Play(animation);
             else _queued.Add(animation);
             return this[animation];
         }
@@ -76,17 +76,11 @@ namespace UnityEngine
     {
         public float time;
         public float value;
-        public float inTangent;
-        public float outTangent;
 
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-
-        public Keyframe(float time, float value, float inTangent, float outTangent)
+        public Keyframe(float time, float value)
         {
             this.time = time;
             this.value = value;
-            this.inTangent = inTangent;
-            this.outTangent = outTangent;
         }
     }
 
@@ -99,7 +93,7 @@ namespace UnityEngine
 
         public int length { get { return keys.Length; } }
 
-        /// <summary>The curve's value at time: Hermite between keys, clamped before the first and after the last.</summary>
+        /// <summary>The curve's value at time: Hermite with flat tangents between keys, clamped before the first and after the last.</summary>
         public float Evaluate(float time)
         {
             if (keys.Length == 0) return 0f;
@@ -109,9 +103,8 @@ namespace UnityEngine
             int i = 1;
             while (keys[i].time < time) i++;
             Keyframe a = keys[i - 1], b = keys[i];
-            float dt = b.time - a.time, t = (time - a.time) / dt, t2 = t * t, t3 = t2 * t;
-            return (2 * t3 - 3 * t2 + 1) * a.value + (t3 - 2 * t2 + t) * dt * a.outTangent
-                + (-2 * t3 + 3 * t2) * b.value + (t3 - t2) * dt * b.inTangent;
+            float t = (time - a.time) / (b.time - a.time), t2 = t * t, t3 = t2 * t;
+            return (2 * t3 - 3 * t2 + 1) * a.value + (-2 * t3 + 3 * t2) * b.value;
         }
     }
 }

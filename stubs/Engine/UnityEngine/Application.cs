@@ -9,7 +9,6 @@ namespace UnityEngine
     public sealed class Application
     {
         static readonly Dictionary<string, Action> _levels = new Dictionary<string, Action>();
-        static string _persistentDataPath;
 
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static bool isPlaying { get { return true; } }
@@ -17,12 +16,8 @@ namespace UnityEngine
         public static ThreadPriority backgroundLoadingPriority { get; set; }
         public static string loadedLevelName { get; internal set; }
 
-        /// <summary>Where the game keeps its files; by default the current directory (settable).</summary>
-        public static string persistentDataPath
-        {
-            get { return _persistentDataPath ?? Directory.GetCurrentDirectory(); }
-            set { _persistentDataPath = value; }
-        }
+        /// <summary>Where the game keeps its files: the current directory.</summary>
+        public static string persistentDataPath { get { return Directory.GetCurrentDirectory(); } }
 
         /// <summary>The user's language, from the current UI culture (settable).</summary>
         public static SystemLanguage systemLanguage { get; set; }
@@ -73,18 +68,8 @@ namespace UnityEngine
         /// <summary>True once Quit was called: the player stops.</summary>
         public static bool hasQuit { get; private set; }
 
-        /// <summary>Raised once when Quit is called.</summary>
-        public static event Action quitting;
-
-        /// <summary>Saves PlayerPrefs and ends the player (hasQuit, quitting).</summary>
-        public static void Quit()
-        {
-            if (hasQuit) return;
-            hasQuit = true;
-            PlayerPrefs.Save();
-            Action q = quitting;
-            if (q != null) q();
-        }
+        /// <summary>Ends the player (hasQuit; PlayerPrefs are saved on each change already).</summary>
+        public static void Quit() { hasQuit = true; }
 
         internal static void Reset()
         {

@@ -1,18 +1,10 @@
-// Stand-in for UnityEngine.Collider, SphereCollider and BoxCollider: shapes in world space (boxes axis-aligned) for Physics.
+// Stand-in for UnityEngine.Collider, SphereCollider and BoxCollider: shapes in world space, centred on their object (boxes axis-aligned), for Physics.
 using System;
 
 namespace UnityEngine
 {
     public class Collider : Component
     {
-        bool _enabled = true;
-
-        public bool enabled
-        {
-            get { return _enabled; }
-            set { _enabled = value; }
-        }
-
         public bool isTrigger { get; set; }
 
         /// <summary>Distance from a point to the shape (0 inside).</summary>
@@ -40,13 +32,11 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        Vector3 _center;
         float _radius = 0.5f;
 
-        public Vector3 center { get { return _center; } set { _center = value; } }
         public float radius { get { return _radius; } set { _radius = value; } }
 
-        internal Vector3 worldCenter { get { return transform.TransformPoint(_center); } }
+        internal Vector3 worldCenter { get { return transform.position; } }
         internal float worldRadius { get { return _radius * MaxAbs(transform.lossyScale); } }
 
         internal override float DistanceTo(Vector3 point) { return Math.Max(0f, Vector3.Distance(point, worldCenter) - worldRadius); }
@@ -64,13 +54,11 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        Vector3 _center;
         Vector3 _size = Vector3.one;
 
-        public Vector3 center { get { return _center; } set { _center = value; } }
         public Vector3 size { get { return _size; } set { _size = value; } }
 
-        internal Vector3 worldCenter { get { return transform.TransformPoint(_center); } }
+        internal Vector3 worldCenter { get { return transform.position; } }
 
         internal Vector3 worldHalf
         {

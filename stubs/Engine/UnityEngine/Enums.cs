@@ -9,19 +9,18 @@ namespace UnityEngine
         ChineseSimplified = 40, Unknown = 42
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Menu = 319 }
+    public enum KeyCode { Escape = 27, Menu = 319 }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began = 0, Ended = 3 }
 
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+    public enum ThreadPriority { Normal = 2, High = 4 }
 
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+    public enum QueueMode { CompleteOthers = 0 }
 
     public enum RuntimePlatform { WindowsPlayer = 2, WindowsEditor = 7, Android = 11, LinuxPlayer = 13 }
 
     public sealed class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 }

@@ -14,8 +14,6 @@ namespace UnityEngine
         string _tag = "Untagged";
         int _layer;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -76,7 +74,7 @@ namespace UnityEngine
             return c;
         }
 
-        public Component GetComponent(Type type)
+        Component GetComponent(Type type)
         {
             foreach (Component c in components)
                 if (type.IsInstanceOfType(c)) return c;
@@ -122,8 +120,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options) { Runtime.Send(this, methodName, null, false, options, false); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { Runtime.Send(this, methodName, value, true, options, false); }
         public void BroadcastMessage(string methodName) { Runtime.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver, true); }
-        public void BroadcastMessage(string methodName, object value) { Runtime.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver, true); }
         public void BroadcastMessage(string methodName, SendMessageOptions options) { Runtime.Send(this, methodName, null, false, options, true); }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { Runtime.Send(this, methodName, value, true, options, true); }
     }
 }

@@ -8,14 +8,12 @@ namespace UnityEngine
         public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
         public Collider collider { get; internal set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public struct LayerMask
     {
         public int value { get; set; }
 
-        public static implicit operator int(LayerMask mask) { return mask.value; }
         public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
     }
 
@@ -31,7 +29,7 @@ namespace UnityEngine
                     foreach (Component c in go.components)
                     {
                         var col = c as Collider;
-                        if (col != null && col.enabled) found.Add(col);
+                        if (col != null) found.Add(col);
                     }
             return found;
         }
@@ -60,7 +58,7 @@ namespace UnityEngine
         }
 
         /// <summary>Sends OnTriggerEnter(other) to both objects of each pair of colliders (one a trigger) that began to touch.</summary>
-        internal static void Step(IEnumerable<GameObject> objects)
+        internal static void Step()
         {
             List<Collider> all = Live(-1);
             var now = new HashSet<KeyValuePair<Collider, Collider>>();

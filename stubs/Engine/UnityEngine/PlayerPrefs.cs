@@ -65,8 +65,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-
         public static int GetInt(string key, int defaultValue)
         {
             object v;
@@ -94,7 +92,7 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save()
+        static void Save()
         {
             var sb = new StringBuilder();
             foreach (KeyValuePair<string, object> pair in Values)

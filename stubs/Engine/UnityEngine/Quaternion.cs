@@ -36,35 +36,6 @@ namespace UnityEngine
             return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
         }
 
-        /// <summary>Angles in degrees (0..360) such that Euler(eulerAngles) gives this rotation back.</summary>
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                // Rotation matrix entries of q = Ry * Rx * Rz.
-                double sx = 2.0 * (w * x - y * z);
-                sx = Math.Max(-1.0, Math.Min(1.0, sx));
-                double ax = Math.Asin(sx), ay, az;
-                if (Math.Abs(sx) < 0.9999)
-                {
-                    ay = Math.Atan2(2.0 * (x * z + w * y), 1.0 - 2.0 * (x * x + y * y));
-                    az = Math.Atan2(2.0 * (x * y + w * z), 1.0 - 2.0 * (x * x + z * z));
-                }
-                else
-                {
-                    ay = Math.Atan2(-2.0 * (x * z - w * y), 1.0 - 2.0 * (y * y + z * z));
-                    az = 0.0;
-                }
-                return new Vector3(Deg(ax), Deg(ay), Deg(az));
-            }
-        }
-
-        static float Deg(double rad)
-        {
-            double d = rad * 180.0 / Math.PI % 360.0;
-            return (float)(d < 0 ? d + 360.0 : d);
-        }
-
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
             return new Quaternion(
@@ -80,7 +51,5 @@ namespace UnityEngine
             Vector3 t = Vector3.Cross(u, point) * 2f;
             return point + t * rotation.w + Vector3.Cross(u, t);
         }
-
-        public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
     }
 }

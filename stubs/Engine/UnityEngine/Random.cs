@@ -4,13 +4,8 @@ namespace UnityEngine
     public sealed class Random
     {
         static System.Random _random = new System.Random();
-        static int _seed;
 
-        public static int seed
-        {
-            get { return _seed; }
-            set { _seed = value; _random = new System.Random(value); }
-        }
+        public static int seed { set { _random = new System.Random(value); } }
 
         public static int Range(int min, int max)
         {

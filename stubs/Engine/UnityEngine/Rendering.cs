@@ -56,7 +56,6 @@ namespace UnityEngine
                 }
                 return (Material[])_instances.Clone();
             }
-            set { _shared = _instances = (Material[])value.Clone(); }
         }
     }
 

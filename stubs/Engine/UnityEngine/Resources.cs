@@ -8,18 +8,15 @@ namespace UnityEngine
     public sealed class Resources
     {
         static readonly Dictionary<string, Object> _registry = new Dictionary<string, Object>();
-        static string _root;
 
-        /// <summary>The folder of text assets; by default "Resources" beside the running assembly, else in the current directory.</summary>
+        /// <summary>The folder of text assets: "Resources" beside the running assembly, else in the current directory.</summary>
         public static string Root
         {
             get
             {
-                if (_root != null) return _root;
                 string beside = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources");
                 return Directory.Exists(beside) ? beside : Path.Combine(Directory.GetCurrentDirectory(), "Resources");
             }
-            set { _root = value; }
         }
 
         /// <summary>Scene code: makes an asset (a prefab, texture, clip...) loadable under path (no extension).</summary>

@@ -38,7 +38,7 @@ namespace UnityEngine
                 Time.Advance(StepSeconds);
                 RunStarts();
                 ForEachLive("FixedUpdate");
-                Physics.Step(_objects);
+                Physics.Step();
                 RunStarts();
                 ForEachLive("Update");
                 RunInvokes();
@@ -154,7 +154,7 @@ namespace UnityEngine
                     if (mb.destroyed || i.time > Time.time || !mb.invokes.Contains(i)) continue;
                     if (i.repeat > 0f) i.time += i.repeat;
                     else mb.invokes.Remove(i);
-                    if (Find(mb.GetType(), i.method, false) == null)
+                    if (Find(mb.GetType(), i.method) == null)
                         Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + i.method + " couldn't be called.");
                     else Call(mb, i.method, null, false);
                 }
@@ -202,7 +202,7 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children.ToArray()) Refresh(child._gameObject);
         }
 
-        static MethodInfo[] Find(Type type, string name, bool withValue)
+        static MethodInfo[] Find(Type type, string name)
         {
             Dictionary<string, MethodInfo[]> byName;
             if (!_methods.TryGetValue(type, out byName)) _methods[type] = byName = new Dictionary<string, MethodInfo[]>();
@@ -222,7 +222,7 @@ namespace UnityEngine
         /// Returns the method's result, or null when the script has no such method.</summary>
         internal static object Call(MonoBehaviour target, string name, object value, bool withValue)
         {
-            MethodInfo[] found = Find(target.GetType(), name, withValue);
+            MethodInfo[] found = Find(target.GetType(), name);
             if (found == null) return null;
             MethodInfo pick = null;
             foreach (MethodInfo m in found)
@@ -260,7 +260,7 @@ namespace UnityEngine
             foreach (Component c in go.components.ToArray())
             {
                 var mb = c as MonoBehaviour;
-                if (mb == null || mb.destroyed || Find(mb.GetType(), method, withValue) == null) continue;
+                if (mb == null || mb.destroyed || Find(mb.GetType(), method) == null) continue;
                 received = true;
                 Call(mb, method, value, withValue);
             }

@@ -43,17 +43,9 @@ namespace UnityEngine
             set { _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
+        public Vector3 eulerAngles { set { rotation = Quaternion.Euler(value); } }
 
-        public Vector3 localEulerAngles
-        {
-            get { return _localRotation.eulerAngles; }
-            set { _localRotation = Quaternion.Euler(value); }
-        }
+        public Vector3 localEulerAngles { set { _localRotation = Quaternion.Euler(value); } }
 
         public Vector3 lossyScale
         {
@@ -88,10 +80,6 @@ namespace UnityEngine
         }
 
         static float Div(float a, float b) { return b == 0f ? a : a / b; }
-
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index) { return children[index]; }
 
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 

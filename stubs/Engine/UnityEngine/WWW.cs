@@ -23,7 +23,8 @@ namespace UnityEngine
         public WWW(string url) : this(url, null, null) { }
         public WWW(string url, byte[] postData) : this(url, postData, null) { }
 
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
+        // A form without fields (nothing adds any): a POST with an empty body.
+        public WWW(string url, WWWForm form) : this(url, new byte[0], null) { }
 
         public WWW(string url, byte[] postData, System.Collections.Hashtable headers)
         {
@@ -92,13 +93,13 @@ namespace UnityEngine
         public Dictionary<string, string> responseHeaders { get { lock (_lock) return _responseHeaders; } }
         public float uploadProgress { get { lock (_lock) return _uploadProgress; } }
 
-        /// <summary>The downloaded bytes as an asset bundle (kept, not unpacked); null until done or on error.</summary>
+        /// <summary>The download as an asset bundle (not unpacked); null until done or on error.</summary>
         public AssetBundle assetBundle
         {
             get
             {
                 if (!isDone || error != null) return null;
-                return _assetBundle ?? (_assetBundle = new AssetBundle(bytes));
+                return _assetBundle ?? (_assetBundle = new AssetBundle());
             }
         }
 
@@ -120,32 +121,10 @@ namespace UnityEngine
 
     public sealed class WWWForm
     {
-        readonly StringBuilder _data = new StringBuilder();
-
-        public void AddField(string fieldName, string value)
-        {
-            if (_data.Length > 0) _data.Append('&');
-            _data.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value));
-        }
-
-        public byte[] data { get { return Encoding.UTF8.GetBytes(_data.ToString()); } }
-
-        public System.Collections.Hashtable headers
-        {
-            get
-            {
-                var h = new System.Collections.Hashtable();
-                h["Content-Type"] = "application/x-www-form-urlencoded";
-                return h;
-            }
-        }
     }
 
     public sealed class AssetBundle : Object
     {
-        /// <summary>The bundle's bytes.</summary>
-        public byte[] bytes { get; private set; }
-
-        internal AssetBundle(byte[] bytes) { this.bytes = bytes; }
+        internal AssetBundle() { }
     }
 }
