@@ -96,46 +96,34 @@ public class BuyAndroidSeq : MonoBehaviour
 		this._network_desc.PacketBind(typeof(PG_SC_BUY_ITEM_ANDROID_RESULT_V4), new NetEventHandler.OnReceive_SC_BUY_ITEM_ANDROID_RESULT_V4(this.OnReceive_SC_BUY_ITEM_ANDROID_RESULT_V4));
 	}
 
-	// The billing plugin's answers to queryInventory: an owned purchase of the item is consumed, else it is bought;
-	// a bought one is consumed, and only a consumed one is paid.
+	// The billing plugin's answers: the inventory answered, the item is bought; the purchase's answer ends the buy.
 	private void OnEnable()
 	{
 		GoogleIABManager.queryInventorySucceededEvent += this.OnQueryInventorySucceeded;
-		GoogleIABManager.queryInventoryFailedEvent += this.OnBillingFailed;
+		GoogleIABManager.queryInventoryFailedEvent += this.OnQueryInventoryFailed;
 		GoogleIABManager.purchaseSucceededEvent += this.OnPurchaseSucceeded;
 		GoogleIABManager.purchaseFailedEvent += this.OnPurchaseFailed;
-		GoogleIABManager.consumePurchaseSucceededEvent += this.OnConsumePurchaseSucceeded;
-		GoogleIABManager.consumePurchaseFailedEvent += this.OnBillingFailed;
 	}
 
 	private void OnDisable()
 	{
 		GoogleIABManager.queryInventorySucceededEvent -= this.OnQueryInventorySucceeded;
-		GoogleIABManager.queryInventoryFailedEvent -= this.OnBillingFailed;
+		GoogleIABManager.queryInventoryFailedEvent -= this.OnQueryInventoryFailed;
 		GoogleIABManager.purchaseSucceededEvent -= this.OnPurchaseSucceeded;
 		GoogleIABManager.purchaseFailedEvent -= this.OnPurchaseFailed;
-		GoogleIABManager.consumePurchaseSucceededEvent -= this.OnConsumePurchaseSucceeded;
-		GoogleIABManager.consumePurchaseFailedEvent -= this.OnBillingFailed;
 	}
 
 	private void OnQueryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
 	{
-		if (purchases.Exists(p => p.productId == this._itemPaycode))
-		{
-			GoogleIAB.consumeProduct(this._itemPaycode);
-		}
-		else
-		{
-			GoogleIAB.purchaseProduct(this._itemPaycode);
-		}
+		GoogleIAB.purchaseProduct(this._itemPaycode);
+	}
+
+	private void OnQueryInventoryFailed(string error)
+	{
+		this.PurchaseFailed();
 	}
 
 	private void OnPurchaseSucceeded(GooglePurchase purchase)
-	{
-		GoogleIAB.consumeProduct(purchase.productId);
-	}
-
-	private void OnConsumePurchaseSucceeded(GooglePurchase purchase)
 	{
 		this.PurchaseSucceeded();
 	}
@@ -150,11 +138,6 @@ public class BuyAndroidSeq : MonoBehaviour
 		{
 			this.PurchaseFailed();
 		}
-	}
-
-	private void OnBillingFailed(string error)
-	{
-		this.PurchaseFailed();
 	}
 
 	private void OnSuccess()

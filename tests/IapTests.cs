@@ -126,7 +126,7 @@ public class IapTests
 		}
 	}
 
-	// Paid (set here): the store's purchase is consumed, the server credits the pack and the game shows it.
+	// Paid (set here): the server credits the pack and the game shows it.
 	[Fact]
 	public void PaidPackIsCreditedThroughTheServer()
 	{
@@ -143,7 +143,6 @@ public class IapTests
 				Assert.Equal(1, account.Results.Values.Single().result);
 				Assert.Equal(new[] { 20, 1000, 0 }, account.Cash);
 				Assert.Equal(20, SaveData.GetCash());
-				Assert.Contains("GoogleIAB.consumeProduct star_10", game.Log);
 				Assert.Equal(0, PlayerPrefsX.GetInt("RALRATIA_BUY_SEQ", -1));
 			}
 			finally

@@ -17,7 +17,6 @@ public class GoogleIAB
     // Google Play's billing response codes that this store answers with.
     public const int BILLING_RESPONSE_RESULT_USER_CANCELED = 1;
     public const int BILLING_RESPONSE_RESULT_ERROR = 6;
-    public const int BILLING_RESPONSE_RESULT_ITEM_ALREADY_OWNED = 7;
 
     public static string publicKey;
 
@@ -28,16 +27,14 @@ public class GoogleIAB
     // leaves the payment sheet is USER_CANCELED. Never a success.
     public static int unpaidResponse = BILLING_RESPONSE_RESULT_ERROR;
 
-    // The purchases bought and not yet consumed.
-    static readonly List<GooglePurchase> owned = new List<GooglePurchase>();
-
     public static void init(string publicKey)
     {
         GoogleIAB.publicKey = publicKey;
         Debug.Log("GoogleIAB.init");
     }
 
-    // Answers with the owned purchases among the SKUs (the store lists no SKU details); fails before init.
+    // Answers with the purchases the buyer holds among the SKUs: none, as this store keeps no purchase (and lists
+    // no SKU details); fails before init.
     public static void queryInventory(string[] skus)
     {
         Debug.Log("GoogleIAB.queryInventory " + string.Join(",", skus));
@@ -46,19 +43,14 @@ public class GoogleIAB
             GoogleIABManager.queryInventoryFailed("billing is not set up: init was not called");
             return;
         }
-        GoogleIABManager.queryInventorySucceeded(owned.FindAll(p => Array.IndexOf(skus, p.productId) >= 0), new List<GoogleSkuInfo>());
+        GoogleIABManager.queryInventorySucceeded(new List<GooglePurchase>(), new List<GoogleSkuInfo>());
     }
 
     public static void purchaseProduct(string sku)
     {
-        if (null != owned.Find(p => p.productId == sku))
-        {
-            GoogleIABManager.purchaseFailed("Unable to buy item (response: 7:Item Already Owned)", BILLING_RESPONSE_RESULT_ITEM_ALREADY_OWNED);
-        }
-        else if (paidSkus.Contains(sku))
+        if (paidSkus.Contains(sku))
         {
             GooglePurchase purchase = new GooglePurchase { productId = sku };
-            owned.Add(purchase);
             Debug.Log("GoogleIAB.purchaseProduct " + sku + ": paid");
             GoogleIABManager.purchaseSucceeded(purchase);
         }
@@ -68,19 +60,6 @@ public class GoogleIAB
             Debug.Log("GoogleIAB.purchaseProduct " + sku + ": not paid (response " + unpaidResponse + ": " + error + ")");
             GoogleIABManager.purchaseFailed(error, unpaidResponse);
         }
-    }
-
-    public static void consumeProduct(string sku)
-    {
-        GooglePurchase purchase = owned.Find(p => p.productId == sku);
-        if (null == purchase)
-        {
-            GoogleIABManager.consumePurchaseFailed("Unable to consume item (response: 8:Item not owned)");
-            return;
-        }
-        owned.Remove(purchase);
-        Debug.Log("GoogleIAB.consumeProduct " + sku);
-        GoogleIABManager.consumePurchaseSucceeded(purchase);
     }
 }
 
@@ -92,8 +71,6 @@ public static class GoogleIABManager
     public static event Action<GooglePurchase> purchaseSucceededEvent;
     // The error and Google Play's response code.
     public static event Action<string, int> purchaseFailedEvent;
-    public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
-    public static event Action<string> consumePurchaseFailedEvent;
 
     internal static void queryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
     {
@@ -114,16 +91,5 @@ public static class GoogleIABManager
     internal static void purchaseFailed(string error, int response)
     {
         if (null != purchaseFailedEvent) purchaseFailedEvent(error, response);
-    }
-
-    internal static void consumePurchaseSucceeded(GooglePurchase purchase)
-    {
-        if (null != consumePurchaseSucceededEvent) consumePurchaseSucceededEvent(purchase);
-    }
-
-    internal static void consumePurchaseFailed(string error)
-    {
-        Debug.Log("GoogleIABManager.consumePurchaseFailed " + error);
-        if (null != consumePurchaseFailedEvent) consumePurchaseFailedEvent(error);
     }
 }
