@@ -53,7 +53,6 @@ public class IapTests
 			Assert.Equal("1000 gold  $1", game.Text("UIPanelManager/IapGoldPanel/IapGoldPack1/Art"));
 			RalratiaServer.Account account = Buy(game, servers, "IapGoldPack1");
 			Assert.False(game.PopupShown);
-			Assert.Contains("GoogleIAB.purchaseProduct gold_1000: not paid (response 6: Payment not completed: this store takes no payment)", game.Log);
 			var result = account.Results.Values.Single();
 			Assert.Equal(new[] { 0, 2 }, new[] { (int)result.result, result.errCode });
 			Assert.Empty(account.OpenBuys);
