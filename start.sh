@@ -6,26 +6,17 @@ set -uo pipefail
 if [ $# -gt 0 ]; then set -- "$(realpath "$1")"; fi
 cd "$(dirname "$0")"
 
-log=$(mktemp)
 for project in stubs/Player/Player.csproj stubs/Servers/Servers.csproj; do
-    if ! dotnet build "$project" -nologo -v q >"$log" 2>&1; then
-        cat "$log"
-        rm -f "$log"
-        exit 1
-    fi
+    out=$(dotnet build "$project" -nologo -v q 2>&1) || { echo "$out"; exit 1; }
 done
-rm -f "$log"
 
-servers=stubs/Servers/bin/Debug/net48/Servers.exe
-if [ -f "$servers" ]; then
-    # SERVER_OPTIONS passes more options to the servers (e.g. --gift UUID:ITEM:AMOUNT, --notice-title ID --notice-msg ID).
-    mono "$servers" --ralratia-port 19300 --web-port 19380 --state ServerState.txt --until-killed ${SERVER_OPTIONS:-} &
-    pid=$!
-    trap 'kill "$pid" 2>/dev/null' EXIT
-    for i in $(seq 50); do
-        (exec 3<>/dev/tcp/127.0.0.1/19380) 2>/dev/null && break
-        sleep 0.2
-    done
-fi
+# SERVER_OPTIONS passes more options to the servers (e.g. --gift UUID:ITEM:AMOUNT, --notice-title ID --notice-msg ID).
+mono stubs/Servers/bin/Debug/net48/Servers.exe --ralratia-port 19300 --web-port 19380 --state ServerState.txt --until-killed ${SERVER_OPTIONS:-} &
+pid=$!
+trap 'kill "$pid" 2>/dev/null' EXIT
+for i in $(seq 50); do
+    (exec 3<>/dev/tcp/127.0.0.1/19380) 2>/dev/null && break
+    sleep 0.2
+done
 
 mono stubs/Player/bin/Debug/net48/Player.exe "$@"

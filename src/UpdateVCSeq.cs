@@ -48,8 +48,6 @@ public class UpdateVCSeq : MonoBehaviour
     }
     void Begin()
     {
-
-
         // 네트워크 상태는 연결중인 상태로
         _curState = State.Connecting;
         _begin = true;

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -113,6 +112,30 @@ public sealed class Game : IDisposable
 		Runtime.Step();
 	}
 
+	// Taps TITLE's OK and runs frames until the main menu's first sync has ended (no popup left).
+	public void ToMainmenu()
+	{
+		Tap("TitleOK");
+		Until(() => !PopupShown);
+	}
+
+	// Saves the game at the stage (its tutorial done unless asked for, and as prepared), starts it again and
+	// takes it from the main menu into the shop.
+	public void EnterShop(int stage, bool tutorial = false, Action prepare = null)
+	{
+		Start();
+		SaveData.SetCurStage(stage);
+		SaveData.SetTutorialFinished(stage, !tutorial);
+		if (null != prepare)
+			prepare();
+		Start();
+		ToMainmenu();
+		Tap("MainStart");
+		Wait(0.1f);
+		Assert.Equal(GameManager.AppStateID.SHOP, State);
+		Assert.Equal("ShopPanel", Panel);
+	}
+
 	public void Wait(float seconds)
 	{
 		Runtime.Run(seconds);
@@ -138,11 +161,12 @@ public sealed class Game : IDisposable
 }
 
 // The stand-in servers (stubs/Servers) in-process on the settings' ports: Ralratia and the web
-// (notice, stamp events, Colog).
-public class StandIns : IDisposable
+// (notice, stamp events, Colog); no stamp event unless a test sets Web.Event, so a new device's first
+// sync grants the starting 1000 gold and 10 stars quietly.
+public sealed class StandIns : IDisposable
 {
 	public readonly RalratiaServer Ralratia = new RalratiaServer();
-	public readonly WebServer Web = new WebServer();
+	public readonly WebServer Web = new WebServer { Event = null };
 
 	public StandIns()
 	{
@@ -157,55 +181,19 @@ public class StandIns : IDisposable
 	}
 }
 
-// The least far side of the first main-menu sync: the next device to connect has 5 cash and no
-// gifts; no notice and no stamp event.
-public sealed class RalratiaPeer : StandIns
-{
-	public RalratiaPeer()
-	{
-		Ralratia.GetAccount(RalratiaServer.AnyDevice).Cash[0] = 5;
-		Web.Event = null;
-	}
-}
-
-// The notice web server on the settings' port: answers every request with the JSON given, or with
-// null never answers (the connection is held until disposed).
-public sealed class NoticePeer : IDisposable
+// A notice server that takes the request and never answers (the listener's queue holds the connection
+// until disposed).
+public sealed class SilentNotice : IDisposable
 {
 	readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 19380);
-	readonly List<Socket> _held = new List<Socket>();
 
-	public NoticePeer(string json)
+	public SilentNotice()
 	{
 		_listener.Start();
-		new Thread(() =>
-		{
-			try
-			{
-				while (true)
-				{
-					Socket socket = _listener.AcceptSocket();
-					lock (_held)
-						_held.Add(socket);
-					if (null == json)
-						continue;
-					var head = new System.Text.StringBuilder();
-					var one = new byte[1];
-					while (!head.ToString().EndsWith("\r\n\r\n") && 0 < socket.Receive(one))
-						head.Append((char)one[0]);
-					socket.Send(System.Text.Encoding.UTF8.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + json.Length + "\r\nConnection: close\r\n\r\n" + json));
-					socket.Shutdown(SocketShutdown.Both);
-				}
-			}
-			catch (Exception) { }
-		}) { IsBackground = true }.Start();
 	}
 
 	public void Dispose()
 	{
 		_listener.Stop();
-		lock (_held)
-			foreach (Socket socket in _held)
-				socket.Close();
 	}
 }

@@ -9,24 +9,6 @@ using Xunit;
 [Collection("Game")]
 public class IapTests
 {
-	// The stand-in servers without a stamp event, and a new device in the shop at stage 2 (its tutorial done)
-	// with the starting 1000 gold and 10 stars.
-	static StandIns EnterShop(Game game)
-	{
-		var servers = new StandIns();
-		servers.Web.Event = null;
-		game.Start();
-		SaveData.SetCurStage(2);
-		SaveData.SetTutorialFinished(2, true);
-		game.Start();
-		game.Tap("TitleOK");
-		game.Until(() => !game.PopupShown);
-		game.Tap("MainStart");
-		game.Wait(0.1f);
-		Assert.Equal("ShopPanel", game.Panel);
-		return servers;
-	}
-
 	// Taps a pack: the wait popup until the sequence ends; the device's account on the server.
 	static RalratiaServer.Account Buy(Game game, StandIns servers, string pack)
 	{
@@ -44,8 +26,9 @@ public class IapTests
 	public void G17_PacksAreReportedUnpaidAndGrantNothing()
 	{
 		using (var game = new Game())
-		using (var servers = EnterShop(game))
+		using (var servers = new StandIns())
 		{
+			game.EnterShop(2);
 			game.Tap("ShopGoldIap");
 			Assert.Equal("IapGoldPanel", game.Panel);
 			Runtime.Step();
@@ -86,8 +69,9 @@ public class IapTests
 	public void ServerRefusingTheBuyShowsTheErrorAndAsksNoStore()
 	{
 		using (var game = new Game())
-		using (var servers = EnterShop(game))
+		using (var servers = new StandIns())
 		{
+			game.EnterShop(2);
 			game.Tap("ShopGoldIap");
 			GameObject.Find("IapGoldPanel").GetComponent<IapUIGroup>()._iapButtons[0]._iapId = "gold9";
 			RalratiaServer.Account account = Buy(game, servers, "IapGoldPack1");
@@ -105,8 +89,9 @@ public class IapTests
 	public void StoreCancelledIsReportedAsCancelled()
 	{
 		using (var game = new Game())
-		using (var servers = EnterShop(game))
+		using (var servers = new StandIns())
 		{
+			game.EnterShop(2);
 			GoogleIAB.unpaidResponse = GoogleIAB.BILLING_RESPONSE_RESULT_USER_CANCELED;
 			try
 			{
@@ -130,8 +115,9 @@ public class IapTests
 	public void PaidPackIsCreditedThroughTheServer()
 	{
 		using (var game = new Game())
-		using (var servers = EnterShop(game))
+		using (var servers = new StandIns())
 		{
+			game.EnterShop(2);
 			GoogleIAB.paidSkus.Add("star_10");
 			try
 			{

@@ -1,5 +1,5 @@
 // The far side of the library tests: a one-connection TCP server and an HTTP server on 127.0.0.1
-// that frame packets as the library's sessions and web requests do, with its own Packet,
+// that frame packets as the library's sessions and web requests do, with the library's Packet,
 // EncHeader and AESCipher.
 using System;
 using System.IO;

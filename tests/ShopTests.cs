@@ -1,6 +1,5 @@
 // The shop's jobs (G7, G9-G16, G23) through the game's own scenes (Scenes), then the rules that buying and
 // upgrading rest on: what can be bought, gold or stars, upgrade limits, the castle's steps, a full slot row.
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -8,32 +7,6 @@ using Xunit;
 public class ShopTests
 {
 	static ShopUIGroup Shop { get { return ShopUIGroup._instance; } }
-
-	// The stand-in servers without a stamp event: a new device gets the starting 1000 gold and 10 stars.
-	static StandIns Servers()
-	{
-		var servers = new StandIns();
-		servers.Web.Event = null;
-		return servers;
-	}
-
-	// A game saved at the stage (its tutorial done unless asked for, and as prepared), started again and
-	// taken from the main menu into the shop.
-	static void EnterShop(Game game, int stage, bool tutorial = false, Action prepare = null)
-	{
-		game.Start();
-		SaveData.SetCurStage(stage);
-		SaveData.SetTutorialFinished(stage, !tutorial);
-		if (null != prepare)
-			prepare();
-		game.Start();
-		game.Tap("TitleOK");
-		game.Until(() => !game.PopupShown);
-		game.Tap("MainStart");
-		game.Wait(0.1f);
-		Assert.Equal(GameManager.AppStateID.SHOP, game.State);
-		Assert.Equal("ShopPanel", game.Panel);
-	}
 
 	static void OwnWeapon(int id, int slot)
 	{
@@ -80,11 +53,10 @@ public class ShopTests
 	public void G9_StartPlaysSkippableIntroThenStageLoading()
 	{
 		using (var game = new Game())
-		using (Servers())
+		using (new StandIns())
 		{
 			game.Start();
-			game.Tap("TitleOK");
-			game.Until(() => !game.PopupShown);
+			game.ToMainmenu();
 			game.Tap("MainStart");
 			Assert.Equal(GameManager.AppStateID.OP_SCENE, game.State);
 			Assert.Equal("OpScenePanel", game.Panel);
@@ -111,9 +83,9 @@ public class ShopTests
 	public void G10_ShopShowsCountersCategoriesAndItemInfo()
 	{
 		using (var game = new Game())
-		using (Servers())
+		using (new StandIns())
 		{
-			EnterShop(game, 2);
+			game.EnterShop(2);
 			Assert.Equal("Gold 1000", game.Text("ShopGold"));
 			Assert.Equal("Stars 10", game.Text("ShopCash"));
 			Assert.Equal("Stage 2", game.Text("ShopStage"));
@@ -160,9 +132,9 @@ public class ShopTests
 	public void G11_BuyForGoldOrStarsElseOfferIap()
 	{
 		using (var game = new Game())
-		using (var servers = Servers())
+		using (var servers = new StandIns())
 		{
-			EnterShop(game, 2, false, () => OwnWeapon(1002, 2));
+			game.EnterShop(2, false, () => OwnWeapon(1002, 2));
 			game.Tap("ShopTabArmor");
 			game.Tap("ShopItem4002");
 			game.Tap("ShopBuy");
@@ -201,14 +173,14 @@ public class ShopTests
 	public void G12_UpgradeFromStage3RaisesLevelAndCastleStep()
 	{
 		using (var game = new Game())
-		using (Servers())
+		using (new StandIns())
 		{
-			EnterShop(game, 2);
+			game.EnterShop(2);
 			game.Tap("ShopUpgrade1Button");
 			Assert.Equal("Upgrades unlock at stage 3.", game.PopupMessage);
 			game.Tap("PopupClose");
 
-			EnterShop(game, 3);
+			game.EnterShop(3);
 			game.Tap("ShopUpgrade1Button");
 			Assert.Equal("Upgrade the damage?", game.PopupMessage);
 			game.Tap("PopupYes");
@@ -237,9 +209,9 @@ public class ShopTests
 	public void G13_EquipWeaponsMagicAndArmorRefusingByTheRules()
 	{
 		using (var game = new Game())
-		using (Servers())
+		using (new StandIns())
 		{
-			EnterShop(game, 2, false, () => { OwnWeapon(1002, 2); SaveData.SetItemLevel(4002, 1); });
+			game.EnterShop(2, false, () => { OwnWeapon(1002, 2); SaveData.SetItemLevel(4002, 1); });
 			game.Tap("ShopItem1002");
 			game.Tap("ShopWeaponSlot3");
 			game.Wait(0.4f);
@@ -264,7 +236,7 @@ public class ShopTests
 			Assert.Equal(4002, SaveData.GetArmorSlot());
 			Assert.False(Shop._armorEquipButton.controlIsEnabled);
 
-			EnterShop(game, 3);
+			game.EnterShop(3);
 			game.Tap("ShopTabMagic");
 			game.Tap("ShopItem3002");
 			game.Tap("ShopMagicSlot2");
@@ -280,9 +252,9 @@ public class ShopTests
 	public void G14_HelpPagesTurnAndClose()
 	{
 		using (var game = new Game())
-		using (Servers())
+		using (new StandIns())
 		{
-			EnterShop(game, 2);
+			game.EnterShop(2);
 			game.Tap("ShopHelp1");
 			Assert.Equal("Help1Panel", game.Panel);
 			Assert.Equal("Weapons", game.Text("Help1Title"));
@@ -310,9 +282,9 @@ public class ShopTests
 	public void G15_TutorialRunsItsStepsOncePerStage()
 	{
 		using (var game = new Game())
-		using (Servers())
+		using (new StandIns())
 		{
-			EnterShop(game, 2, true);
+			game.EnterShop(2, true);
 			Assert.Equal("Welcome to the shop! Here is a gift: the Triple bow.", game.Text("TutorialText"));
 			game.Back();
 			Assert.Equal(GameManager.AppStateID.SHOP, game.State);
@@ -341,9 +313,9 @@ public class ShopTests
 	public void G16_ReviewAndFinalStageNoticesOnce()
 	{
 		using (var game = new Game())
-		using (Servers())
+		using (new StandIns())
 		{
-			EnterShop(game, 5);
+			game.EnterShop(5);
 			Assert.Equal("Rate the game", game.PopupTitle);
 			game.Tap("PopupYes");
 			Assert.True(PlayerPrefsX.GetBool("REVIEW_POPUP_COMPLETE"));
@@ -352,7 +324,7 @@ public class ShopTests
 			game.Wait(0.1f);
 			Assert.False(game.PopupShown);
 
-			EnterShop(game, 10);
+			game.EnterShop(10);
 			Assert.Equal("Notice", game.PopupTitle);
 			game.Tap("PopupClose");
 			game.Tap("ShopBack");
@@ -368,9 +340,9 @@ public class ShopTests
 	public void G7_ClearDataResetsProgressItemsAndMoney()
 	{
 		using (var game = new Game())
-		using (Servers())
+		using (new StandIns())
 		{
-			EnterShop(game, 3, false, () => { OwnWeapon(1002, 2); SaveData.SetItemLevel(4002, 1); SaveData.SetArmorSlot(4002); });
+			game.EnterShop(3, false, () => { OwnWeapon(1002, 2); SaveData.SetItemLevel(4002, 1); SaveData.SetArmorSlot(4002); });
 			Confirm(game, "ShopUpgrade1Button");
 			game.Tap("ShopBack");
 			game.Tap("MainOption");
@@ -396,9 +368,9 @@ public class ShopTests
 	public void G23_ShopProgressKeptAfterRestart()
 	{
 		using (var game = new Game())
-		using (Servers())
+		using (new StandIns())
 		{
-			EnterShop(game, 3, false, () => OwnWeapon(1002, 2));
+			game.EnterShop(3, false, () => OwnWeapon(1002, 2));
 			game.Tap("ShopItem1004");
 			Confirm(game, "ShopBuy");
 			game.Tap("ShopTabMagic");
@@ -410,8 +382,7 @@ public class ShopTests
 			Application.Quit();
 
 			game.Start();
-			game.Tap("TitleOK");
-			game.Until(() => !game.PopupShown);
+			game.ToMainmenu();
 			game.Tap("MainStart");
 			game.Wait(0.1f);
 			Assert.Equal("Stage 3", game.Text("ShopStage"));
@@ -430,9 +401,9 @@ public class ShopTests
 	public void CanBuyOnlyUnownedItemsWhoseItemAndStageAreReached()
 	{
 		using (var game = new Game())
-		using (Servers())
+		using (new StandIns())
 		{
-			EnterShop(game, 2);
+			game.EnterShop(2);
 			var items = GameManager._instance.iteminfos;
 			Assert.False(items[1001].canBuy);
 			Assert.True(items[1004].canBuy);
@@ -454,9 +425,9 @@ public class ShopTests
 	public void StarPricesCheckAndPayTheStars()
 	{
 		using (var game = new Game())
-		using (var servers = Servers())
+		using (var servers = new StandIns())
 		{
-			EnterShop(game, 3, false, () => OwnWeapon(1002, 2));
+			game.EnterShop(3, false, () => OwnWeapon(1002, 2));
 			Confirm(game, "ShopUpgrade2Button");
 			game.Until(() => 8 == SaveData.GetCash() && !UIManager.instance.blockInput);
 			Assert.Equal(8, ServerCash(servers));
@@ -476,9 +447,9 @@ public class ShopTests
 	public void UpgradeStopsAtItsLevelLimit()
 	{
 		using (var game = new Game())
-		using (Servers())
+		using (new StandIns())
 		{
-			EnterShop(game, 3, false, () => SaveData.SetUpgradeLevel(1001, "WEAPON_KNOCKBACK", 4));
+			game.EnterShop(3, false, () => SaveData.SetUpgradeLevel(1001, "WEAPON_KNOCKBACK", 4));
 			Confirm(game, "ShopUpgrade5Button");
 			Assert.Equal(5, SaveData.GetUpgradeLevel(1001, "WEAPON_KNOCKBACK"));
 			Assert.Equal(Vector3.one, Shop._upgradeGroups[4]._maxRoot.localScale);
@@ -492,9 +463,9 @@ public class ShopTests
 	public void WeaponBoughtWithFullSlotRowIsOwnedButNotSlotted()
 	{
 		using (var game = new Game())
-		using (Servers())
+		using (new StandIns())
 		{
-			EnterShop(game, 2, false, () => { OwnWeapon(1002, 2); OwnWeapon(1003, 3); });
+			game.EnterShop(2, false, () => { OwnWeapon(1002, 2); OwnWeapon(1003, 3); });
 			game.Tap("ShopItem1004");
 			Confirm(game, "ShopBuy");
 			Assert.Equal("Slots full", game.PopupTitle);

@@ -1,7 +1,7 @@
 // The start and the jobs G1-G3, G6, G8 through the game's own scenes (Scenes), and L4 (RankingHandler).
 using System.Linq;
 using Assets.Scripts;
-using JalraZo.Buffer;
+using Servers;
 using UnityEngine;
 using Xunit;
 
@@ -14,7 +14,7 @@ public class StartTests
 	public void G1_LaunchShowsTitleWithWaitPopupUntilNoticeTimeout()
 	{
 		using (var game = new Game())
-		using (new NoticePeer(null))
+		using (new SilentNotice())
 		{
 			game.Start();
 			Assert.Equal("Main", Application.loadedLevelName);
@@ -36,8 +36,10 @@ public class StartTests
 	public void NoticeWithMessageShowsItsPopupUntilClosed()
 	{
 		using (var game = new Game())
-		using (new NoticePeer("{\"Title\":\"POPUP_TITLE_LASTSTAGE_NOTICE\",\"Msg\":\"POPUP_MESSAGE_LASTSTAGE_NOTICE\"}"))
+		using (var servers = new StandIns())
 		{
+			servers.Web.NoticeTitle = "POPUP_TITLE_LASTSTAGE_NOTICE";
+			servers.Web.NoticeMsg = "POPUP_MESSAGE_LASTSTAGE_NOTICE";
 			game.Start();
 			game.Until(() => "Notice" == game.PopupTitle);
 			Assert.StartsWith("You have reached the last stage.", game.PopupMessage);
@@ -56,7 +58,7 @@ public class StartTests
 	{
 		using (var game = new Game())
 		{
-			using (new NoticePeer("{\"Title\":\"\",\"Msg\":\"\"}"))
+			using (new StandIns())
 			{
 				game.Start();
 				game.Until(() => !game.PopupShown);
@@ -67,13 +69,14 @@ public class StartTests
 		}
 	}
 
-	// G2 (and the start of G4 against the least far side): MAINMENU with the version text.
+	// G2 (and the start of G4: the server's stars taken, so no starting grant): MAINMENU with the version text.
 	[Fact]
 	public void G2_TitleOkBringsInMainmenuWithVersion()
 	{
 		using (var game = new Game())
-		using (new RalratiaPeer())
+		using (var servers = new StandIns())
 		{
+			servers.Ralratia.GetAccount(RalratiaServer.AnyDevice).Cash[0] = 5;
 			game.Start();
 			game.Tap("TitleOK");
 			Assert.Equal(GameManager.AppStateID.MAINMENU, game.State);
@@ -113,11 +116,10 @@ public class StartTests
 	public void G3_BackOnMainmenuAndYesQuits()
 	{
 		using (var game = new Game())
-		using (new RalratiaPeer())
+		using (new StandIns())
 		{
 			game.Start();
-			game.Tap("TitleOK");
-			game.Until(() => !game.PopupShown);
+			game.ToMainmenu();
 			game.Back();
 			Assert.Equal("Quit", game.PopupTitle);
 			game.Tap("PopupYes");
@@ -131,11 +133,10 @@ public class StartTests
 	public void G6_OptionsToggleAndAreKeptAfterRestart()
 	{
 		using (var game = new Game())
-		using (new RalratiaPeer())
+		using (new StandIns())
 		{
 			game.Start();
-			game.Tap("TitleOK");
-			game.Until(() => !game.PopupShown);
+			game.ToMainmenu();
 			game.Tap("MainOption");
 			Assert.Equal("OptionPanel", game.Panel);
 			Assert.Equal(0, Toggle("OptionBGM"));
@@ -155,8 +156,7 @@ public class StartTests
 
 			game.Start();
 			Assert.Equal(0f, Volume("BGM"));
-			game.Tap("TitleOK");
-			game.Until(() => !game.PopupShown);
+			game.ToMainmenu();
 			game.Tap("MainOption");
 			Assert.Equal(1, Toggle("OptionBGM"));
 			Assert.Equal(1, Toggle("OptionVibrate"));
@@ -182,11 +182,10 @@ public class StartTests
 	public void G8_CreditsShowVersionsAndUuid()
 	{
 		using (var game = new Game())
-		using (new RalratiaPeer())
+		using (new StandIns())
 		{
 			game.Start();
-			game.Tap("TitleOK");
-			game.Until(() => !game.PopupShown);
+			game.ToMainmenu();
 			game.Tap("MainCredit");
 			Assert.Equal("CreditPanel", game.Panel);
 			Assert.Equal("Version 1.0.0", game.Text("CreditVersion"));

@@ -18,7 +18,6 @@ public class SyncTests
 		using (var game = new Game())
 		using (var servers = new StandIns())
 		{
-			servers.Web.Event = null;
 			game.Start();
 			servers.Ralratia.QueueGift(SystemInfo2.uuid, 0, 5);
 			servers.Ralratia.QueueGift(SystemInfo2.uuid, 1, 300);
@@ -37,8 +36,7 @@ public class SyncTests
 			Assert.Equal(new[] { 15, 1300, 0 }, servers.Ralratia.GetAccount(SystemInfo2.uuid).Cash);
 
 			game.Start();
-			game.Tap("TitleOK");
-			game.Until(() => !game.PopupShown);
+			game.ToMainmenu();
 			Assert.Equal(1300, SaveData.GetGold());
 			Assert.Equal(15, SaveData.GetCash());
 		}
@@ -62,6 +60,7 @@ public class SyncTests
 		using (var game = new Game())
 		using (var servers = new StandIns())
 		{
+			servers.Web.Event = new WebServer.StampEvent();
 			OpenBoard(game);
 			Assert.Equal(new[] { "+100", "+200", "+1", "+300", "+400", "+2", "+500" }, Enumerable.Range(1, 7).Select(i => game.Text("Reward" + i)));
 			Assert.True(game.Visible("Today1") && !game.Visible("Today2") && !game.Visible("Stamped1") && !game.Visible("StampNextIn"));
@@ -90,6 +89,7 @@ public class SyncTests
 		using (var game = new Game())
 		using (var servers = new StandIns())
 		{
+			servers.Web.Event = new WebServer.StampEvent();
 			servers.Web.Event.Items[0] = "C3";
 			OpenBoard(game);
 			game.Tap("StampOK");
@@ -123,16 +123,13 @@ public class SyncTests
 		using (var game = new Game())
 		using (var servers = new StandIns())
 		{
-			WebServer.StampEvent stamp = servers.Web.Event;
-			servers.Web.Event = null;
 			game.Start();
-			game.Tap("TitleOK");
-			game.Until(() => !game.PopupShown);
+			game.ToMainmenu();
 			game.Tap("MainStamp");
 			game.Until(() => "There is no stamp event now." == game.PopupMessage);
 			game.Tap("PopupClose");
 
-			servers.Web.Event = stamp;
+			servers.Web.Event = new WebServer.StampEvent();
 			servers.Web.Attendances[SystemInfo2.uuid].Count = 7;
 			game.Tap("MainStamp");
 			game.Until(() => "Stamp card complete" == game.PopupTitle);
@@ -149,11 +146,11 @@ public class SyncTests
 	public void CashDecreaseRefusedBelowZeroOrServerDown()
 	{
 		using (var game = new Game())
-		using (var servers = new RalratiaPeer())
+		using (var servers = new StandIns())
 		{
+			servers.Ralratia.GetAccount(RalratiaServer.AnyDevice).Cash[0] = 5;
 			game.Start();
-			game.Tap("TitleOK");
-			game.Until(() => !game.PopupShown);
+			game.ToMainmenu();
 			servers.Ralratia.GetAccount(SystemInfo2.uuid).Cash[0] = 2;
 			UpdateVCSeq._instance.Begin(0, string.Empty, -5, "BUY_ITEM");
 			game.Until(() => "Network error" == game.PopupTitle);
@@ -176,7 +173,6 @@ public class SyncTests
 		using (var game = new Game())
 		using (var servers = new StandIns())
 		{
-			servers.Web.Event = null;
 			game.Start();
 			game.Tap("TitleOK");
 			game.Until(() => UpdateVCSeq.State.Connecting == UpdateVCSeq._instance._curState);

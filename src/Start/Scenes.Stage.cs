@@ -19,20 +19,13 @@ public static partial class Scenes
     {
         GameCamera cam = Add<GameCamera>("GameCamera", null);
         cam.gameObject.AddComponent<PlayMakerFSM>();
-        cam._mobCamera = GameCameraPart("MobCamera", cam.transform);
-        cam._bgCamera = GameCameraPart("BgCamera", cam.transform);
-        cam._effectCamera = GameCameraPart("EffectCamera", cam.transform);
-        cam._projectileCamera = GameCameraPart("ProjectileCamera", cam.transform);
-        cam._cutsceneCamera = GameCameraPart("CutsceneCamera", cam.transform);
-        cam._cutsceneCamera.enabled = false;
-    }
-
-    static Camera GameCameraPart(string name, Transform parent)
-    {
-        Camera camera = Add<Camera>(name, parent);
-        camera.orthographicSize = 15f;
-        camera.transform.position = new Vector3(0f, 0f, -10f);
-        return camera;
+        cam._mobCamera = Add<Camera>("MobCamera", cam.transform);
+        cam._mobCamera.orthographicSize = 15f;
+        cam._mobCamera.transform.position = new Vector3(0f, 0f, -10f);
+        cam._bgCamera = Add<Camera>("BgCamera", cam.transform);
+        cam._effectCamera = Add<Camera>("EffectCamera", cam.transform);
+        cam._projectileCamera = Add<Camera>("ProjectileCamera", cam.transform);
+        cam._cutsceneCamera = Add<Camera>("CutsceneCamera", cam.transform);
     }
 
     // Stage 1: normal goal 40 HP of chickens, rush goal 20; every 2nd stage a boss stage, the first champion
@@ -72,10 +65,14 @@ public static partial class Scenes
         buffs._mobHpSuckFactor = 0.1f;
     }
 
-    // The castle: its parts (layer 1, shown by every castle step), its strike-back (2 HP every 2 s, stiffening the
-    // mob) and its effects.
-    static void StageCastle(Castle castle)
+    // The castle: its cannon, its part (layer 1, shown by every castle step), its strike-back (2 HP every 2 s,
+    // stiffening the mob) and its effects.
+    static void BuildCastle()
     {
+        Castle castle = Add<Castle>("Castle", null);
+        castle._cannonRotationRoot = Node("CannonRoot", castle.transform);
+        castle._damagePositionYTable = new float[0];
+        castle._crackEffects = new Castle.CrackEffect[0];
         castle._castleAnimNames = new string[] { "Castle" };
         castle._castleAnimCycle = 10;
         castle._strikingPower = 2f;
@@ -84,18 +81,15 @@ public static partial class Scenes
         castle._cannonSparkPrefab = Effect("CannonSpark", "CastleEffect", 0.3f);
         castle._cannonSmokePrefab = Effect("CannonSmoke", "CastleEffect", 0.3f);
         castle._specialAttackComStiffen = castle.gameObject.AddComponent<SpecialAttackComStiffen>();
-        for (int i = 1; i <= 2; i++)
-        {
-            CastlePart part = Add<CastlePart>("CastlePart" + i, castle.transform);
-            part._partId = 1;
-            part._normalAniName = "Normal";
-            part._crackedAniName = "Cracked";
-            part._crackHpRate = 0.3f;
-            part._crackEffects = new CastlePart.CrackEffect[0];
-            PackedSprite sprite = part.gameObject.AddComponent<PackedSprite>();
-            sprite.DoAnim("Normal");
-            part._packedSprties = new PackedSprite[] { sprite };
-        }
+        CastlePart part = Add<CastlePart>("CastlePart1", castle.transform);
+        part._partId = 1;
+        part._normalAniName = "Normal";
+        part._crackedAniName = "Cracked";
+        part._crackHpRate = 0.3f;
+        part._crackEffects = new CastlePart.CrackEffect[0];
+        PackedSprite sprite = part.gameObject.AddComponent<PackedSprite>();
+        sprite.DoAnim("Normal");
+        part._packedSprties = new PackedSprite[] { sprite };
     }
 
     // Everything else a stage reaches, built before GameManager (panels active, so that their groups wake).
@@ -288,7 +282,7 @@ public static partial class Scenes
     }
 
     // A state with its actions and its transitions ("EVENT", "State", ...).
-    static FsmState State(Fsm fsm, string name, FsmStateAction[] actions, params string[] transitions)
+    static void State(Fsm fsm, string name, FsmStateAction[] actions, params string[] transitions)
     {
         FsmState state = new FsmState(name);
         state.Actions.AddRange(actions);
@@ -297,7 +291,6 @@ public static partial class Scenes
         if (null == fsm.StartState)
             fsm.StartState = name;
         fsm.States.Add(state);
-        return state;
     }
 
     static FsmStateAction[] Do(params FsmStateAction[] actions)

@@ -77,15 +77,6 @@ public static partial class Scenes
         ShopGame(game);
     }
 
-    static void BuildCastle()
-    {
-        Castle castle = Add<Castle>("Castle", null);
-        castle._cannonRotationRoot = Node("CannonRoot", castle.transform);
-        castle._damagePositionYTable = new float[0];
-        StageCastle(castle);
-        castle._crackEffects = new Castle.CrackEffect[0];
-    }
-
     static AudioSource Audio(string name, AudioSourceHelper.SoundType type)
     {
         AudioSource source = Add<AudioSource>(name, null);

@@ -36,16 +36,13 @@ namespace Servers
         readonly List<TcpClient> _clients = new List<TcpClient>();
         bool _stopped; // guarded by locking _clients: a connection accepted while stopping is closed
 
-        // Port 0 takes a free one; returns the port listened on.
-        public int Start(int port)
+        public void Start(int port)
         {
             _listener = new TcpListener(IPAddress.Loopback, port);
             _listener.Start();
             lock (_clients) _stopped = false;
             new Thread(Accept) { IsBackground = true }.Start();
-            port = ((IPEndPoint)_listener.LocalEndpoint).Port;
             Log("listening on 127.0.0.1:" + port);
-            return port;
         }
 
         public void Stop()

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using JalraZo.Security;
@@ -50,22 +49,13 @@ namespace Servers
         public readonly List<string> CologBatches = new List<string>();
         HttpListener _listener;
 
-        // Port 0 takes a free one; returns the port listened on.
-        public int Start(int port)
+        public void Start(int port)
         {
-            if (0 == port)
-            {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-            }
             _listener = new HttpListener();
             _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             _listener.Start();
             new Thread(Accept) { IsBackground = true }.Start();
             Log("listening on http://127.0.0.1:" + port + "/");
-            return port;
         }
 
         public void Stop()

@@ -3,11 +3,5 @@ using UnityEngine;
 
 public class SpriteText : MonoBehaviour
 {
-    string text = string.Empty;
-
-    public string Text
-    {
-        get { return text; }
-        set { text = value; }
-    }
+    public string Text { get; set; } = string.Empty;
 }

@@ -3,15 +3,6 @@ using UnityEngine;
 
 public abstract class UIPanelBase : MonoBehaviour
 {
-    public virtual void BringIn()
-    {
-        gameObject.SetActiveRecursively(true);
-    }
-
-    public virtual void Dismiss()
-    {
-        gameObject.SetActiveRecursively(false);
-    }
 }
 
 public class UIPanel : UIPanelBase
@@ -42,10 +33,10 @@ public class UIPanelManager : MonoBehaviour
     public void BringInImmediate(UIPanelBase panel)
     {
         foreach (UIPanelBase other in GetComponentsInChildren<UIPanelBase>(true))
-            if (other != panel) other.Dismiss();
-        if (curPanel != null && curPanel != panel) curPanel.Dismiss();
+            if (other != panel) other.gameObject.SetActiveRecursively(false);
+        if (curPanel != null && curPanel != panel) curPanel.gameObject.SetActiveRecursively(false);
         curPanel = panel;
-        panel.BringIn();
+        panel.gameObject.SetActiveRecursively(true);
     }
 
     public void BringInImmediate(string panelName)

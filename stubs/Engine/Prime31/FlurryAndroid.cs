@@ -20,23 +20,18 @@ public class FlurryAndroid
 
     public static void logEvent(string eventName)
     {
-        Record("logEvent " + eventName);
+        Debug.Log("FlurryAndroid.logEvent " + eventName);
     }
 
     public static void logEvent(string eventName, Dictionary<string, string> parameters)
     {
         var pairs = new List<string>();
         foreach (KeyValuePair<string, string> pair in parameters) pairs.Add(pair.Key + "=" + pair.Value);
-        Record("logEvent " + eventName + " " + string.Join(",", pairs.ToArray()));
+        Debug.Log("FlurryAndroid.logEvent " + eventName + " " + string.Join(",", pairs.ToArray()));
     }
 
     public static void endTimedEvent(string eventName)
     {
-        Record("endTimedEvent " + eventName);
-    }
-
-    static void Record(string line)
-    {
-        Debug.Log("FlurryAndroid." + line);
+        Debug.Log("FlurryAndroid.endTimedEvent " + eventName);
     }
 }

@@ -9,10 +9,9 @@ namespace UnityEngine
 
         protected AndroidJavaObject(string className) { _className = className; }
 
-        object Log(string kind, string member, object[] args)
+        void Log(string kind, string member, object[] args)
         {
             Debug.LogWarning("No Java VM: " + kind + " " + _className + "." + member + " (" + (args == null ? 0 : args.Length) + " args) not run");
-            return null;
         }
 
         public void Call(string methodName, params object[] args) { Log("Call", methodName, args); }

@@ -15,14 +15,12 @@ namespace UnityEngine
         /// <summary>Clips queued after the one that plays.</summary>
         public string[] queued { get { return _queued.ToArray(); } }
 
-        public bool isPlaying { get { return playing != null; } }
-
         public AnimationState this[string name]
         {
             get
             {
                 AnimationState state;
-                if (!_states.TryGetValue(name, out state)) _states[name] = state = new AnimationState(name);
+                if (!_states.TryGetValue(name, out state)) _states[name] = state = new AnimationState();
                 return state;
             }
         }
@@ -56,10 +54,6 @@ namespace UnityEngine
     public sealed class AnimationState
     {
         readonly List<Transform> _mixing = new List<Transform>();
-
-        internal AnimationState(string name) { this.name = name; }
-
-        public string name { get; private set; }
 
         /// <summary>The transforms (with their children when recursive) that this animation drives.</summary>
         public Transform[] mixingTransforms { get { return _mixing.ToArray(); } }

@@ -16,11 +16,9 @@ namespace UnityEngine
 
     public sealed class Screen
     {
-        static int _width = 800, _height = 480;
-
         /// <summary>Screen size in pixels.</summary>
-        public static int width { get { return _width; } }
-        public static int height { get { return _height; } }
+        public static int width { get { return 800; } }
+        public static int height { get { return 480; } }
         public static int sleepTimeout { get; set; }
     }
 }

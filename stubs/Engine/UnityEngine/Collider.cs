@@ -3,28 +3,24 @@ using System;
 
 namespace UnityEngine
 {
-    public class Collider : Component
+    public abstract class Collider : Component
     {
         public bool isTrigger { get; set; }
 
         /// <summary>Distance from a point to the shape (0 inside).</summary>
-        internal virtual float DistanceTo(Vector3 point) { return Vector3.Distance(point, transform.position); }
+        internal abstract float DistanceTo(Vector3 point);
 
         /// <summary>Distance along a normalised ray to where it enters the shape, or -1.</summary>
-        internal virtual float Raycast(Vector3 origin, Vector3 dir) { return -1f; }
+        internal abstract float Raycast(Vector3 origin, Vector3 dir);
 
         internal bool Touches(Collider other)
         {
             var sphere = other as SphereCollider;
             if (sphere != null) return DistanceTo(sphere.worldCenter) <= sphere.worldRadius;
-            var box = other as BoxCollider;
-            if (box != null && !(this is BoxCollider)) return other.Touches(this);
-            if (box != null)
-            {
-                Vector3 a = ((BoxCollider)this).worldCenter, ah = ((BoxCollider)this).worldHalf, b = box.worldCenter, bh = box.worldHalf;
-                return Math.Abs(a.x - b.x) <= ah.x + bh.x && Math.Abs(a.y - b.y) <= ah.y + bh.y && Math.Abs(a.z - b.z) <= ah.z + bh.z;
-            }
-            return other.DistanceTo(transform.position) <= 0f;
+            if (!(this is BoxCollider)) return other.Touches(this);
+            BoxCollider a = (BoxCollider)this, b = (BoxCollider)other;
+            Vector3 d = a.worldCenter - b.worldCenter, h = a.worldHalf + b.worldHalf;
+            return Math.Abs(d.x) <= h.x && Math.Abs(d.y) <= h.y && Math.Abs(d.z) <= h.z;
         }
 
         internal static float MaxAbs(Vector3 v) { return Math.Max(Math.Abs(v.x), Math.Max(Math.Abs(v.y), Math.Abs(v.z))); }

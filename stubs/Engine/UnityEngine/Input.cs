@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public struct Touch
     {
-        public int fingerId { get; internal set; }
         public Vector2 position { get; internal set; }
         public TouchPhase phase { get; internal set; }
     }
@@ -26,7 +25,7 @@ namespace UnityEngine
         /// <summary>Player: a touch at a screen position (pixels, origin bottom left) in the next frame.</summary>
         public static void SetTouch(Vector2 position, TouchPhase phase)
         {
-            _touches.Add(new Touch { fingerId = _touches.Count, position = position, phase = phase });
+            _touches.Add(new Touch { position = position, phase = phase });
         }
 
         internal static void EndFrame()

@@ -74,7 +74,6 @@ namespace UnityEngine
 
         bool Ready()
         {
-            if (_wait == null) return Time.frameCount > _waitFrame;
             var seconds = _wait as WaitForSeconds;
             if (seconds != null) return Time.time >= seconds.until;
             var www = _wait as WWW;

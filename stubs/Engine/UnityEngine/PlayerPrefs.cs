@@ -1,9 +1,7 @@
-// Stand-in for UnityEngine.PlayerPrefs: ints and strings by key, kept in a file (written on each change) so they survive a restart.
-using System;
+// Stand-in for UnityEngine.PlayerPrefs: ints and strings by key, kept in a JSON file (written on each change) so they survive a restart.
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
-using System.Text;
+using Newtonsoft.Json;
 
 namespace UnityEngine
 {
@@ -25,35 +23,12 @@ namespace UnityEngine
             {
                 if (_values != null) return _values;
                 _values = new Dictionary<string, object>();
-                if (File.Exists(path))
-                    foreach (string line in File.ReadAllLines(path, Encoding.UTF8))
-                    {
-                        string[] f = line.Split('\t');
-                        if (f.Length != 3) continue;
-                        string key = Unescape(f[1]), value = Unescape(f[2]);
-                        if (f[0] == "i") _values[key] = int.Parse(value, CultureInfo.InvariantCulture);
-                        else _values[key] = value;
-                    }
+                Dictionary<string, object> saved = File.Exists(path) ? JsonConvert.DeserializeObject<Dictionary<string, object>>(
+                    File.ReadAllText(path), new JsonSerializerSettings { DateParseHandling = DateParseHandling.None }) : null;
+                if (saved != null)
+                    foreach (KeyValuePair<string, object> pair in saved) _values[pair.Key] = pair.Value is long ? (int)(long)pair.Value : pair.Value;
                 return _values;
             }
-        }
-
-        static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r"); }
-
-        static string Unescape(string s)
-        {
-            var sb = new StringBuilder();
-            for (int i = 0; i < s.Length; i++)
-            {
-                char c = s[i];
-                if (c == '\\' && i + 1 < s.Length)
-                {
-                    c = s[++i];
-                    c = c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c;
-                }
-                sb.Append(c);
-            }
-            return sb.ToString();
         }
 
         static void Set(string key, object value)
@@ -92,13 +67,6 @@ namespace UnityEngine
             Save();
         }
 
-        static void Save()
-        {
-            var sb = new StringBuilder();
-            foreach (KeyValuePair<string, object> pair in Values)
-                sb.Append(pair.Value is int ? "i" : "s").Append('\t').Append(Escape(pair.Key))
-                  .Append('\t').Append(Escape(Convert.ToString(pair.Value, CultureInfo.InvariantCulture))).Append('\n');
-            File.WriteAllText(path, sb.ToString(), new UTF8Encoding(false));
-        }
+        static void Save() { File.WriteAllText(path, JsonConvert.SerializeObject(Values)); }
     }
 }

@@ -28,26 +28,21 @@ namespace UnityEngine
         {
             Object found;
             if (_registry.TryGetValue(path, out found) && systemTypeInstance.IsInstanceOfType(found)) return found;
-            if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
-            string file = FileOf(path);
-            return file == null ? null : Text(file);
+            string dir = Path.GetDirectoryName(Path.Combine(Root, path));
+            if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset)) || !Directory.Exists(dir)) return null;
+            string[] files = Directory.GetFiles(dir, Path.GetFileName(path) + ".*");
+            if (files.Length == 0) return null;
+            var asset = new TextAsset(File.ReadAllBytes(files[0]));
+            asset.name = Path.GetFileNameWithoutExtension(files[0]);
+            return asset;
         }
 
+        /// <summary>The registered assets of the type under the folder path, in the order of their paths.</summary>
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
             var found = new SortedDictionary<string, Object>(StringComparer.Ordinal);
-            string prefix = path.TrimEnd('/') + "/";
             foreach (KeyValuePair<string, Object> pair in _registry)
-                if ((pair.Key == path || pair.Key.StartsWith(prefix) || path == "") && systemTypeInstance.IsInstanceOfType(pair.Value))
-                    found[pair.Key] = pair.Value;
-            string dir = Path.Combine(Root, path);
-            if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset)) && Directory.Exists(dir))
-                foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
-                {
-                    string key = file.Substring(Root.Length).TrimStart('/', '\\');
-                    key = Path.ChangeExtension(key, null).Replace('\\', '/');
-                    if (!found.ContainsKey(key)) found[key] = Text(file);
-                }
+                if (pair.Key.StartsWith(path + "/") && systemTypeInstance.IsInstanceOfType(pair.Value)) found[pair.Key] = pair.Value;
             return new List<Object>(found.Values).ToArray();
         }
 
@@ -57,23 +52,6 @@ namespace UnityEngine
             var op = new AsyncOperation();
             op.Finish();
             return op;
-        }
-
-        static string FileOf(string path)
-        {
-            string dir = Path.GetDirectoryName(Path.Combine(Root, path));
-            if (!Directory.Exists(dir)) return null;
-            string[] files = Directory.GetFiles(dir, Path.GetFileName(path) + ".*");
-            if (files.Length > 0) return files[0];
-            string exact = Path.Combine(Root, path);
-            return File.Exists(exact) ? exact : null;
-        }
-
-        static TextAsset Text(string file)
-        {
-            var asset = new TextAsset(File.ReadAllBytes(file));
-            asset.name = Path.GetFileNameWithoutExtension(file);
-            return asset;
         }
 
         internal static void Clear() { _registry.Clear(); }

@@ -234,7 +234,7 @@ namespace UnityEngine
                 if (pick == null) pick = m;
             }
             ParameterInfo[] p = pick.GetParameters();
-            object[] args = p.Length == 0 ? null : new[] { withValue && (value == null || p[0].ParameterType.IsInstanceOfType(value)) ? value : Default(p[0].ParameterType) };
+            object[] args = p.Length == 0 ? null : new[] { withValue && p[0].ParameterType.IsInstanceOfType(value) ? value : null };
             try { return pick.Invoke(target, args); }
             catch (TargetInvocationException e)
             {
@@ -242,8 +242,6 @@ namespace UnityEngine
                 return null;
             }
         }
-
-        static object Default(Type t) { return t.IsValueType ? Activator.CreateInstance(t) : null; }
 
         /// <summary>SendMessage / BroadcastMessage: calls the method on every script of the object (and, broadcasting, of its children); inactive objects get nothing.</summary>
         internal static void Send(GameObject go, string method, object value, bool withValue, SendMessageOptions options, bool broadcast)
@@ -388,7 +386,6 @@ namespace UnityEngine
             go.active = source.active;
             go.tag = source.tag;
             go.layer = source.layer;
-            go.keepOnLoad = false;
             map[source] = go;
             map[source.transform] = go.transform;
             foreach (Component c in source.components)
@@ -429,32 +426,24 @@ namespace UnityEngine
         static bool CopyValue(object value, Dictionary<object, object> map, int depth, bool engine, out object copy)
         {
             copy = value;
-            if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum) return true;
+            if (value == null || value is string || value.GetType().IsValueType) return true;
             object mapped;
             if (map.TryGetValue(value, out mapped)) { copy = mapped; return true; }
             Type type = value.GetType();
-            if (value is Object || type.IsValueType) return true;
+            if (value is Object) return true;
             if (value is Delegate || depth > 10) return false;
             var array = value as Array;
             if (array != null)
             {
                 Array a = Array.CreateInstance(type.GetElementType(), array.Length);
-                for (int i = 0; i < array.Length; i++)
-                {
-                    object e;
-                    a.SetValue(CopyValue(array.GetValue(i), map, depth + 1, engine, out e) ? e : array.GetValue(i), i);
-                }
+                for (int i = 0; i < array.Length; i++) a.SetValue(Element(array.GetValue(i), map, depth, engine), i);
                 copy = a;
                 return true;
             }
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var list = (IList)Activator.CreateInstance(type);
-                foreach (object item in (IList)value)
-                {
-                    object e;
-                    list.Add(CopyValue(item, map, depth + 1, engine, out e) ? e : item);
-                }
+                foreach (object item in (IList)value) list.Add(Element(item, map, depth, engine));
                 copy = list;
                 return true;
             }
@@ -468,6 +457,12 @@ namespace UnityEngine
                 return true;
             }
             return engine;
+        }
+
+        static object Element(object item, Dictionary<object, object> map, int depth, bool engine)
+        {
+            object copy;
+            return CopyValue(item, map, depth + 1, engine, out copy) ? copy : item;
         }
     }
 }

@@ -71,7 +71,5 @@ namespace UnityEngine
         public float y;
 
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-
-        public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
     }
 }
