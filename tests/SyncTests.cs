@@ -1,6 +1,7 @@
 // The jobs against the stand-in servers (stubs/Servers, in-process): the first main-menu sync (G4),
 // the attendance stamp (G5), analytics (G24), and the servers' refusals.
 using System;
+using System.Threading;
 using System.Linq;
 using Servers;
 using UnityEngine;
@@ -179,6 +180,9 @@ public class SyncTests
 			servers.Ralratia.Stop();
 			game.Until(() => "Network error" == game.PopupTitle);
 			servers.Ralratia.Start(19300);
+			// A player reads the popup first: the closed session's last events arrive before Yes.
+			Thread.Sleep(500);
+			game.Wait(0.1f);
 			game.Tap("PopupYes");
 			game.Until(() => !game.PopupShown);
 			Assert.Equal(1000, SaveData.GetGold());
