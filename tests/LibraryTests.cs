@@ -145,6 +145,80 @@ public class LibraryTests
 		}
 	}
 
+	// The encrypted framing counts the packets it receives apart from those it sends: a replayed
+	// sequence index is refused and ends the session.
+	[Fact]
+	public void Encrypted_session_refuses_a_replayed_packet()
+	{
+		using (var peer = new TcpPeer(Framing.Enc))
+		{
+			var client = new Client(150, Framing.Enc, peer.EndPoint);
+			client.Start();
+			Assert.True(NetworkFacade.Instance.Send(client.Desc.ServerId, new PG_CS_CONNECT()));
+			peer.ReadPacket();
+			peer.WritePacket(ScConnect(1));
+			peer.WritePacket(ScConnect(2));
+			Pump(() => client.Events.Contains("disconnect"));
+			NetworkFacade.Instance.CloseSession(client.Desc.ServerId);
+			Assert.Equal(1, client.Connect.curCash1);
+			Assert.Equal(new[] { "open", "SC_CONNECT" }, client.Events.Take(2));
+			Assert.Contains("error [SessionBase], Failed to AsyncReceiveComplete, decrypt error", client.Events);
+		}
+	}
+
+	// A second connect for a server id whose session is still registered takes its place: sends go
+	// to the connection opened last.
+	[Fact]
+	public void Second_connect_for_a_registered_server_id_replaces_the_session()
+	{
+		var listener = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		try
+		{
+			var client = new Client(160, Framing.NoneEnc, (IPEndPoint)listener.LocalEndpoint);
+			client.Start();
+			listener.AcceptSocket();
+			Assert.True(NetworkFacade.Instance.BeginConnect(client.Desc));
+			Pump(() => 2 == client.Events.Count(e => "open" == e));
+			var second = listener.AcceptSocket();
+			second.ReceiveTimeout = 5000;
+			Thread.Sleep(200);
+			Assert.True(NetworkFacade.Instance.Send(client.Desc.ServerId, new PG_CS_CONNECT()));
+			Assert.True(0 < second.Receive(new byte[Constant.ENC_HEADER_SIZE]));
+			NetworkFacade.Instance.CloseSession(client.Desc.ServerId);
+		}
+		finally
+		{
+			listener.Stop();
+		}
+	}
+
+	// Events raised while Update runs wait for the next Update, so an error delegate that throws
+	// does not keep it from returning.
+	[Fact]
+	public void Update_returns_when_the_error_delegate_throws()
+	{
+		Delegate errors = NetworkFacade.Instance.ErrorExceptionDelegate;
+		int calls = 0, most = 0;
+		NetworkFacade.Instance.ErrorExceptionDelegate = new NetEventDesc.OnErrorException((id, e) => { if (100 > ++calls) throw e; });
+		try
+		{
+			using (var peer = new TcpPeer(Framing.NoneEnc))
+			{
+				var client = new Client(170, Framing.NoneEnc, peer.EndPoint);
+				client.Desc.SessionOpenDelegate = new NetworkDesc.OnSessionOpen(a => { throw new InvalidOperationException(); });
+				Assert.True(NetworkFacade.Instance.BeginConnect(client.Desc));
+				Pump(() => 2 < calls, () => { int before = calls; NetworkFacade.Instance.Update(); most = Math.Max(most, calls - before); });
+				NetworkFacade.Instance.CloseSession(client.Desc.ServerId);
+				Assert.Equal(1, most);
+			}
+		}
+		finally
+		{
+			NetworkFacade.Instance.ErrorExceptionDelegate = errors;
+		}
+	}
+
 	[Fact]
 	public void Frame_split_across_reads_is_received_whole()
 	{
@@ -211,12 +285,25 @@ public class LibraryTests
 	{
 		using (HttpPeer http = WebServer(new KeyTable()))
 		{
-			PG_SC_CONNECT got = null;
-			NetworkFacade.Instance.PacketBind(typeof(PG_SC_CONNECT), new Action<int, PG_SC_CONNECT>((index, p) => got = p));
+			var got = new List<int>();
+			NetworkFacade.Instance.PacketBind(typeof(PG_SC_CONNECT), new Action<int, PG_SC_CONNECT>((index, p) => got.Add(p.curCash1)));
 			Assert.True(NetworkFacade.Instance.RegistWebUrl(1, http.Url, HttpContentType.Binary));
 			Assert.True(NetworkFacade.Instance.WebRequest(1, new PG_CS_CONNECT { gid = 77 }));
-			Pump(() => null != got);
-			Assert.Equal(77, got.curCash1);
+			Pump(() => 1 == got.Count);
+
+			// A request made when the last one has finished, before Update took its answer, waits.
+			Assert.True(NetworkFacade.Instance.WebRequest(1, new PG_CS_CONNECT { gid = 78 }));
+			Pump(() => 2 == http.Answered, () => { });
+			Thread.Sleep(300);
+			Assert.True(NetworkFacade.Instance.WebRequest(1, new PG_CS_CONNECT { gid = 79 }));
+			Pump(() => 3 == got.Count);
+
+			// A Json URL posts with its content type.
+			Assert.True(NetworkFacade.Instance.RegistWebUrl(3, http.Url, HttpContentType.Json));
+			Assert.True(NetworkFacade.Instance.WebRequest(3, new PG_CS_CONNECT { gid = 80 }));
+			Pump(() => 4 == got.Count);
+			Assert.Equal(new[] { 77, 78, 79, 80 }, got);
+			Assert.Equal("application/json", http.ContentType);
 		}
 	}
 
@@ -246,6 +333,17 @@ public class LibraryTests
 		ev_string name = "hero";
 		Assert.Equal(150, (int)gold);
 		Assert.Equal("hero", (string)name);
+
+		// NaN reads back with no report, and an unset ev_double reads as 0.
+		var messages = (System.Collections.ICollection)typeof(SecurityManager).GetField("_cont_message", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SecurityManager.Instance);
+		int before = messages.Count;
+		ev_float zero = 0f;
+		ev_float ratio = zero / zero;
+		ev_double double_zero = 0.0;
+		ev_double double_ratio = double_zero / double_zero;
+		Assert.True(float.IsNaN(ratio) && double.IsNaN(double_ratio));
+		Assert.Equal(0.0, (double)default(ev_double));
+		Assert.Equal(before, messages.Count);
 
 		int reports = 0;
 		SecurityManager.Instance.NotifySecurityDelegate = list => Interlocked.Exchange(ref reports, list.Count);
@@ -279,6 +377,13 @@ public class LibraryTests
 
 	class SafeCounter : TsSubject<int> { }
 
+	class Call : JalraZo.Pattern.IObserver<int>
+	{
+		readonly Action<ISubject<int>, Call> _on;
+		public Call(Action<ISubject<int>, Call> on) { _on = on; }
+		public void UpdateSubject(ISubject<int> subject, int notify_type) { _on(subject, this); }
+	}
+
 	class One : Singleton<One> { }
 
 	// L7
@@ -291,6 +396,8 @@ public class LibraryTests
 		packet.ReadPos = (uint)Constant.HEADER_SIZE;
 		Assert.Equal(pair, new PairGuid(packet));
 		Assert.True(PairGuid.Empty.IsNull);
+		Guid low = new Guid(1, 0, 0, new byte[8]), high = new Guid(2, 0, 0, new byte[8]);
+		Assert.True(0 < new PairGuid(high, low).CompareTo(new PairGuid(low, high)));
 
 		Assert.Equal(60, MathExt.LCM(new List<int> { 4, 6, 10 }));
 		Assert.Throws<ArgumentOutOfRangeException>(() => MathExt.LCM(0, 3));
@@ -308,6 +415,17 @@ public class LibraryTests
 		safe.Attach(counter);
 		safe.Notify(10);
 		Assert.Equal(15, counter.Sum);
+		// An observer may leave during Notify; one that throws leaves the list open to changes.
+		int calls = 0;
+		counter.Attach(new Call((subject, self) => { calls++; subject.Detach(self); }));
+		counter.Notify(0);
+		counter.Notify(0);
+		Assert.Equal(1, calls);
+		safe.Attach(new Call((subject, self) => { throw new InvalidOperationException(); }));
+		Assert.Throws<InvalidOperationException>(() => safe.Notify(0));
+		var clear = new Thread(safe.ClearObserver) { IsBackground = true };
+		clear.Start();
+		Assert.True(clear.Join(5000));
 
 		var multi = new MultiSortedDictionary<int, string>();
 		multi.Add(2, "b"); multi.Add(1, "a"); multi.Add(2, "c");

@@ -151,6 +151,8 @@ public sealed class HttpPeer : IDisposable
 {
 	readonly HttpListener _listener = new HttpListener();
 
+	int _answered;
+
 	public HttpPeer(Func<byte[], string> answer)
 	{
 		var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -168,9 +170,11 @@ public sealed class HttpPeer : IDisposable
 					HttpListenerContext context = _listener.GetContext();
 					var body = new MemoryStream();
 					context.Request.InputStream.CopyTo(body);
+					ContentType = context.Request.ContentType;
 					byte[] reply = System.Text.Encoding.ASCII.GetBytes(answer(body.ToArray()));
 					context.Response.OutputStream.Write(reply, 0, reply.Length);
 					context.Response.Close();
+					Interlocked.Increment(ref _answered);
 				}
 			}
 			catch (Exception) { }
@@ -178,6 +182,8 @@ public sealed class HttpPeer : IDisposable
 	}
 
 	public string Url { get; private set; }
+	public string ContentType { get; private set; }
+	public int Answered { get { return Volatile.Read(ref _answered); } }
 
 	public void Dispose()
 	{

@@ -83,7 +83,8 @@ namespace JalraZo.Etc
             if (obj is PairGuid)
             {
                 PairGuid guid = (PairGuid)obj;
-                return _first_guid.CompareTo(guid._first_guid) + _second_guid.CompareTo(guid._second_guid);
+                int result = _first_guid.CompareTo(guid._first_guid);
+                return 0 != result ? result : _second_guid.CompareTo(guid._second_guid);
             }
 
             // Any object that is not a PairGuid, including null, yields -1.

@@ -178,7 +178,7 @@ namespace JalraZo.Net
 
             lock (_session_mutex)
             {
-                _cont_session.Add(session.ServerId, session);
+                _cont_session[session.ServerId] = session;
             }
         }
         #endregion
@@ -313,7 +313,10 @@ namespace JalraZo.Net
         {
             lock (_event_mutex)
             {
-                while (0 != _event_queue.Count)
+                // Only the events queued before this pass run now; an error raised by one of them
+                // waits for the next Update, and with no error delegate it has nobody to reach.
+                int count = _event_queue.Count;
+                while (0 != count--)
                 {
                     AsyncEvent evt = _event_queue.Dequeue();
                     try
@@ -322,7 +325,8 @@ namespace JalraZo.Net
                     }
                     catch (Exception e)
                     {
-                        AddEventOnErrorException(null, e);
+                        if (null != _global_event_desc.ErrorExceptionDelegate)
+                            AddEventOnErrorException(null, e);
                     }
                 }
             }

@@ -77,8 +77,8 @@ namespace JalraZo.Net
 		
 		private static readonly int RECV_BUFFER_SIZE = 8192;
 		/// <summary>
-		/// Lock order is _flag_mutex before _send_mutex, because Send holds _flag_mutex while
-		/// PostWrite takes _send_mutex; never take them the other way round.
+		/// Lock order is _flag_mutex before _send_mutex, because Send and AsyncSendComplete hold
+		/// _flag_mutex while PostWrite takes _send_mutex; never take them the other way round.
 		/// </summary>
 		private object _send_mutex = new object();
 		private object _flag_mutex = new object();
@@ -211,11 +211,12 @@ namespace JalraZo.Net
 					_recv_packet.Reset();
 					
 					// If arming fails the flag is cleared first, so TryClose sees no active loop
-					// and raises the disconnect event.
+					// and raises the disconnect event, and Open returns false.
 					if (false == this.BeginReceive())
 					{
 						_is_do_read = false;
 						TryClose(CloseCause.OnCloseByOpen);
+						return false;
 					}
 				}
 				
@@ -254,7 +255,7 @@ namespace JalraZo.Net
 			{
 				// Completion arrives in AsyncSendComplete with the same buffer as state, which is
 				// how a partial write finds what to resend.
-				_socket.BeginSend(send_buffer, offset, send_buffer.Length, SocketFlags.None, new AsyncCallback(AsyncSendComplete), send_buffer);
+				_socket.BeginSend(send_buffer, offset, send_buffer.Length - offset, SocketFlags.None, new AsyncCallback(AsyncSendComplete), send_buffer);
 				return true;
 			}
 			catch (SocketException se)
@@ -419,19 +420,29 @@ namespace JalraZo.Net
 				} 
 				
 				int transfer_size = _socket.EndSend(async_result);
-				// A short write resubmits the same buffer from the count already sent; only a full
-				// write moves on to the next queued buffer.
+				// A short write resubmits the bytes not yet sent as a buffer of their own, so its
+				// completion compares against their count; only a full write moves on to the next
+				// queued buffer. A failed resubmit has been reported by BeginSend and ends the chain.
 				if (transfer_size < send_buffer.Length) 
 				{
-					this.BeginSend(send_buffer, transfer_size);	
+					byte[] rest_buffer = new byte[send_buffer.Length - transfer_size];
+					System.Buffer.BlockCopy(send_buffer, transfer_size, rest_buffer, 0, rest_buffer.Length);
+					if (false == this.BeginSend(rest_buffer))
+					{
+						TryClose(CloseCause.OnCloseByHandleSend);
+					}
 				} else 
 				{    
 					// PostWrite(null) either starts the next queued buffer or ends the chain when
-					// the queue is empty.
-					if (false == PostWrite(null))
+					// the queue is empty. It runs under _flag_mutex, as in Send, so a Send that
+					// queues meanwhile either finds its buffer taken or the chain already ended.
+					lock (_flag_mutex)
 					{
-						NetworkFacade.Instance.AddEventOnErrorException(_network_desc, new Exception("[SessionBase] AsyncSendComplete, false == PostWrite(null)"));
-						TryClose(CloseCause.OnCloseByHandleSend);
+						if (false == PostWrite(null))
+						{
+							NetworkFacade.Instance.AddEventOnErrorException(_network_desc, new Exception("[SessionBase] AsyncSendComplete, false == PostWrite(null)"));
+							TryClose(CloseCause.OnCloseByHandleSend);
+						}
 					}
 				}
 			}
@@ -498,7 +509,7 @@ namespace JalraZo.Net
 			{
 				// Queue empty: the chain stops and _is_do_send is cleared so the next Send starts
 				// a new one, or false is returned if the socket is no longer connected. The lock
-				// is reentrant, so this works when Send already holds _flag_mutex.
+				// is reentrant, so this works when Send or AsyncSendComplete already holds it.
 				lock (_flag_mutex) 
 				{
 					if (false == _socket.Connected)

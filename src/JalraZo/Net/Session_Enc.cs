@@ -13,6 +13,7 @@ namespace JalraZo.Net
     {
         #region vars
         private Int32 _sequence_index = 0;
+        private Int32 _recv_sequence_index = 0;
         private Random _random = new Random();
         #endregion
 
@@ -133,11 +134,11 @@ namespace JalraZo.Net
         #region CheckSequence
         protected override bool CheckSequence(ref EncHeader enc_header)
         {
-            if (_sequence_index == enc_header.SequenceIndex)
+            if (_recv_sequence_index == enc_header.SequenceIndex)
             {
                 try
                 {
-                    System.Threading.Interlocked.Increment(ref _sequence_index);
+                    System.Threading.Interlocked.Increment(ref _recv_sequence_index);
                 }
                 catch (Exception e)
                 {
@@ -148,7 +149,7 @@ namespace JalraZo.Net
                 return true;
             }
 
-            return true;
+            return false;
         }
         #endregion
     }

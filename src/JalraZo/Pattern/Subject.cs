@@ -50,7 +50,9 @@ namespace JalraZo.Pattern
 		
 		public virtual void Notify(T_NOTIFY_TYPE notify_type)
 		{
-			foreach (IObserver<T_NOTIFY_TYPE> iter in _cont_observer)
+			// A copy is walked, so an observer may attach or detach from UpdateSubject; the change
+			// counts from the next Notify.
+			foreach (IObserver<T_NOTIFY_TYPE> iter in _cont_observer.ToArray())
 			{
 				iter.UpdateSubject(this, notify_type);
 			}

@@ -72,13 +72,18 @@ namespace JalraZo.Pattern
 			
 			// Observers must not call Attach, Detach or ClearObserver from UpdateSubject, because
 			// this thread already holds the reader lock and the writer request waits with
-			// Timeout.Infinite.
-			foreach (IObserver<T_NOTIFY_TYPE> iter in _cont_observer)
+			// Timeout.Infinite. An observer that throws still releases the reader lock.
+			try
 			{
-				iter.UpdateSubject(this, notify_type);
+				foreach (IObserver<T_NOTIFY_TYPE> iter in _cont_observer)
+				{
+					iter.UpdateSubject(this, notify_type);
+				}
 			}
-			
-			_rw_mutex.ReleaseReaderLock();			
+			finally
+			{
+				_rw_mutex.ReleaseReaderLock();
+			}
 		}
 		
 		#endregion

@@ -71,9 +71,10 @@ namespace JalraZo.Security
             temp[0] ^= _key;
             float recover_value = BitConverter.ToSingle(temp,0);
             // XORing element 0 twice with the same key restores the original bytes, so an
-            // untouched instance always rebuilds the float it was given. A mismatch is reported
-            // but not corrected: the caller still gets the value rebuilt from the bytes.
-            if (_org_value != recover_value)
+            // untouched instance always rebuilds the float it was given (Equals counts NaN as
+            // equal to NaN). A mismatch is reported but not corrected: the caller still gets the
+            // value rebuilt from the bytes.
+            if (false == _org_value.Equals(recover_value))
 				SecurityManager.Instance.AddMessage(_key, _org_value, _enc_value, "ev_float, invalid data");
             return recover_value;
         }

@@ -64,16 +64,24 @@ namespace JalraZo.Security
 		
 		public void AddMessage(object key, object org_value, object enc_value, string message)
 		{
-			_cont_message.Add(new SecurityMessage(key, org_value, enc_value, message));
+			lock (_cont_message)
+			{
+				_cont_message.Add(new SecurityMessage(key, org_value, enc_value, message));
+			}
 		}
 		
 		private void OnTimer(object sender, ElapsedEventArgs event_args)
 		{
-			// Runs on a timer thread while AddMessage may run on others; the delegate receives the
-			// shared list itself.
-			if (_cont_message.Count != 0) 
+			// Runs on a timer thread while AddMessage may run on others; the delegate receives a
+			// copy of the list taken under its lock.
+			List<SecurityMessage> cont_message;
+			lock (_cont_message)
 			{
-			   _notify_security_delegate(_cont_message);
+				cont_message = new List<SecurityMessage>(_cont_message);
+			}
+			if (cont_message.Count != 0) 
+			{
+			   _notify_security_delegate(cont_message);
 			}
 		}
 		

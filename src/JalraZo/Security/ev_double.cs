@@ -25,13 +25,16 @@ namespace JalraZo.Security
 		}
 		double Get( )
 		{
+			if (_enc_value == null)
+				return _org_value;
+			
 			byte[] temp = new byte[_enc_value.Length];
 			_enc_value.CopyTo( temp, 0 );
 			
 			temp[0] ^= _key;
 			double value = System.BitConverter.ToDouble( temp, 0 );
 			
-			if (_org_value != value)
+			if (false == _org_value.Equals( value ))
 			{
 				SecurityManager.Instance.AddMessage( _key, _org_value, _enc_value, "ev_double, invalid data" );
 			}

@@ -81,8 +81,9 @@ namespace JalraZo.Web
                     {
                         bytes = System.Convert.FromBase64String(_web_reqest.text);
                     }
-                    catch (Exception)
+                    catch (Exception e)
                     {
+                        NetworkFacade.Instance.AddEventOnErrorException(null, new Exception("[UnityWebRequest], Failed to Update, the answer is not Base64", e));
                         _web_reqest = null;
                         return;
                     }
@@ -141,7 +142,7 @@ namespace JalraZo.Web
                         
                         headers.Add("Content-Length", bytes.Length);
                         
-                        _web_reqest = new WWW(_url, bytes);
+                        _web_reqest = new WWW(_url, bytes, headers);
                     }
                     else if ( _content_type == HttpContentType.Binary)
                     {
@@ -228,7 +229,9 @@ namespace JalraZo.Web
                 }
                 #endregion
 
-                if (Status != RequestStatus.Working)
+                // Only an idle Binary request starts at once: a finished one waits for Update to
+                // take its answer, and a Json one is sent by Update with its headers.
+                if (Status == RequestStatus.None && _content_type == HttpContentType.Binary)
                 {
                     lock (_request_mutex)
                     {

@@ -157,10 +157,10 @@ namespace JalraZo.Web
 			{
 				WebClient client = (WebClient)asynchronousResult.AsyncState;
 				
-				Stream postStream = client.Request.EndGetRequestStream(asynchronousResult);
-
-				postStream.Write(client.Buffer,0,client.Buffer.Length);
-				postStream.Close();
+				using (Stream postStream = client.Request.EndGetRequestStream(asynchronousResult))
+				{
+					postStream.Write(client.Buffer,0,client.Buffer.Length);
+				}
 
 				client.Request.BeginGetResponse(new AsyncCallback(ResponseCallback),client);
 			}        
@@ -192,6 +192,7 @@ namespace JalraZo.Web
 					}
 					recv_buffer = recv_stream.ToArray();
 				}
+				response.Close();
 
 				byte[] decoded = Convert.FromBase64String( System.Text.Encoding.UTF8.GetString(recv_buffer));
 

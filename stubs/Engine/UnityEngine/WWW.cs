@@ -40,11 +40,11 @@ namespace UnityEngine
             {
                 _request = (HttpWebRequest)System.Net.WebRequest.Create(url);
                 _request.Timeout = 30000;
-                if (headers != null)
+                if (headers != null) // Content-Length is the body's own
                     foreach (System.Collections.DictionaryEntry h in headers)
                     {
                         if (string.Equals((string)h.Key, "Content-Type", StringComparison.OrdinalIgnoreCase)) _request.ContentType = (string)h.Value;
-                        else _request.Headers[(string)h.Key] = (string)h.Value;
+                        else if (!string.Equals((string)h.Key, "Content-Length", StringComparison.OrdinalIgnoreCase)) _request.Headers[(string)h.Key] = Convert.ToString(h.Value);
                     }
                 if (postData != null)
                 {
