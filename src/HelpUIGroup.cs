@@ -16,7 +16,7 @@ public class HelpUIGroup : MonoBehaviour
 	
 	void Awake()
 	{
-		_instacnes.Add( _pageIndex, this );
+		_instacnes[ _pageIndex ] = this;
 		
 		_prevButton.scriptWithMethodToInvoke = this;
 		_prevButton.methodToInvoke = "PrevButton_OnTab";

@@ -40,7 +40,7 @@ public class MaterialAnimator : MonoBehaviour
 		{
 			for(int i=0;i<item.sharedMaterials.Length;++i)
 			{
-				_curMaterials.Add(item.sharedMaterials[i]);
+				_curMaterials.Add(item.materials[i]);
 			}
 		}
 		_startTime = Time.time;

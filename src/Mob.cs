@@ -605,12 +605,15 @@ public class Mob : MonoBehaviour
 
         damageHp = Mathf.Ceil(damageHp);
 
-        GameObject damagePoint = PoolManager.Pools["MobEffect"].Spawn(_damagePointPrefab.transform, _curTransform.position, Quaternion.identity).gameObject;
-
-        SpriteTextHelper[] textHelpers = damagePoint.GetComponentsInChildren<SpriteTextHelper>();
-        foreach (SpriteTextHelper textHelper in textHelpers)
+        if (null != _damagePointPrefab)
         {
-            textHelper.Refresh(damageHp);
+            GameObject damagePoint = PoolManager.Pools["MobEffect"].Spawn(_damagePointPrefab.transform, _curTransform.position, Quaternion.identity).gameObject;
+
+            SpriteTextHelper[] textHelpers = damagePoint.GetComponentsInChildren<SpriteTextHelper>();
+            foreach (SpriteTextHelper textHelper in textHelpers)
+            {
+                textHelper.Refresh(damageHp);
+            }
         }
 
         if (Stage._instance.curStageState == Stage.StageState.Finish)
@@ -713,7 +716,7 @@ public class Mob : MonoBehaviour
         if (_death == false)
         {
             // Move
-            if (_routeCurrIndex < _routes.Length)
+            if (_routeCurrIndex >= 0 && _routeCurrIndex < _routes.Length)
             {
                 float moveSpeedRateWithoutNegative = Mathf.Max(0, _moveSpeedRate);
                 _routeCurrTime += Time.deltaTime * moveSpeedRateWithoutNegative;

@@ -58,6 +58,10 @@ public class MultiSortedDictionary<TKey, TValue>
 			return;
 		}
 		list.Remove(value);
+		if (0 == list.Count)
+		{
+			dic.Remove(key);
+		}
 	}
 
 	public void Clear()

@@ -118,8 +118,10 @@ public class Projectile : MonoBehaviour {
 			return;
 		}
 
+		// An unfired bomb fires first; OnBomb ends in OnDeath, which finishes the death.
 		if (_bomb && !_bombState) {
 			OnBomb ();
+			return;
 		}
 
 		_death = true;

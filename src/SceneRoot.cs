@@ -36,7 +36,8 @@ public class SceneRoot : MonoBehaviour
 			_instance = null;
 		}
 
-		if(_gamePause) {
+		// A pausing root that replaced this one keeps its pause.
+		if(_gamePause && (null == _instance || false == _instance._gamePause)) {
 			Time2.pause = false;
 		}
 	}

@@ -123,7 +123,8 @@ public class Setting
                         {
                             _nodes.Add(reader.Name, node);
                         }
-                        node.ParseXml(reader);
+                        if (reader.IsEmptyElement == false)
+                            node.ParseXml(reader);
                         break;
                     case XmlNodeType.Text:
                         _value = reader.Value;

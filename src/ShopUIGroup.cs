@@ -418,6 +418,10 @@ public class ShopUIGroup : MonoBehaviour
                 }
             }
         }
+        else if (_curCategory == CategoryEnum.Castle)
+        {
+            _selectedIteminfo = GameManager._instance.iteminfos[ SaveData.GetCastleSlot() ];
+        }
         else
         {
             foreach (var pair in GameManager._instance.iteminfos)

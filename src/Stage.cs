@@ -532,8 +532,9 @@ public class Stage : MonoBehaviour {
 
 		foreach (var s in cpmReserved)
 		{
-			// With 4 prefabs progress reads 0.1, 0.35, 0.6 and 0.85 before the final 1.
-			_loadProgress = 0.1f + ((float)n/(float)cpmReserved.Keys.Count);
+			// With 4 prefabs progress reads 0.1, 0.325, 0.55 and 0.775 before the final 1, which
+			// StageLoadingState waits for.
+			_loadProgress = 0.1f + 0.9f * ((float)n/(float)cpmReserved.Keys.Count);
 			++n;
 
 			CustomPoolManager.AddPrefab(s.Key, s.Value);

@@ -97,6 +97,7 @@ public class TitleState : AppState
             else if (_noticeBeginTime + _noticeTimeout < Time.time)
             {
                 Debug.Log("Notice timeout!");
+                _notice.Dispose();
                 _notice = null;
                 PopupUIGroup._instance.End();
             }

@@ -231,6 +231,7 @@ public class WeekEventService : MonoBehaviour
                 };
                 PopupUIGroup._instance.Begin(arg);
 
+                _timeout_CHK = false;
                 _eventCheckWWW.Dispose();
                 _eventCheckWWW = null;
             }
@@ -266,6 +267,7 @@ public class WeekEventService : MonoBehaviour
                 };
                 PopupUIGroup._instance.Begin(arg);
 
+                _timeout_CHK = false;
                 _eventStartWWW.Dispose();
                 _eventStartWWW = null;
             }
@@ -301,6 +303,7 @@ public class WeekEventService : MonoBehaviour
                 };
                 PopupUIGroup._instance.Begin(arg);
 
+                _timeout_CHK = false;
                 _eventUserInfoWWW.Dispose();
                 _eventUserInfoWWW = null;
             }
@@ -336,6 +339,9 @@ public class WeekEventService : MonoBehaviour
                 };
                 PopupUIGroup._instance.Begin(arg);
 
+                // The attend failed: the count goes back to the days attended, so the next one asks for the same day.
+                _userAttendCount--;
+                _timeout_CHK = false;
                 _eventAttendanceWWW.Dispose();
                 _eventAttendanceWWW = null;
             }
@@ -360,6 +366,9 @@ public class WeekEventService : MonoBehaviour
 
     void WeekEventResult(Hashtable jsonObject)
     {
+        // A body that is not a JSON object answers nothing: each request takes its unknown-error way.
+        if (jsonObject == null)
+            jsonObject = new Hashtable();
         switch (WeekEventManager.instance.weekEventState)
         {
             case WeekEventManager.WeekEventState.EVENT_HIDDEN:

@@ -118,6 +118,10 @@ public class WeekEventManager : MonoBehaviour {
 			{
 				_rewardStateCHK[i] = true;
 			}
+			else
+			{
+				_rewardStateCHK[i] = false;
+			}
 			AttendanceUIGroup.instance._gui_DayRewardText[i].Text = "+"+item.Substring(1);
 			_rewardNumber[i] = int.Parse(item.Substring(1));
 			Reward_Setting(i);

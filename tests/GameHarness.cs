@@ -40,9 +40,9 @@ public sealed class Game : IDisposable
 		Assert.Equal(GameManager.AppStateID.TITLE, State);
 	}
 
-	// The game's statics that outlive a scene (the engine never rebuilds it in one process): slot, mob and
-	// help page registries, the weapons' shared cooldown (game time restarts at 0), the pause and the
-	// scene code's projectile prefab (destroyed by Runtime.Reset).
+	// The game's statics that outlive a scene (the engine never rebuilds it in one process): slot and mob
+	// registries, the weapons' shared cooldown (game time restarts at 0), the pause and the scene code's
+	// projectile prefab (destroyed by Runtime.Reset).
 	static void ClearGameStatics()
 	{
 		Weapon._instances.Clear();
@@ -50,7 +50,6 @@ public sealed class Game : IDisposable
 		foreach (var list in new[] { Mob._instances, Mob._chickenInstances, Mob._championInstances, Mob._bossInstances, Mob._liveInstances })
 			list.Clear();
 		Projectile._instances.Clear();
-		HelpUIGroup._instacnes.Clear();
 		typeof(Scenes).GetField("_projectilePrefab", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		typeof(Weapon).GetField("_curCoolTime", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, 0f);
 		typeof(Weapon).GetField("_lastShotTime", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, -999999f);

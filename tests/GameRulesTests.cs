@@ -46,7 +46,7 @@ public class GameRulesTests : IDisposable
 	[Fact]
 	public void SettingLooksUpKeysByPathAndGivesEmptyOrZeroForMissingOnes()
 	{
-		Buildinfo("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<setting>\n\t<version_name>GOOGLEFREE</version_name>\n"
+		Buildinfo("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<setting>\n\t<version_name>GOOGLEFREE</version_name>\n\t<tapjoy/>\n"
 			+ "\t<colog>\n\t\t<server_host>127.0.0.1</server_host>\n\t\t<port>7000</port>\n\t</colog>\n"
 			+ "\t<iap><simulation>true</simulation><gold_1><price>0.99</price></gold_1></iap>\n"
 			+ "\t<game><cheat>false</cheat></game>\n</setting>\n");

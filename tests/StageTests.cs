@@ -98,7 +98,8 @@ public class StageTests
 	}
 
 	// G19: chickens spawn and walk in; the gun and the arrows (weapon 2, burning) hit them through the physics; the
-	// bomb magic stiffens and hits every mob; kills drop coins and mob rewards that are picked up.
+	// bomb magic stiffens and hits every mob; kills drop coins and mob rewards that are picked up. The chickens
+	// show no damage points (their prefabs have none), burning too.
 	[Fact]
 	public void G19_ShotsMagicConditionsAndRewards()
 	{
@@ -108,6 +109,8 @@ public class StageTests
 			GameManager._instance._rewardDropProbabilityPercentBase = 100f;
 			((GameObject)Resources.Load("Char/Chicken1")).GetComponent<Mob>()._deathReward._dropProbability = 1f;
 			((GameObject)Resources.Load("Char/Chicken2")).GetComponent<Mob>()._deathReward._dropProbability = 1f;
+			foreach (string chicken in new[] { "Char/Chicken1", "Char/Chicken2" })
+				((GameObject)Resources.Load(chicken)).GetComponent<Mob>()._damagePointPrefab = null;
 			Enter(game, 1, 1002, 3001);
 			Play(() => Mob._liveInstances.Count > 0, 10f, false);
 			Mob first = Mob._liveInstances[0];
@@ -130,6 +133,9 @@ public class StageTests
 
 			Play(() => Mob._liveInstances.Count > 0, 10f, false);
 			Mob target = Mob._liveInstances[0];
+			float hp = target.curHp;
+			target.SendMessage("OnBurnDamage", 1f);
+			Assert.Equal(hp - 1f, target.curHp);
 			game.Tap("IngameMagic1");
 			Assert.True(target.moveSpeedRate <= 0f);
 			game.Wait(0.6f);

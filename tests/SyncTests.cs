@@ -82,6 +82,39 @@ public class SyncTests
 		}
 	}
 
+	// The stamp server down when OK is tapped: the failure popup, the day not counted, no second popup
+	// when the request's timeout would have run out; with the server back, the board opened again from
+	// the main menu attends day 1.
+	[Fact]
+	public void StampAttendWithTheServerDownCanBeRetried()
+	{
+		using (var game = new Game())
+		using (var servers = new StandIns())
+		{
+			servers.Web.Event = new WebServer.StampEvent();
+			OpenBoard(game);
+			servers.Web.Stop();
+			game.Tap("StampOK");
+			game.Until(() => "Stamp event" == game.PopupTitle);
+			Assert.Equal(0, WeekEventService.instance._userAttendCount);
+			game.Tap("PopupClose");
+			game.Wait(5001 * Runtime.StepSeconds);
+			Assert.False(game.PopupShown);
+			Assert.Equal("StampPanel", game.Panel);
+
+			game.Tap("StampClose");
+			servers.Web.Start(19380);
+			game.Tap("MainStamp");
+			game.Until(() => "Daily stamp event" == game.PopupTitle);
+			game.Tap("PopupClose");
+			game.Until(() => game.Visible("StampOK"));
+			game.Tap("StampOK");
+			game.Until(() => "Stamp reward" == game.PopupTitle);
+			Assert.Equal(1, servers.Web.Attendances[SystemInfo2.uuid].Count);
+			Assert.Equal(1, WeekEventService.instance._userAttendCount);
+		}
+	}
+
 	// A cash day goes through the Ralratia server. A second attend on the same day (the device's clock
 	// a day ahead brings OK back) is refused by the stamp server (NOT_YET) and shown; nothing granted.
 	[Fact]
