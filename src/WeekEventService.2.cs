@@ -339,7 +339,8 @@ public class WeekEventService : MonoBehaviour
                 };
                 PopupUIGroup._instance.Begin(arg);
 
-                // The attend failed: the count goes back to the days attended, so the next one asks for the same day.
+                // The attend failed: the count goes back to the days attended, so the next attend
+                // asks for the same day.
                 _userAttendCount--;
                 _timeout_CHK = false;
                 _eventAttendanceWWW.Dispose();
