@@ -1069,6 +1069,66 @@ namespace JalraZo.Buffer
                 packet.Write(kvp.Value);
             }
         }
+        public static void WriteTable_CB<T_KEY>(System.Collections.Generic.ICollection<System.Collections.Generic.KeyValuePair<T_KEY, ulong>> table, Packet packet) where T_KEY : ISendPacket, new()
+        {
+            packet.Write(table.Count);
+            foreach(System.Collections.Generic.KeyValuePair<T_KEY, ulong> pair in table)
+            {
+                pair.Key.WriteTo(packet);
+                packet.Write(pair.Value);
+            }
+        }
+
+        public static void WriteTable_CB<T_KEY>(System.Collections.Generic.ICollection<System.Collections.Generic.KeyValuePair<T_KEY, string>> table, Packet packet) where T_KEY : ISendPacket, new()
+        {
+            packet.Write(table.Count);
+            foreach(System.Collections.Generic.KeyValuePair<T_KEY, string> pair in table)
+            {
+                pair.Key.WriteTo(packet);
+                packet.Write(pair.Value);
+            }
+        }
+
+        public static void WriteTable_CB<T_KEY>(System.Collections.Generic.ICollection<System.Collections.Generic.KeyValuePair<T_KEY, System.Guid>> table, Packet packet) where T_KEY : ISendPacket, new()
+        {
+            packet.Write(table.Count);
+            foreach(System.Collections.Generic.KeyValuePair<T_KEY, System.Guid> pair in table)
+            {
+                pair.Key.WriteTo(packet);
+                packet.Write(pair.Value);
+            }
+        }
+
+        public static void ReadTable_CC<T_KEY, T_VALUE>(System.Collections.Generic.ICollection<System.Collections.Generic.KeyValuePair<T_KEY, T_VALUE>> table, Packet packet) where T_KEY : IReceivePacket, new() where T_VALUE : IReceivePacket, new()
+        {
+            table.Clear();
+            int count = packet.ReadInt();
+            for(int i=0; i<count; i++)
+            {
+                T_KEY key = new T_KEY();
+                key.ReadFrom(packet);
+                T_VALUE value = new T_VALUE();
+                value.ReadFrom(packet);
+                table.Add(new System.Collections.Generic.KeyValuePair<T_KEY, T_VALUE>(key, value));
+            }
+        }
+
+        public static void WriteTable_CC<T_KEY, T_VALUE>(System.Collections.Generic.ICollection<System.Collections.Generic.KeyValuePair<T_KEY, T_VALUE>> table, Packet packet) where T_KEY : ISendPacket where T_VALUE : ISendPacket
+        {
+            packet.Write(table.Count);
+            foreach(System.Collections.Generic.KeyValuePair<T_KEY, T_VALUE> pair in table)
+            {
+                pair.Key.WriteTo(packet);
+                pair.Value.WriteTo(packet);
+            }
+        }
         #endregion
+
+        public static Packet CreatePacket<T_PROTOCOL>(T_PROTOCOL obj) where T_PROTOCOL : ISendPacket
+        {
+            Packet packet = new Packet(obj.PacketID);
+            obj.WriteTo(packet);
+            return packet;
+        }
     }
 }
