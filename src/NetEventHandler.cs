@@ -1,4 +1,6 @@
 using UnityEngine;
+using System;
+using System.Net;
 using System.Net.Sockets;
 using JalraZo.Net;
 using JalraZo.Buffer;
@@ -6,20 +8,81 @@ using CalveVan;
 
 public partial class NetEventHandler : MonoBehaviour
 {
-	public enum ServerType : int
+	public static NetEventHandler _instance = null;
+	
+	public PG_CS_CONNECT Create_PG_CS_CONNECT( )
 	{
-		RALRATIA_REQUEST_VC,
-		RALRATIA_UPDATE_VC,
-		RALRATIA_BUY_ANDROID,
-		RALRATIA_BUY_ITEM,
-		RALRATIA_REQUEST_GIFT,
+		PG_CS_CONNECT packet = new PG_CS_CONNECT();
+		packet.uuid         = SystemInfo2.uuid;
+        packet.phoneNumber  = SystemInfo2.phoneNumber;
+        packet.udid         = SystemInfo2.udid;
+        packet.phoneModel   = UnityEngine.SystemInfo.deviceModel;
+        packet.appVer       = Setting.instance.GetStringValue("/setting/build/version/bundle");
+        packet.saleCode     = (byte)Setting.instance.GetIntValue("/setting/ralratia/sales_code");
+        packet.companyCode  = (byte)Setting.instance.GetIntValue("/setting/ralratia/company_code");
+        packet.gid          = Setting.instance.GetIntValue("/setting/ralratia/gid");
+        packet.lastBuySeq   = PlayerPrefsX.GetInt("RALRATIA_BUY_SEQ", 0);
+		return packet;
 	}
 	
-	public delegate void OnReceive_SC_BUY_ITEM_ANDROID_REQUEST_V4(PG_SC_BUY_ITEM_ANDROID_REQUEST_V4 packet);
-	public delegate void OnReceive_SC_BUY_ITEM_ANDROID_RESULT_V4(PG_SC_BUY_ITEM_ANDROID_RESULT_V4 packet);
-	public delegate void OnReceive_SC_BUY_ITEM_REG_V4(PG_SC_BUY_ITEM_REG_V4 packet);
-	public delegate void OnReceive_SC_CASH_INCREASE_DECREASE(PG_SC_CASH_INCREASE_DECREASE packet);
-	public delegate void OnReceive_SC_CONNECT(PG_SC_CONNECT packet);
-	public delegate void OnReceive_SC_GET_EXCEPTION_MESSAGE(PG_SC_GET_EXCEPTION_MESSAGE packet);
-	public delegate void OnReceive_SC_REQUEST_GIFT_V4(PG_SC_REQUEST_GIFT_V4 packet);
+	
+	#region UNITY_EVENT
+
+	private void Awake( )
+	{
+		_instance = this;
+		
+		NetworkFacade.Instance.Initialize<KeyTable>( );
+		
+        NetworkFacade.Instance.ErrorExceptionDelegate = new NetEventDesc.OnErrorException(OnErrorException);
+        NetworkFacade.Instance.ConnectFailedDelegate  = new NetEventDesc.OnConnectFailed(OnConnectFailed);
+        NetworkFacade.Instance.DisconnectDelegate     = new NetEventDesc.OnDisconnect(OnDisconnect);
+        NetworkFacade.Instance.SessionOpenDelegate    = new NetEventDesc.OnSessionOpen(OnSessionOpen);
+	}
+	
+	
+	private void OnDestroy( )
+	{
+    }
+
+
+	// Use this for initialization
+	private void Start( )
+	{
+	}
+
+
+	// Update is called once per frame
+	private void Update( )
+	{
+		NetworkFacade.Instance.Update();
+	}
+
+	#endregion
+	
+	
+	#region OTHER
+	
+    public void OnErrorException( int server_id, Exception exception )
+    {
+        Debug.Log(string.Format("exception : {0}", exception).ToString());
+    }
+ 
+    public void OnConnectFailed( int server_id, IPEndPoint remote_addr, SocketException exception )
+    {
+        Debug.Log("OnConnectFailed");
+
+    }
+ 
+    public void OnDisconnect( int server_id, IPEndPoint remote_addr )
+    {
+        Debug.Log("OnDisconnect");
+    }
+
+    public void OnSessionOpen( int server_id, IPEndPoint remote_addr )
+    {
+        Debug.Log("OnSessionOpen");
+    }
+	
+	#endregion
 }
