@@ -20,10 +20,10 @@ public class BossSceneState : AppState
         base.OnLeaveState();
 		
 		//CutsceneRootがいたら消す
-		List<CutsceneRoot> l = new List<CutsceneRoot>(CutsceneRoot._instances);
-		foreach(CutsceneRoot iter in l)
+		List<CutsceneRoot> cutsceneRoots = new List<CutsceneRoot>(CutsceneRoot._instances);
+		foreach(CutsceneRoot cutsceneRoot in cutsceneRoots)
 		{
-			Object.Destroy(iter.gameObject);
+			Object.Destroy(cutsceneRoot.gameObject);
 		}
 		
 		GameCamera._instance.SendMessage("OnCameraShake", new GameCameraShakeArgs());

@@ -170,14 +170,14 @@ public class BuyAndroidSeq : MonoBehaviour
 			}
 			else
 			{
-				string stringMessage2 = string.Format(StringTable._instance.GetItem(StringTable.StringId.POPUP_MESSAGE_IAP_CASH_WAS_PAID), this._itemAmount);
-				PopupUIGroup.PopupArgs args2 = new PopupUIGroup.PopupArgs();
-				args2.funcClose = delegate
+				string stringMessage = string.Format(StringTable._instance.GetItem(StringTable.StringId.POPUP_MESSAGE_IAP_CASH_WAS_PAID), this._itemAmount);
+				PopupUIGroup.PopupArgs args = new PopupUIGroup.PopupArgs();
+				args.funcClose = delegate
 				{
 				};
-				args2.stringIdTitle = StringTable.StringId.POPUP_TITLE_IAP_CASH_WAS_PAID;
-				args2.stringMessage = stringMessage2;
-				PopupUIGroup._instance.Begin(args2);
+				args.stringIdTitle = StringTable.StringId.POPUP_TITLE_IAP_CASH_WAS_PAID;
+				args.stringMessage = stringMessage;
+				PopupUIGroup._instance.Begin(args);
 			}
 			CologBinding.BUY_INAPP(this._itemName);
 		}

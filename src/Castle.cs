@@ -250,9 +250,8 @@ public class Castle : MonoBehaviour
     
     public void ShowCannonSmokeEffect()
     {
-        GameObject sparkObject =
-            PoolManager.Pools["CastleEffect"].Spawn(_cannonSmokePrefab.transform, _cannonSmokePrefab.transform.position, 
-                             _cannonSmokePrefab.transform.rotation).gameObject;
+        PoolManager.Pools["CastleEffect"].Spawn(_cannonSmokePrefab.transform, _cannonSmokePrefab.transform.position, 
+                         _cannonSmokePrefab.transform.rotation);
     }
     
     public void HealingHP(float hp)

@@ -47,7 +47,6 @@ public static class CologBinding{
 		#endregion
 		
 		Dictionary<string, string> param = new Dictionary<string, string>();
-		int retry = PlayerPrefsX.GetInt("COUNT_STAGE_START");
 		param.Add("STAGE_RESULT", result);
 		param.Add("BULLET", Weapon.GetAverageMpRatePercent().ToString());
 		param.Add("PROGRESSION", (Stage._instance.curStageIndex).ToString());
@@ -210,33 +209,33 @@ public class CologEventHandler: MonoBehaviour{
 		int count = PlayerPrefs.GetInt("COCOLOG_COUNT", 0);
 		if(count < 1) return;
 		
-		string json2 = "{\n";
+		string batchJson = "{\n";
 		/*[--------Header--------]*/
-		json2 += string.Format("\t\"PROTOCOL_VER\":\"{0}\",\n", _protocolVersion);
-		json2 += string.Format("\t\"VER_NAME\":\"{0}\",\n", _versionName);
-		json2 += string.Format("\t\"UUID\":\"{0}\",\n", SystemInfo2.uuid);
-		json2 += string.Format("\t\"GAME_ID\":\"{0}\",\n", _gameId);
-		json2 += string.Format("\t\"BUNDLE_VERSION\":\"{0}\",\n", _bundleVersion);
+		batchJson += string.Format("\t\"PROTOCOL_VER\":\"{0}\",\n", _protocolVersion);
+		batchJson += string.Format("\t\"VER_NAME\":\"{0}\",\n", _versionName);
+		batchJson += string.Format("\t\"UUID\":\"{0}\",\n", SystemInfo2.uuid);
+		batchJson += string.Format("\t\"GAME_ID\":\"{0}\",\n", _gameId);
+		batchJson += string.Format("\t\"BUNDLE_VERSION\":\"{0}\",\n", _bundleVersion);
 		/*[--------Header--------]*/
 		/*[--------Event--------]*/
-		json2 += "\t\"EVENTS\":[\n";
+		batchJson += "\t\"EVENTS\":[\n";
 		for(int i=0;i<count;++i)
 		{
-			json2 += "\t\t";
-			json2 += PlayerPrefs.GetString("COCOLOG_"+i);
+			batchJson += "\t\t";
+			batchJson += PlayerPrefs.GetString("COCOLOG_"+i);
 			if(i == count-1)
-				json2 += "\n";
+				batchJson += "\n";
 			else
-				json2 += ",\n";
+				batchJson += ",\n";
 		}
-		json2 += "\t]\n}";
+		batchJson += "\t]\n}";
 		/*[--------Event--------]*/
-		if(_debugMode) Debug.Log(json2);
+		if(_debugMode) Debug.Log(batchJson);
 		
-		PlayerPrefs.SetString("COCOLOG_SENDING", json2);
-		string encrypted2 = _aesCipher.Encrypt(json2);
-		byte[] bytes2 = System.Text.Encoding.UTF8.GetBytes(encrypted2);
-		_www = new WWW2(_cologServerAddress+_protocolVersion.ToString()+"?legnth="+(bytes2.Length), bytes2);
+		PlayerPrefs.SetString("COCOLOG_SENDING", batchJson);
+		string encryptedBatch = _aesCipher.Encrypt(batchJson);
+		byte[] batchBytes = System.Text.Encoding.UTF8.GetBytes(encryptedBatch);
+		_www = new WWW2(_cologServerAddress+_protocolVersion.ToString()+"?legnth="+(batchBytes.Length), batchBytes);
 		if(_debugMode) Debug.Log("COLOG 전송을 시작습니다. url="+_www.url);
 		
 		for(int i=0;i<count;++i)

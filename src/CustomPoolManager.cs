@@ -73,9 +73,9 @@ public class CustomPoolManager {
 		}
 
 		foreach(KeyValuePair<GameObject, List<GameObject>> pair in _pools) {
-			foreach(GameObject prefab in pair.Value) {
+			foreach(GameObject pooledObject in pair.Value) {
 				try {
-					GameObject.Destroy(prefab);
+					GameObject.Destroy(pooledObject);
 				}
 				catch(System.Exception e) {
 					Debug.Log("CustomPoolManager.Clear() ErrorMessage=" + e.ToString());

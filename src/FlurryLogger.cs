@@ -180,8 +180,8 @@ public class FlurryLogger
         FlurryAndroid.onStartSession(apiKey);
     }
 
-    protected static void endTimedEvent(string apiKey) {
-        FlurryAndroid.endTimedEvent(apiKey);
+    protected static void endTimedEvent(string eventName) {
+        FlurryAndroid.endTimedEvent(eventName);
     }
 
     protected static void logEvent(string eventName, bool isTimed) {

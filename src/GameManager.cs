@@ -290,9 +290,9 @@ public class GameManager : MonoBehaviour
 
         foreach (KeyValuePair<int, SelectWeaponButtonHelper> itor in SelectWeaponButtonHelper._instances)
         {
-            itor.Value.curRadioBtn.controlIsEnabled = SaveData.GetWeaponSlot(itor.Key + 1) != 0 ? true : false;
+            itor.Value.curRadioBtn.controlIsEnabled = SaveData.GetWeaponSlot(itor.Key + 1) != 0;
 
-            itor.Value.curRadioBtn.Value = SelectWeaponButtonHelper.selectIndex == itor.Key ? true : false;
+            itor.Value.curRadioBtn.Value = SelectWeaponButtonHelper.selectIndex == itor.Key;
         }
 
         _playShot = false;
@@ -617,7 +617,7 @@ public class GameManager : MonoBehaviour
 
     public float GetCastleHpMax()
     {
-        float rateByArmorLevel = 0f;
+        float hpMax = 0f;
         foreach (KeyValuePair<int, Iteminfo> itor in _iteminfos)
         {
             if (Iteminfo.CategoryEnum.Armor != itor.Value.category)
@@ -630,19 +630,19 @@ public class GameManager : MonoBehaviour
                 continue;
             }
 
-            rateByArmorLevel += itor.Value.curArmor._castleHpMax.GetValue(false);
+            hpMax += itor.Value.curArmor._castleHpMax.GetValue(false);
         }
 
         int slot = SaveData.GetCastleSlot();
         Iteminfo iteminfo = _iteminfos[slot];
 
-        rateByArmorLevel += iteminfo.curCastle._hpMax.GetValue(false);
+        hpMax += iteminfo.curCastle._hpMax.GetValue(false);
 
-        return rateByArmorLevel;
+        return hpMax;
     }
     public float GetCastleHpRecovery()
     {
-        float rateByArmorLevel = 0f;
+        float hpRecovery = 0f;
         foreach (KeyValuePair<int, Iteminfo> itor in _iteminfos)
         {
             if (Iteminfo.CategoryEnum.Armor != itor.Value.category)
@@ -655,14 +655,14 @@ public class GameManager : MonoBehaviour
                 continue;
             }
 
-            rateByArmorLevel += itor.Value.curArmor._castleHpRecovery.GetValue(false);
+            hpRecovery += itor.Value.curArmor._castleHpRecovery.GetValue(false);
         }
 
         int slot = SaveData.GetCastleSlot();
         Iteminfo iteminfo = _iteminfos[slot];
-        rateByArmorLevel += iteminfo.curCastle._hpRecovery.GetValue(false);
+        hpRecovery += iteminfo.curCastle._hpRecovery.GetValue(false);
 
-        return rateByArmorLevel;
+        return hpRecovery;
     }
     public float GetRewardDropProbabilityPercent()
     {

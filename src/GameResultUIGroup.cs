@@ -28,20 +28,20 @@ public class GameResultUIGroup : MonoBehaviour {
 	void OnSpawned() {
 		_instance = this;
         _stageSTH.Refresh(Stage._instance.curStageIndex);    
-        int allReward, chp, acu;
-        float ratePoint, ratePointInt;
-        GameManager._instance.CalcResultReward(out allReward, out ratePoint, out ratePointInt, out chp, out acu);
-        _curFsm.Fsm.GetFsmInt(_fsmVariable_chp).Value = chp;
-        _curFsm.Fsm.GetFsmInt(_fsmVariable_acu).Value = acu;
+        int stage, chpReward, acuReward;
+        float chpRate, acuRate;
+        GameManager._instance.CalcResultReward(out stage, out chpRate, out acuRate, out chpReward, out acuReward);
+        _curFsm.Fsm.GetFsmInt(_fsmVariable_chp).Value = chpReward;
+        _curFsm.Fsm.GetFsmInt(_fsmVariable_acu).Value = acuReward;
         _curFsm.Fsm.GetFsmInt(_fsmVariable_jewel).Value = Stage._instance.jewel;
-        _curFsm.Fsm.GetFsmString(_fsmVariable_chp_rank).Value = GetChpRank(ratePoint);
-        _curFsm.Fsm.GetFsmString(_fsmVariable_acu_rank).Value = GetAcuRank(ratePointInt);
-        _reward = Stage._instance.jewel + chp + acu;
+        _curFsm.Fsm.GetFsmString(_fsmVariable_chp_rank).Value = GetChpRank(chpRate);
+        _curFsm.Fsm.GetFsmString(_fsmVariable_acu_rank).Value = GetAcuRank(acuRate);
+        _reward = Stage._instance.jewel + chpReward + acuReward;
 
         _nextButton.scriptWithMethodToInvoke = this;
         _nextButton.methodToInvoke = "OnNextButton";
 
-        FlurryLogger.On_USER_STAGE(GetAcuRank(ratePointInt), GetChpRank(ratePoint));
+        FlurryLogger.On_USER_STAGE(GetAcuRank(acuRate), GetChpRank(chpRate));
 
         for (int i = 1; i <= 3; ++i) {
             int weaponId = SaveData.GetWeaponSlot(i);
@@ -60,11 +60,11 @@ public class GameResultUIGroup : MonoBehaviour {
     }
 
 	void OnNextButton() { 
-		UpdateVCSeq._instance.succeededEvent += OnNextButton1;
+		UpdateVCSeq._instance.succeededEvent += OnRewardPaid;
 		UpdateVCSeq._instance.Begin(_reward, "STAGE_RESULT", 0, string.Empty); 
     }
 
-	void OnNextButton1() {
+	void OnRewardPaid() {
 		PoolManager.Pools["IngameEffect"].Despawn(transform);
 
         GameManager._instance.appStateMachine.ChangeStateByID(GameManager.AppStateID.SHOP); 

@@ -258,7 +258,7 @@ public class GameUIGroup : MonoBehaviour
 		}
 		
 		int usedSlotIndex = 0;
-		for( int buffId = 0 ; buffId < 5 ; ++buffId )
+		for( int buffId = 0 ; buffId < (int)BuffManager.BuffType.Count ; ++buffId )
 		{
 			BuffManager.BuffType buffType = (BuffManager.BuffType)buffId;
 			

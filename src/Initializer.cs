@@ -7,15 +7,15 @@ using UnityEngine;
 public class Initializer : MonoBehaviour {
 
 	public string text;
-	private GameObject m_GVListener;
+	private GameObject m_AndroidToUnity;
 	private bool bTogle;
 	
 	// Use this for initialization
 	void Start ()
 	{
-		m_GVListener = GameObject.Find("AndroidToUnity");
+		m_AndroidToUnity = GameObject.Find("AndroidToUnity");
 		
-		UnityToAndroid.setUnityListerner(m_GVListener);
+		UnityToAndroid.setUnityListerner(m_AndroidToUnity);
 		text = string.Empty;
 		bTogle = false;
 	}
@@ -23,10 +23,10 @@ public class Initializer : MonoBehaviour {
 	void Update()
 	{
 
-        if (m_GVListener.GetComponent<AndroidToUnity>().CPIResultOK == true)
+        if (m_AndroidToUnity.GetComponent<AndroidToUnity>().CPIResultOK == true)
         {
-            m_GVListener.GetComponent<AndroidToUnity>().CPIResultOK = false;
-            text = "CPIOK = " + m_GVListener.GetComponent<AndroidToUnity>().CPI;
+            m_AndroidToUnity.GetComponent<AndroidToUnity>().CPIResultOK = false;
+            text = "CPIOK = " + m_AndroidToUnity.GetComponent<AndroidToUnity>().CPI;
         }
 	}
 }

@@ -28,7 +28,7 @@ public class IntAnimationHelper : MonoBehaviour
 			float rate = elapsed / _updateDuration;
 			rate = Mathf.Min(1.0f, rate);
 			
-			int value = Mathf.RoundToInt(Mathf.Lerp( (float)_lastValue, (float)_goalValue, rate ));
+			int value = Mathf.RoundToInt(Mathf.Lerp( _lastValue, _goalValue, rate ));
 			_destSTH.Refresh( value.ToString() );
 			
 			if( rate >= 1.0f )

@@ -33,11 +33,11 @@ public class IteminfoComWeapon : MonoBehaviour {
 	public Iteminfo curIteminfo {get {return _curIteminfo;}}
 
 	public float GetStrikePowerWithRandomFactor() {
-		float resultRate = _strikePower.GetValue(false);
+		float strikePower = _strikePower.GetValue(false);
 
 		float randomRate = 1.0f + Random.Range(-_strikePowerRandomFactor, _strikePowerRandomFactor);
 
-		return resultRate * randomRate;
+		return strikePower * randomRate;
 	}
 
 

@@ -61,7 +61,7 @@ public class LauncherComGun : MonoBehaviour
 
 			if(null != _tracerPrefab)
 			{
-				GameObject tracerObj = ((Transform)PoolManager.Pools["WeaponEffect"].Spawn(_tracerPrefab.transform, args._startPos, Quaternion.identity)).gameObject;
+				GameObject tracerObj = PoolManager.Pools["WeaponEffect"].Spawn(_tracerPrefab.transform, args._startPos, Quaternion.identity).gameObject;
 				Tracer tracer = tracerObj.GetComponent<Tracer>();
 
 				tracer._startPos = args._startPos;

@@ -896,12 +896,12 @@ public class Mob : MonoBehaviour
         if (null != nextRoute._effect)
         {
             GameObject effect = PoolManager.Pools["MobEffect"].Spawn(nextRoute._effect.transform).gameObject;
-            Transform transform = effect.transform;
+            Transform effectTransform = effect.transform;
             Transform prefabTransform = nextRoute._effect.transform;
-            transform.parent = curTransform;
-            transform.localPosition = prefabTransform.localPosition;
-            transform.localRotation = prefabTransform.localRotation;
-            transform.localScale = prefabTransform.localScale;
+            effectTransform.parent = curTransform;
+            effectTransform.localPosition = prefabTransform.localPosition;
+            effectTransform.localRotation = prefabTransform.localRotation;
+            effectTransform.localScale = prefabTransform.localScale;
         }
         if (curRoute != null && curRoute._lifecycleEffectInstance != null)
         {

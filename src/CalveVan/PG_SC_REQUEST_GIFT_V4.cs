@@ -32,7 +32,7 @@ namespace CalveVan
 		{
 			this.ack = packet.ReadByte();
 			this.itemCount = packet.ReadByte();
-			for (int i = 0; i < (int)this.itemCount; i++)
+			for (int i = 0; i < this.itemCount; i++)
 			{
 				this.itemIndex.Add(packet.ReadInt());
 				this.itemMount.Add(packet.ReadInt());

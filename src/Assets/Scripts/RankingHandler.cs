@@ -198,18 +198,18 @@ namespace Assets.Scripts
 
             try
             {
-                string Xml = Encoding.UTF8.GetString(_www.bytes).Trim();
-                if (0 >= Xml.Length)
+                string xml = Encoding.UTF8.GetString(_www.bytes).Trim();
+                if (0 >= xml.Length)
                 {
                     RankListRoot = null;
                     return;
                 }
 
-                StringReader TextReader = new StringReader(Xml);
+                StringReader textReader = new StringReader(xml);
                 XmlReaderSettings readerSettings = new XmlReaderSettings();
                 readerSettings.ProhibitDtd = true;
                 readerSettings.XmlResolver = null;
-                XmlReader xmlReader = XmlReader.Create(TextReader, readerSettings);
+                XmlReader xmlReader = XmlReader.Create(textReader, readerSettings);
                 var serializer = new XmlSerializer(typeof(RankListRoot));
                 RankListRoot   = (RankListRoot)serializer.Deserialize(xmlReader);
 
