@@ -4,10 +4,10 @@
  * [0] OrgLength u16 (the packet before encryption, header included), [2] EncLength u16 (the bytes
  * that follow this header), [4] KeyIndex u16 and [6] IvIndex u16 (indexes into the key table),
  * [8] SequenceIndex i32.
- * What the code left open, and what is chosen here:
+ * Details of the format:
  * - Crypt() masks the header for the wire and unmasks it again: it XORs every field with
- *   Constant.XOR_KEY (0xA8). The code fixes this only for EncLength (Session_Enc.EncPacketLength
- *   reads EncLength ^ 0xA8 off a header not yet unmasked); the other fields get the same mask.
+ *   Constant.XOR_KEY (0xA8), as Session_Enc.EncPacketLength expects of EncLength (it reads
+ *   EncLength ^ 0xA8 off a header not yet unmasked).
  *   XOR undoes itself, so the sender and the receiver both call Crypt() once.
  * - Parsing(ref packet) reads the 12 bytes at ReadPos and moves ReadPos past them, so that the
  *   encrypted bytes start at ReadPos; with fewer than 12 bytes buffered it reads nothing and

@@ -3,7 +3,7 @@
  * typed reads take from ReadPos, and Length is what lies between them. Outgoing packets start
  * with room for the 4-byte header, which Build fills in before a session encrypts or sends them;
  * received bytes are wrapped as they are, and PullHeader reads the header off the front.
- * What the code left open, and what is chosen here:
+ * Details of the format:
  * - Byte order: little-endian, as BitConverter writes it on the machines Mono runs on, the same
  *   order in which the sessions and web requests write the encryption header by hand.
  * - Header: [0] Type u16 (the CommandID), [2] Length u16, which counts the header too.

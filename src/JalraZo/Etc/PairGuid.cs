@@ -82,9 +82,9 @@ namespace JalraZo.Etc
 
             if (obj is PairGuid)
             {
-                PairGuid guid = (PairGuid)obj;
-                int result = _first_guid.CompareTo(guid._first_guid);
-                return 0 != result ? result : _second_guid.CompareTo(guid._second_guid);
+                PairGuid other = (PairGuid)obj;
+                int result = _first_guid.CompareTo(other._first_guid);
+                return 0 != result ? result : _second_guid.CompareTo(other._second_guid);
             }
 
             // Any object that is not a PairGuid, including null, yields -1.

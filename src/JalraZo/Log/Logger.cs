@@ -15,7 +15,7 @@ namespace JalraZo.Log
     {
         #region Delegate
 
-        public delegate void OnWriteLog(LogLevel _write_level, string message);
+        public delegate void OnWriteLog(LogLevel write_level, string message);
 
         #endregion
 

@@ -14,11 +14,11 @@ namespace JalraZo.Net
         /// 생성자
         /// </summary>
         /// <param name="evt"></param>
-        /// <param name="ps"></param>
-        public AsyncEvent(Delegate evt, params Object[] ps)
+        /// <param name="parameters"></param>
+        public AsyncEvent(Delegate evt, params Object[] parameters)
         {
             _event = evt;
-            _params = ps;
+            _params = parameters;
         }
 
         /// <summary>

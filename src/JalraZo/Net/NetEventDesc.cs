@@ -43,8 +43,8 @@ namespace JalraZo.Net
                 if (packet == null)
                     return false;
 
-                _cont_data_type.Add((Int32)packet.PacketID, packet);
-                _cont_packet_process.Add((Int32)packet.PacketID, process_delegate);
+                _cont_data_type.Add(packet.PacketID, packet);
+                _cont_packet_process.Add(packet.PacketID, process_delegate);
 
                 return true;
             }
@@ -64,11 +64,11 @@ namespace JalraZo.Net
         internal bool PacketProcess(Int32 server_id, PacketHeader header, Packet packet)
         {
             Delegate del = null;
-            if (_cont_packet_process.TryGetValue((Int32)header.Type, out del) == false)
+            if (_cont_packet_process.TryGetValue(header.Type, out del) == false)
                 return false;
 
             IReceivePacket recv_packet = null;
-            if (_cont_data_type.TryGetValue((Int32)header.Type, out recv_packet) == false)
+            if (_cont_data_type.TryGetValue(header.Type, out recv_packet) == false)
                 return false;
 
             try

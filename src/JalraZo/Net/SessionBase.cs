@@ -112,8 +112,7 @@ namespace JalraZo.Net
 			{
 				while (0 < _send_queue.Count) 
 				{
-					byte[] tmp = _send_queue.Dequeue();
-					tmp = null;
+					_send_queue.Dequeue();
 				}
 			}
 			

@@ -70,7 +70,7 @@ namespace JalraZo.Net
         #region EncPacketLength
         protected override UInt32 EncPacketLength(ref EncHeader enc_header)
         {
-            return (UInt32)enc_header.EncLength;
+            return enc_header.EncLength;
         }
         #endregion
 

@@ -68,7 +68,7 @@ namespace JalraZo.Net
 
         private bool PopRecved(ref Packet packet)
         {
-            if (Constant.HEADER_SIZE > (UInt32)packet.Length)
+            if (Constant.HEADER_SIZE > packet.Length)
             {
                 if (0 != packet.Length)                
                 {

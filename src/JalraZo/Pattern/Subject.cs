@@ -52,9 +52,9 @@ namespace JalraZo.Pattern
 		{
 			// A copy is walked, so an observer may attach or detach from UpdateSubject; the change
 			// counts from the next Notify.
-			foreach (IObserver<T_NOTIFY_TYPE> iter in _cont_observer.ToArray())
+			foreach (IObserver<T_NOTIFY_TYPE> observer in _cont_observer.ToArray())
 			{
-				iter.UpdateSubject(this, notify_type);
+				observer.UpdateSubject(this, notify_type);
 			}
 		}
 	}

@@ -75,9 +75,9 @@ namespace JalraZo.Pattern
 			// Timeout.Infinite. An observer that throws still releases the reader lock.
 			try
 			{
-				foreach (IObserver<T_NOTIFY_TYPE> iter in _cont_observer)
+				foreach (IObserver<T_NOTIFY_TYPE> observer in _cont_observer)
 				{
-					iter.UpdateSubject(this, notify_type);
+					observer.UpdateSubject(this, notify_type);
 				}
 			}
 			finally

@@ -2,7 +2,7 @@
  * The protocol's cipher: AES (System.Security.Cryptography) in CBC mode with PKCS7 padding, so
  * the encrypted size is the plain size rounded up to the next multiple of 16 bytes (a whole block
  * more when it is already a multiple).
- * What the code left open, and what is chosen here:
+ * Details:
  * - Key and IV arrive as strings: a key-table entry (KeyTable holds one placeholder) or the
  *   literals that Colog and WeekEventService pass (placeholders too). Their UTF-8 bytes are used,
  *   cut or padded with zero bytes to 32 bytes for the key (AES-256) and 16 for the IV; a

@@ -50,7 +50,7 @@ namespace JalraZo.Security
         /// </summary>
         void Set(float value)
         {
-            _key = (byte)SecurityManager.Instance.Random(0xff);
+            _key = (byte)SecurityManager.Instance.Random(byte.MaxValue);
             _org_value = value;
             _enc_value = BitConverter.GetBytes(value);
             // Only element 0 is scrambled; the other bytes stay as BitConverter produced them.
@@ -363,7 +363,7 @@ namespace JalraZo.Security
         }
         public static implicit operator int(ev_int value)
         {
-            return (int)value.Get();
+            return value.Get();
         }
         public static implicit operator uint(ev_int value)
         {

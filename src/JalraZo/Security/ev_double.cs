@@ -18,7 +18,7 @@ namespace JalraZo.Security
 		}
 		void Set( double value )
 		{
-			_key = (byte)SecurityManager.Instance.Random((int)( byte.MaxValue ));
+			_key = (byte)SecurityManager.Instance.Random(byte.MaxValue);
 			_org_value = value;
 			_enc_value = System.BitConverter.GetBytes( value );
 			_enc_value[0] ^= _key;
@@ -75,7 +75,7 @@ namespace JalraZo.Security
 		public static implicit operator long  (ev_double value) { return (long)value.Get(); }
 		public static implicit operator ulong (ev_double value) { return (ulong)value.Get(); }
 		public static implicit operator float (ev_double value) { return (float)value.Get(); }
-		public static implicit operator double(ev_double value) { return (double)value.Get(); }
+		public static implicit operator double(ev_double value) { return value.Get(); }
 		#endregion
 		
 		#region implicit operator from value
@@ -93,15 +93,15 @@ namespace JalraZo.Security
 		#region operator
 		public static ev_double operator ++( ev_double other )
 		{
-			double r = other.Get();
-			other.Set( ++r );
+			double value = other.Get();
+			other.Set( ++value );
 			
 			return other;
 		}
 		public static ev_double operator --( ev_double other )
 		{
-			double r = other.Get();
-			other.Set( --r );
+			double value = other.Get();
+			other.Set( --value );
 			
 			return other;
 		}

@@ -92,13 +92,13 @@ namespace JalraZo.Security
         public static ev_uint operator ++(ev_uint other)
         {
             uint value = other.Get();
-            other.Set(value = ++value);
+            other.Set(++value);
             return other;
         }
         public static ev_uint operator --(ev_uint other)
         {
             uint value = other.Get();
-            other.Set(value = --value);
+            other.Set(--value);
             return other;
         }
         public static ev_uint operator +(ev_uint a, ev_uint b)

@@ -91,13 +91,13 @@ namespace JalraZo.Security
         public static ev_ulong operator ++(ev_ulong other)
         {
             ulong value = other.Get();
-            other.Set(value = ++value);
+            other.Set(++value);
             return other;
         }
         public static ev_ulong operator --(ev_ulong other)
         {
             ulong value = other.Get();
-            other.Set(value = --value);
+            other.Set(--value);
             return other;
         }
         public static ev_ulong operator +(ev_ulong a, ev_ulong b)

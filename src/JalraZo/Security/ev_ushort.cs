@@ -104,13 +104,13 @@ namespace JalraZo.Security
         public static ev_ushort operator ++(ev_ushort other)
         {
             ushort value = other.Get();
-            other.Set(value = (ushort)++value);
+            other.Set(++value);
             return other;
         }
         public static ev_ushort operator --(ev_ushort other)
         {
             ushort value = other.Get();
-            other.Set(value = (ushort)--value);
+            other.Set(--value);
             return other;
         }
         /// <summary>

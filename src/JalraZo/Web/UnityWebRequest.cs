@@ -90,9 +90,7 @@ namespace JalraZo.Web
                 }
 
                 Packet decrypted_packet;
-                bool decrypted_success = Decrypt(bytes, out decrypted_packet);
-                    
-                if (!decrypted_success)
+                if (!Decrypt(bytes, out decrypted_packet))
                 {
                     _web_reqest = null;
                     return;
@@ -178,7 +176,7 @@ namespace JalraZo.Web
                     
                     var iv = _key_table[enc_head.IvIndex];
                     
-                    cipher = new AESCipher(_key_table[enc_head.KeyIndex], _key_table[enc_head.IvIndex]);
+                    cipher = new AESCipher(key, iv);
                     
                     cipher.Encrypt(out encrypt_bytes, packet.Buffer, packet.ReadPos, packet.Length);
                 }

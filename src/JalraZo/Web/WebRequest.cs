@@ -48,8 +48,7 @@ namespace JalraZo.Web
 
 					do 
 					{
-						bool isExist = _event_desc.Contains(header.Type);
-						if( isExist )
+						if( _event_desc.Contains(header.Type) )
 						{
 							try{
 								_event_desc.PacketProcess( _index, header, packet );
@@ -84,7 +83,7 @@ namespace JalraZo.Web
 				try{
 					string key = _key_table[enc_header.KeyIndex];
 					string iv = _key_table[enc_header.IvIndex];
-					aes = new AESCipher(_key_table[enc_header.KeyIndex], _key_table[enc_header.IvIndex]);
+					aes = new AESCipher(key, iv);
 					aes.Encrypt(out enc_buffer, packet.Buffer, packet.ReadPos, packet.Length );
 				}catch( System.Exception e ){
 					NetworkFacade.Instance.AddEventOnErrorException( null, new Exception("[WebRequest], Failed to Request", e) );
