@@ -38,15 +38,15 @@ public class PopupUIGroup : MonoBehaviour
         }	
 	}
 	
-	public void Begin(Func1 funcClose1, Func1 funcYes1, Func1 funcNo1, StringTable.StringId msgTitle1, StringTable.StringId msgText1, bool force1)
+	public void Begin(Func1 funcClose, Func1 funcYes, Func1 funcNo, StringTable.StringId msgTitle, StringTable.StringId msgText, bool force)
 	{
 		PopupArgs args = new PopupArgs();
-		args.funcClose = funcClose1;
-		args.funcYes = funcYes1;
-		args.funcNo = funcNo1;
-		args.stringIdTitle = msgTitle1;
-		args.stringIdMessage = msgText1;
-		args.force = force1;
+		args.funcClose = funcClose;
+		args.funcYes = funcYes;
+		args.funcNo = funcNo;
+		args.stringIdTitle = msgTitle;
+		args.stringIdMessage = msgText;
+		args.force = force;
 		Begin(args);
 	}
 	

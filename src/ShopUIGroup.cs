@@ -391,10 +391,10 @@ public class ShopUIGroup : MonoBehaviour
         {
             for (int i = 1; i < 4; ++i)
             {
-                var iiID = SaveData.GetWeaponSlot(i);
-                if (iiID > 0)
+                var itemId = SaveData.GetWeaponSlot(i);
+                if (itemId > 0)
                 {
-                    _selectedIteminfo = GameManager._instance.iteminfos[iiID];
+                    _selectedIteminfo = GameManager._instance.iteminfos[itemId];
                     break;
                 }
             }
@@ -436,42 +436,42 @@ public class ShopUIGroup : MonoBehaviour
             }
         }
 
-        var vector = new Vector3(1000000f, 1000000f, 1000000f);
+        var offScreen = new Vector3(1000000f, 1000000f, 1000000f);
         switch (_curCategory)
         {
             case CategoryEnum.Armor:
-                _featureItemList.transform.localPosition = vector;
-                _weaponItemList.transform.localPosition = vector;
-                _consumeItemList.transform.localPosition = vector;
+                _featureItemList.transform.localPosition = offScreen;
+                _weaponItemList.transform.localPosition = offScreen;
+                _consumeItemList.transform.localPosition = offScreen;
                 _armorItemList.transform.localPosition = Vector3.zero;
                 break;
 
             case CategoryEnum.Consume:
-                _featureItemList.transform.localPosition = vector;
-                _weaponItemList.transform.localPosition = vector;
+                _featureItemList.transform.localPosition = offScreen;
+                _weaponItemList.transform.localPosition = offScreen;
                 _consumeItemList.transform.localPosition = Vector3.zero;
-                _armorItemList.transform.localPosition = vector;
+                _armorItemList.transform.localPosition = offScreen;
                 break;
 
             case CategoryEnum.Feature:
                 _featureItemList.transform.localPosition = Vector3.zero;
-                _weaponItemList.transform.localPosition = vector;
-                _consumeItemList.transform.localPosition = vector;
-                _armorItemList.transform.localPosition = vector;
+                _weaponItemList.transform.localPosition = offScreen;
+                _consumeItemList.transform.localPosition = offScreen;
+                _armorItemList.transform.localPosition = offScreen;
                 break;
 
             case CategoryEnum.Weapon:
-                _featureItemList.transform.localPosition = vector;
+                _featureItemList.transform.localPosition = offScreen;
                 _weaponItemList.transform.localPosition = Vector3.zero;
-                _consumeItemList.transform.localPosition = vector;
-                _armorItemList.transform.localPosition = vector;
+                _consumeItemList.transform.localPosition = offScreen;
+                _armorItemList.transform.localPosition = offScreen;
                 break;
 
             default:
-                _featureItemList.transform.localPosition = vector;
-                _weaponItemList.transform.localPosition = vector;
-                _consumeItemList.transform.localPosition = vector;
-                _armorItemList.transform.localPosition = vector;
+                _featureItemList.transform.localPosition = offScreen;
+                _weaponItemList.transform.localPosition = offScreen;
+                _consumeItemList.transform.localPosition = offScreen;
+                _armorItemList.transform.localPosition = offScreen;
                 break;
         }
 
@@ -1048,9 +1048,9 @@ public class ShopUIGroup : MonoBehaviour
     void OnBuyButtonTab()
     {
         // 튜토리얼 진행 중일 경우 팝업 체크 하지 않음.
-        var tutorial = TutorialUIGroup._instances.Count > 0;
+        var inTutorial = TutorialUIGroup._instances.Count > 0;
 
-        if (false == tutorial)
+        if (false == inTutorial)
         {
             if (_selectedIteminfo._goldPrice > 0 && SaveData.GetGold() < _selectedIteminfo._goldPrice)
             {
@@ -1085,7 +1085,7 @@ public class ShopUIGroup : MonoBehaviour
 
         var message = string.Format(StringTable._instance.GetItem(StringTable.StringId.POPUP_MESSAGE_DO_YOU_WANT_TO_BUY), (string.Format(StringTable._instance.GetItem(_selectedIteminfo.nameStringId))));
 
-        var popupArgs2 = new PopupUIGroup.PopupArgs
+        var buyPopupArgs = new PopupUIGroup.PopupArgs
         {
             funcYes = BuyPopup_OnYesButtonTab,
             funcNo = () => { },
@@ -1094,7 +1094,7 @@ public class ShopUIGroup : MonoBehaviour
             force = true,
         };
 
-        PopupUIGroup._instance.Begin(popupArgs2);
+        PopupUIGroup._instance.Begin(buyPopupArgs);
     }
 
     void BuyPopup_OnYesButtonTab()

@@ -71,7 +71,7 @@ public class ShopUpgradeGroup : MonoBehaviour
 		}
 		
 		_curValuePB.Value = (float)upgradableValue.upgradeLevel / (float)upgradableValue._upgradeLevelLimit;
-		_addValuePB.Value = Mathf.Min((upgradableValue.upgradeLevel+1f) / (float)upgradableValue._upgradeLevelLimit, 1f);
+		_addValuePB.Value = Mathf.Min((upgradableValue.upgradeLevel+1f) / upgradableValue._upgradeLevelLimit, 1f);
 		
 		if(upgradable && SaveData.GetItemLevel(_iteminfo._id) > 0)
 		{
@@ -114,8 +114,6 @@ public class ShopUpgradeGroup : MonoBehaviour
 		
 		if(TutorialUIGroup._instances.Count <= 0)
 		{
-			int curUpgradeLevel = SaveData.GetUpgradeLevel(_iteminfo._id, _upgradableType.ToString());
-			
 			int goldPrice = 0;
 			int cashPrice = 0;
 			
@@ -265,8 +263,8 @@ public class ShopUpgradeGroup : MonoBehaviour
 			}
 		}
 		
-		int goldPriceLog = Mathf.RoundToInt((float)goldPrice);
-		int cashPriceLog = Mathf.RoundToInt((float)cashPrice);
+		int goldPriceLog = Mathf.RoundToInt(goldPrice);
+		int cashPriceLog = Mathf.RoundToInt(cashPrice);
 		
 		IteminfoComCastle.CastleStep castleStepBeforeUpgrade = null;
 		if(_iteminfo.category == Iteminfo.CategoryEnum.Castle)

@@ -418,18 +418,18 @@ public class Stage : MonoBehaviour {
 
 			if(add)
 			{
-				var go = Resources.Load("Char/"+chickenMobSpawnData._prefabPath, typeof(GameObject)) as GameObject;
-				_chickenPrefabCaches.Add(go, chickenMobSpawnData._probability);
+				var chickenPrefab = Resources.Load("Char/"+chickenMobSpawnData._prefabPath, typeof(GameObject)) as GameObject;
+				_chickenPrefabCaches.Add(chickenPrefab, chickenMobSpawnData._probability);
 				_chickenProbabilitySum += chickenMobSpawnData._probability;
 
 				int count;
-				if(cpmReserved.TryGetValue(go, out count))
+				if(cpmReserved.TryGetValue(chickenPrefab, out count))
 				{
-					cpmReserved[go] = count + 10;
+					cpmReserved[chickenPrefab] = count + 10;
 				}
 				else
 				{
-					cpmReserved.Add(go, 10);
+					cpmReserved.Add(chickenPrefab, 10);
 				}
 			}
 		}
@@ -534,7 +534,7 @@ public class Stage : MonoBehaviour {
 		{
 			// With 4 prefabs progress reads 0.1, 0.325, 0.55 and 0.775 before the final 1, which
 			// StageLoadingState waits for.
-			_loadProgress = 0.1f + 0.9f * ((float)n/(float)cpmReserved.Keys.Count);
+			_loadProgress = 0.1f + 0.9f * ((float)n/cpmReserved.Keys.Count);
 			++n;
 
 			CustomPoolManager.AddPrefab(s.Key, s.Value);
@@ -786,10 +786,10 @@ public class Stage : MonoBehaviour {
 
 
 		// A copy is iterated so destroying cutscenes cannot change the list being read.
-		List<CutsceneRoot> temppList = new List<CutsceneRoot>(CutsceneRoot._instances);
-		foreach (CutsceneRoot s in temppList)
+		List<CutsceneRoot> cutscenes = new List<CutsceneRoot>(CutsceneRoot._instances);
+		foreach (CutsceneRoot cutscene in cutscenes)
 		{
-			Object.Destroy(s.gameObject);
+			Object.Destroy(cutscene.gameObject);
 		}
 		
 

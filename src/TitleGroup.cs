@@ -19,7 +19,7 @@ public class TitleGroup : MonoBehaviour
 	        _privacyPolicyButton.scriptWithMethodToInvoke = this;
 	        _privacyPolicyButton.methodToInvoke = "PrivacyPolicyButton_OnTab";
 			
-			if((int)StringTable._instance._defaultLangId != (int)SystemLanguage.Afrikaans)
+			if(StringTable._instance._defaultLangId != StringTable.LangId.en_US)
 			{
 				_privacyPolicyButton.transform.localScale = Vector3.zero;
 			}

@@ -81,8 +81,7 @@ public class Weapon : MonoBehaviour
         {
             return 1f;
         }
-        float coolTimeRate = Mathf.Min((Time.time - _lastShotTime) / _curCoolTime, 1f);
-        return coolTimeRate;
+        return Mathf.Min((Time.time - _lastShotTime) / _curCoolTime, 1f);
     }
     public static int GetAverageMpRatePercent()
     {
@@ -93,9 +92,8 @@ public class Weapon : MonoBehaviour
         }
 
         float average = sum / _instances.Count;
-        int averagePercent = Mathf.RoundToInt(average * 100f);
 
-        return averagePercent;
+        return Mathf.RoundToInt(average * 100f);
     }
     public void Shot(Vector3 targetPos, float pressSeconds)
     {

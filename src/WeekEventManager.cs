@@ -71,15 +71,15 @@ public class WeekEventManager : MonoBehaviour {
 	
 	public void WeekAtten_EventPopUP()
 	{
-		StringTable.StringId getString;
+		StringTable.StringId messageId;
 		try
 		{
-		getString = (StringTable.StringId)Enum.Parse(typeof(StringTable.StringId),WeekEventService.instance._eventMsg);
+		messageId = (StringTable.StringId)Enum.Parse(typeof(StringTable.StringId),WeekEventService.instance._eventMsg);
 		
 		PopupUIGroup.PopupArgs eventPopupArgs = new PopupUIGroup.PopupArgs {
 			funcClose = new PopupUIGroup.Func1( WeekAttend_ViewOn ),
 			stringIdTitle = StringTable.StringId.DailyEvent_Notify_Title_Normal, 
-			stringIdMessage = getString,
+			stringIdMessage = messageId,
 			force = true
 		};
 		
@@ -218,41 +218,41 @@ public class WeekEventManager : MonoBehaviour {
 	public void Reward_Popup1()
 	{
 		_todayAttendEnd = true;
-		string get_ItemCode = WeekEventService.instance._itemCode;
-		int get_ItemNumber = int.Parse(get_ItemCode.Substring(1));
+		string itemCode = WeekEventService.instance._itemCode;
+		int amount = int.Parse(itemCode.Substring(1));
 		UpdateVCSeq._instance.succeededEvent += Reward_Popup2;
 		
-		if(get_ItemCode.Substring(0,1) == "C")
+		if(itemCode.Substring(0,1) == "C")
 		{
-			UpdateVCSeq._instance.Begin(0,string.Empty,get_ItemNumber,"COCO_STAMP");
+			UpdateVCSeq._instance.Begin(0,string.Empty,amount,"COCO_STAMP");
 		}
 		else
 		{
-			UpdateVCSeq._instance.Begin(get_ItemNumber,"COCO_STAMP",0,string.Empty);
+			UpdateVCSeq._instance.Begin(amount,"COCO_STAMP",0,string.Empty);
 		}
 	}
 	
 	private void Reward_Popup2()
 	{
 		string msg;
-		string get_ItemCode = WeekEventService.instance._itemCode;
-		int get_ItemNumber = int.Parse(get_ItemCode.Substring(1));
-		if(get_ItemCode.Substring(0,1) == "C")
+		string itemCode = WeekEventService.instance._itemCode;
+		int amount = int.Parse(itemCode.Substring(1));
+		if(itemCode.Substring(0,1) == "C")
 		{
-			msg = string.Format(StringTable._instance.GetItem(StringTable.StringId.DailyEvent_Reward_CashMsg), get_ItemNumber);
+			msg = string.Format(StringTable._instance.GetItem(StringTable.StringId.DailyEvent_Reward_CashMsg), amount);
 		}
 		else
 		{
-			msg = string.Format(StringTable._instance.GetItem(StringTable.StringId.DailyEvent_Reward_GoldMsg), get_ItemNumber);
+			msg = string.Format(StringTable._instance.GetItem(StringTable.StringId.DailyEvent_Reward_GoldMsg), amount);
 		}
 		
-		PopupUIGroup.PopupArgs rewardPopup1 = new PopupUIGroup.PopupArgs {
+		PopupUIGroup.PopupArgs rewardPopupArgs = new PopupUIGroup.PopupArgs {
 			funcClose = new PopupUIGroup.Func1( Event_UserInfo ),
 			stringIdTitle = StringTable.StringId.DailyEvent_Reward_Title, 
 			stringMessage = msg,
 			force = true
 		};
-		PopupUIGroup._instance.Begin( rewardPopup1 );
+		PopupUIGroup._instance.Begin( rewardPopupArgs );
 	}
 	
 	private void Event_UserInfo()

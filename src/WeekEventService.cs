@@ -65,15 +65,15 @@ public class WeekEventService : MonoBehaviour
     #endregion
 
     #region ##### Time Out #####
-    private int _sentTime = 5000;
+    private int _timeoutFrames = 5000;
     private bool _timeout_CHK;
     void Update()
     {
         //타임아웃 처리
-        if (_sentTime > 0 && _timeout_CHK)
+        if (_timeoutFrames > 0 && _timeout_CHK)
         {
-            _sentTime--;
-            if (_sentTime == 0)
+            _timeoutFrames--;
+            if (_timeoutFrames == 0)
             {
                 TimeOut();
             }
@@ -112,7 +112,7 @@ public class WeekEventService : MonoBehaviour
     #region ##### Init #####
     public void Init()
     {
-        _sentTime = 5000;
+        _timeoutFrames = 5000;
         _timeout_CHK = true;
 
         if (Application.platform == RuntimePlatform.WindowsEditor)
@@ -241,7 +241,7 @@ public class WeekEventService : MonoBehaviour
                     Debug.Log("[Request Complete] _eventCheckWWW.text=" + _eventCheckWWW.text);
 
                 _timeout_CHK = false;
-                _sentTime = 0;
+                _timeoutFrames = 0;
                         //이벤트 유무
                 Hashtable jsonObject = (Hashtable)MiniJSON.jsonDecode(_eventCheckWWW.text);
 
@@ -277,7 +277,7 @@ public class WeekEventService : MonoBehaviour
                     Debug.Log("[Request Complete] _eventStartWWW.text=" + _eventStartWWW.text);
                
                 _timeout_CHK = false;
-                _sentTime = 0;
+                _timeoutFrames = 0;
 
                 Hashtable jsonObject = (Hashtable)MiniJSON.jsonDecode(_eventStartWWW.text);
 
@@ -313,7 +313,7 @@ public class WeekEventService : MonoBehaviour
                     Debug.Log("[Request Complete] _eventUserInfoWWW.text=" + _eventUserInfoWWW.text);
 
                 _timeout_CHK = false;
-                _sentTime = 0;
+                _timeoutFrames = 0;
                 
                 Hashtable jsonObject = (Hashtable)MiniJSON.jsonDecode(_eventUserInfoWWW.text);
 
@@ -352,7 +352,7 @@ public class WeekEventService : MonoBehaviour
                     Debug.Log("[Request Complete] _eventAttendanceWWW.text=" + _eventAttendanceWWW.text);
 
                 _timeout_CHK = false;
-                _sentTime = 0;
+                _timeoutFrames = 0;
 
                 Hashtable jsonObject = (Hashtable)MiniJSON.jsonDecode(_eventAttendanceWWW.text);
 
@@ -384,22 +384,22 @@ public class WeekEventService : MonoBehaviour
 
                 if (jsonObject.ContainsKey("CurrentTime"))
                 {
-                    long BINtime = (long)((double)jsonObject["CurrentTime"]);
-                    _currentTime = new System.DateTime(BINtime);
+                    long ticks = (long)((double)jsonObject["CurrentTime"]);
+                    _currentTime = new System.DateTime(ticks);
                 }
 
                 if (jsonObject.ContainsKey("NextAttendTime"))
                 {
-                    long BINtime = (long)((double)jsonObject["NextAttendTime"]);
-                    _nextAttendTime = new System.DateTime(BINtime);                    
+                    long ticks = (long)((double)jsonObject["NextAttendTime"]);
+                    _nextAttendTime = new System.DateTime(ticks);                    
                 }
 
                 if (jsonObject.ContainsKey("Available"))
                 {
-                    string getBool = jsonObject["Available"].ToString();
-                    if (string.IsNullOrEmpty(getBool) == false)
+                    string availableText = jsonObject["Available"].ToString();
+                    if (string.IsNullOrEmpty(availableText) == false)
                     {
-                        _available = bool.Parse(getBool);
+                        _available = bool.Parse(availableText);
                     }
                     else {
                         _available = false;
@@ -463,10 +463,10 @@ public class WeekEventService : MonoBehaviour
 
                 if (jsonObject.ContainsKey("isZeroStamp"))
                 {
-                    string getBool = jsonObject["isZeroStamp"].ToString();
-                    if (string.IsNullOrEmpty(getBool) == false)
+                    string isZeroStampText = jsonObject["isZeroStamp"].ToString();
+                    if (string.IsNullOrEmpty(isZeroStampText) == false)
                     {
-                        _isZeroStamp = bool.Parse(getBool);
+                        _isZeroStamp = bool.Parse(isZeroStampText);
                     }
                     else
                     {
@@ -576,26 +576,26 @@ public class WeekEventService : MonoBehaviour
 
                 if (jsonObject.ContainsKey("startTime"))
                 {
-                    long BINtime = (long)((double)jsonObject["startTime"]);
-                    _startTime = new System.DateTime(BINtime);
+                    long ticks = (long)((double)jsonObject["startTime"]);
+                    _startTime = new System.DateTime(ticks);
                 }
 
                 if (jsonObject.ContainsKey("endTime"))
                 {
-                    long BINtime = (long)((double)jsonObject["endTime"]);
-                    _endTime = new System.DateTime(BINtime);
+                    long ticks = (long)((double)jsonObject["endTime"]);
+                    _endTime = new System.DateTime(ticks);
                 }
                 
                 if (jsonObject.ContainsKey("nextTime"))
                 {
-                    long BINtime = (long)((double)jsonObject["nextTime"]);
-                    _nextTime = new System.DateTime(BINtime);
+                    long ticks = (long)((double)jsonObject["nextTime"]);
+                    _nextTime = new System.DateTime(ticks);
                 }
 
                 if (jsonObject.ContainsKey("nowTime"))
                 {
-                    long BINtime = (long)((double)jsonObject["nowTime"]);
-                    _nowTime = new System.DateTime(BINtime);
+                    long ticks = (long)((double)jsonObject["nowTime"]);
+                    _nowTime = new System.DateTime(ticks);
                 }
 
                 if (jsonObject.ContainsKey("totalAttendCount"))
@@ -620,14 +620,14 @@ public class WeekEventService : MonoBehaviour
                     
                     foreach (object o in table)
                     {
-                        Hashtable InItem = (Hashtable)o;
+                        Hashtable item = (Hashtable)o;
 
-                        if (InItem.ContainsKey("slotIndex") == false || InItem.ContainsKey("itemCode") == false)
+                        if (item.ContainsKey("slotIndex") == false || item.ContainsKey("itemCode") == false)
                             continue;
                         
                         int slotIndex;
-                        int.TryParse(InItem["slotIndex"].ToString(), out slotIndex);
-                        string itemCode = InItem["itemCode"].ToString();
+                        int.TryParse(item["slotIndex"].ToString(), out slotIndex);
+                        string itemCode = item["itemCode"].ToString();
                         _itemList.Add(slotIndex, itemCode);
                     }
                 }
@@ -640,11 +640,11 @@ public class WeekEventService : MonoBehaviour
                     //팝업처리
                     PopupUIGroup._instance.End();
 
-                    System.TimeSpan tS = _nextTime - _nowTime;
+                    System.TimeSpan untilNext = _nextTime - _nowTime;
                     _setTime = _nextTime;
                     NetDateTime.NetTime = _nowTime;
 
-                    if (tS.TotalSeconds < 1 && WeekEventManager.instance._todayAttendEnd == true)
+                    if (untilNext.TotalSeconds < 1 && WeekEventManager.instance._todayAttendEnd == true)
                     {
                         WeekEventManager.instance._todayAttendEnd = false;
                     }
@@ -686,8 +686,8 @@ public class WeekEventService : MonoBehaviour
 
                 if (jsonObject.ContainsKey("nextAttendTime"))
                 {
-                    long BINtime = (long)((double)jsonObject["nextAttendTime"]);
-                    _nextAttendTime = new System.DateTime(BINtime);
+                    long ticks = (long)((double)jsonObject["nextAttendTime"]);
+                    _nextAttendTime = new System.DateTime(ticks);
                 }
 
                 if (jsonObject.ContainsKey("userAttendCount"))
@@ -729,7 +729,7 @@ public class WeekEventService : MonoBehaviour
             Debug.Log("TimeOut = " + WeekEventManager.instance.weekEventState);
         }
         _timeout_CHK = false;
-        _sentTime = 0;
+        _timeoutFrames = 0;
 
         PopupUIGroup.PopupArgs arg = new PopupUIGroup.PopupArgs
         {

@@ -1,6 +1,6 @@
 /*
  * The items that GameManager loads (Resources "Iteminfo/<id>"; the prefab's name is the item id) and the
- * armor textures: the fewest that let each shop job run with more than one item of a category.
+ * armor textures: the fewest that let each shop action run with more than one item of a category.
  * Weapons: 1001 gun (owned, slot 1), 1002 three arrows (the stage 2 tutorial's), 1003 piercing gun (cash,
  * after 1002), 1004 gun (gold). Castle 2001 (three steps). Magic: 3001 bomb (stage 2), 3002 heal (stage 3),
  * each exclusive of the other. Armors: 4001 (owned, worn), 4002 (gold), 4003 (gold, more than a new user has).

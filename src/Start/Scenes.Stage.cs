@@ -179,23 +179,23 @@ public static partial class Scenes
         group._consumeSlotGroups = new GameUIGroup.ConsumeSlotGroup[3];
         for (int i = 0; i < 3; i++)
         {
-            string n = (i + 1).ToString();
-            UIRadioBtn radio = Add<UIRadioBtn>("IngameWeapon" + n, weapons);
+            string slot = (i + 1).ToString();
+            UIRadioBtn radio = Add<UIRadioBtn>("IngameWeapon" + slot, weapons);
             radio.gameObject.AddComponent<SelectWeaponButtonHelper>()._index = i;
             group._weaponSlotGroups[i] = new GameUIGroup.WeaponSlotGroup
             {
                 _iconPS = Add<PackedSprite>("Icon", radio.transform),
                 _selectedPS = Add<PackedSprite>("Selected", radio.transform),
-                _overheatPB = Add<UIProgressBar>("Overheat" + n, radio.transform),
-                _cooltimePB = Add<UIProgressBar>("Cooltime" + n, radio.transform),
+                _overheatPB = Add<UIProgressBar>("Overheat" + slot, radio.transform),
+                _cooltimePB = Add<UIProgressBar>("Cooltime" + slot, radio.transform),
             };
-            UIButton magic = Add<UIButton>("IngameMagic" + n, magics);
+            UIButton magic = Add<UIButton>("IngameMagic" + slot, magics);
             group._consumeSlotGroups[i] = new GameUIGroup.ConsumeSlotGroup
             {
                 _button = magic,
                 _iconPS = Add<PackedSprite>("Icon", magic.transform),
                 _readyPS = Add<PackedSprite>("Ready", magic.transform),
-                _cooltimePB = Add<UIProgressBar>("MagicCooltime" + n, magic.transform),
+                _cooltimePB = Add<UIProgressBar>("MagicCooltime" + slot, magic.transform),
                 _goldFeeRoot = Node("GoldFee", magic.transform),
                 _cashFeeRoot = Node("CashFee", magic.transform),
             };

@@ -157,9 +157,9 @@ namespace HutongGames.PlayMaker.Actions
             Show("ResultAcuRank", _acuRank.Value);
         }
 
-        void Show(string text, object value)
+        void Show(string childName, object value)
         {
-            Fsm.Owner.transform.Find(text).GetComponent<SpriteTextHelper>().Refresh(value);
+            Fsm.Owner.transform.Find(childName).GetComponent<SpriteTextHelper>().Refresh(value);
         }
     }
 }

@@ -58,16 +58,16 @@ namespace Player
 
         static bool Run(string line)
         {
-            string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             float x, y;
-            switch (w[0])
+            switch (words[0])
             {
                 case "tap":
-                    if (w.Length < 2) break;
+                    if (words.Length < 2) break;
                     Tap(line.Substring(3).Trim());
                     return true;
                 case "touch":
-                    if (w.Length != 3 || !Number(w[1], out x) || !Number(w[2], out y)) break;
+                    if (words.Length != 3 || !Number(words[1], out x) || !Number(words[2], out y)) break;
                     _touch = new Vector2(x, y);
                     Touch(TouchPhase.Began, POINTER_INFO.INPUT_EVENT.PRESS);
                     return true;
@@ -75,12 +75,12 @@ namespace Player
                     Touch(TouchPhase.Ended, POINTER_INFO.INPUT_EVENT.TAP);
                     return true;
                 case "key":
-                    if (w.Length != 2 || w[1] != "escape") break;
+                    if (words.Length != 2 || words[1] != "escape") break;
                     Input.PressKey(KeyCode.Escape);
                     Frames();
                     return true;
                 case "wait":
-                    if (w.Length != 2 || !Number(w[1], out x)) break;
+                    if (words.Length != 2 || !Number(words[1], out x)) break;
                     for (int i = 0; i < Math.Ceiling(x / Runtime.StepSeconds - 1e-4) && !Application.hasQuit; i++) Step();
                     return true;
                 case "show":
